@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component. It has no fields and no behaviour.
+/// </summary>
+public class DevicePlatform : MonoBehaviour {
+
+}

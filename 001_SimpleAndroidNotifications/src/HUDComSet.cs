@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HUDComSet : MonoBehaviour {
+	public static int idCameraSet;
+	public int id;
+	public Image clicked;
+	public Image normal;
+	public bool isOn = true;
+
+	void Start () {
+		// The static counter numbers buttons in Start order and is never reset.
+		id = idCameraSet++;
+		
+		changeState();
+	}
+	
+	public void onClick(){
+        HUDClickSound.playClickSound();
+        isOn = !isOn;
+		changeState();
+	}
+	
+	public void changeState(){
+		normal.enabled 	= !isOn;
+		clicked.enabled =  isOn;		
+	}
+}

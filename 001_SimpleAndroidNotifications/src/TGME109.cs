@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TGME109 : MonoBehaviour {
+
+	
+    void Start()
+    {
+
+    }
+}

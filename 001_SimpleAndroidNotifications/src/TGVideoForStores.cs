@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class TGVideoForStores : MonoBehaviour
+{
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+
+	}
+}

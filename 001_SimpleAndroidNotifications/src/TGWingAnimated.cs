@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class TGWingAnimated : TGExtra
+{
+    public override void initExtra()
+    {
+
+    }
+
+    public override void Off()
+    {
+
+    }
+
+    public override void On()
+    {
+
+    }
+}
