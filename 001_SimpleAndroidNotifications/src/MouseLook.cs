@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.CrossPlatformInput;
 
 /// <summary>
 /// First-person look-around for the cockpit camera. Drag rotates the view, the centre command eases

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityEngine.Rendering;
 using System.IO;
 
 public class TGAircraftCreator : MonoBehaviour {

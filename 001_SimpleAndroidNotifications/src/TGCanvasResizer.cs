@@ -8,6 +8,6 @@ using UnityEngine.EventSystems;
 /// </summary>
 [RequireComponent(typeof(Canvas))]
 [RequireComponent(typeof(CanvasScaler))]
-public class TGCanvasResizer : MonoBehaviour
+public partial class TGCanvasResizer : MonoBehaviour
 {
 };

@@ -1,4 +1,3 @@
-using CielaSpike;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ControladorDeCenario;
 using UnityEngine.UI;
 using TMPro;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 [RequireComponent(typeof(Canvas))]
 [RequireComponent(typeof(CanvasScaler))]
-public class TGCanvasResizer : MonoBehaviour {
+public partial class TGCanvasResizer : MonoBehaviour {
 	private Canvas myCanvas;
 	/// <summary>
 	/// Start runs after OnEnable, so the banner check happens twice on first activation.
