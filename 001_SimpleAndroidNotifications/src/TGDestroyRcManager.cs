@@ -179,15 +179,17 @@ public class TGDestroyRcManager : MonoBehaviour//火箭飞机炸开的位移计�
         TGAircraftFacade.aircraftRigidBody.angularDrag = 1.8f;
 
         //Desligando motores e wings
-        Engine[] engines = FindObjectsOfType<Engine>();
+        // The engines are the TGTurbineManager parts and the wings the TGSolid lifting surfaces.
+        TGTurbineManager[] engines = FindObjectsOfType<TGTurbineManager>();
         for (int i = 0; i < engines.Length; i++)
         {
             engines[i].enabled = false;
         }
-        Wing[] wings = FindObjectsOfType<Wing>();
+        TGSolid[] wings = FindObjectsOfType<TGSolid>();
         for (int i = 0; i < wings.Length; i++)
         {
-            wings[i].enabled = false;
+            if (wings[i].surface == TGSolid.Surface.Wing)
+                wings[i].enabled = false;
         }
 
         // Set last so that Update starts only after the camera and pieces are ready.

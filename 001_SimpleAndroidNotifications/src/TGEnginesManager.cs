@@ -65,6 +65,9 @@ public class TGEnginesManager : MonoBehaviour {
         }
 
         TGAircraftFacade.qtdeEngines = engines.Length;
+        // The first Update counts the running engines, so the throttle is not scaled by a stale
+        // count for the first five seconds.
+        contadorMotoresLigados = 5;
 
         float maisAlto = -999;
         int indice = 0;

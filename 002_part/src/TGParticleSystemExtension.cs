@@ -54,8 +54,8 @@ public static class TGParticleSystemExtension
                 new GradientColorKey(colorEnd, 1)
             },
             new GradientAlphaKey[] {
-                new GradientAlphaKey(colorStart.a * 255, 0),
-                new GradientAlphaKey(colorEnd.a * 255, 1) 
+                new GradientAlphaKey(colorStart.a, 0),
+                new GradientAlphaKey(colorEnd.a, 1) 
             });
 
         // MinMaxGradient is a struct, so the edited copy only applies once assigned back to the

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Button click sound at the master and effects volumes. Without one in the scene the call does
+/// nothing.
+/// </summary>
+public class HUDClickSound : MonoBehaviour
+{
+	public AudioSource clickSound;
+
+	private static HUDClickSound instance;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	public static void playClickSound()
+	{
+		if (instance == null)
+		{
+			return;
+		}
+
+		instance.clickSound.volume = AudioSettings.masterVolumeValue * AudioSettings.sfxVolumeValue;
+		instance.clickSound.Play();
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Leaderboards a social score belongs to. This build has none.
+/// </summary>
+public enum TGLeaderBoardID
+{
+}

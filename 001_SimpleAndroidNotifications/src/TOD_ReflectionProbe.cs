@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Sky reflection probe of the main menu or of the game scene. RefreshProbe renders the probes of
+/// that kind again at the sky's current hour (renderedHour).
+/// </summary>
+public class TOD_ReflectionProbe : MonoBehaviour
+{
+	public bool isMainMenu;
+
+	[HideInInspector]
+	public float renderedHour = -1;
+
+	public static void RefreshProbe(bool isMainMenu)
+	{
+		TOD_ReflectionProbe[] probes = FindObjectsOfType<TOD_ReflectionProbe>();
+		for (int i = 0; i < probes.Length; i++)
+		{
+			if (probes[i].isMainMenu == isMainMenu)
+			{
+				probes[i].renderedHour = TOD_Sky.Instance.Cycle.Hour;
+			}
+		}
+	}
+}

@@ -1,0 +1,201 @@
+// Stand-in for the Unity engine: Application, Screen, SystemInfo, QualitySettings and their enums.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	/// <summary>The platforms the game can tell apart.</summary>
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0,
+		OSXPlayer = 1,
+		WindowsPlayer = 2,
+		WindowsEditor = 7,
+		IPhonePlayer = 8,
+		Android = 11,
+		LinuxPlayer = 13,
+		LinuxEditor = 16,
+		WebGLPlayer = 17,
+		WSAPlayerX86 = 18,
+		WSAPlayerX64 = 19,
+		WSAPlayerARM = 20
+	}
+
+	/// <summary>Priority of background loading.</summary>
+	public enum ThreadPriority
+	{
+		Low = 0,
+		BelowNormal = 1,
+		Normal = 2,
+		High = 4
+	}
+
+	/// <summary>Anisotropic texture filtering mode.</summary>
+	public enum AnisotropicFiltering
+	{
+		Disable = 0,
+		Enable = 1,
+		ForceEnable = 2
+	}
+
+	/// <summary>Screen orientation of the device.</summary>
+	public enum ScreenOrientation
+	{
+		Unknown = 0,
+		Portrait = 1,
+		PortraitUpsideDown = 2,
+		LandscapeLeft = 3,
+		LandscapeRight = 4,
+		AutoRotation = 5
+	}
+
+	/// <summary>Facts about the running application; paths and platform are set by the host.</summary>
+	public static class Application
+	{
+		static readonly string s_Base = Path.Combine(Path.GetTempPath(), "engine-standin");
+		internal static string s_DataPath = Path.Combine(s_Base, "Data");
+		internal static string s_PersistentDataPath = Path.Combine(s_Base, "Persistent");
+		internal static string s_StreamingAssetsPath = Path.Combine(s_Base, "Data", "StreamingAssets");
+		internal static RuntimePlatform s_Platform = RuntimePlatform.LinuxPlayer;
+		internal static bool s_QuitRequested;
+
+		public static string dataPath { get { return s_DataPath; } }
+
+		public static string persistentDataPath { get { Directory.CreateDirectory(s_PersistentDataPath); return s_PersistentDataPath; } }
+
+		public static string streamingAssetsPath { get { return s_StreamingAssetsPath; } }
+
+		public static string temporaryCachePath { get { return Path.Combine(s_Base, "Cache"); } }
+
+		public static RuntimePlatform platform { get { return s_Platform; } }
+
+		public static bool isMobilePlatform
+		{
+			get { return s_Platform == RuntimePlatform.Android || s_Platform == RuntimePlatform.IPhonePlayer; }
+		}
+
+		public static bool isEditor
+		{
+			get { return s_Platform == RuntimePlatform.WindowsEditor || s_Platform == RuntimePlatform.OSXEditor || s_Platform == RuntimePlatform.LinuxEditor; }
+		}
+
+		public static bool isPlaying { get { return true; } }
+
+		public static string productName { get; set; } = "Game";
+
+		public static string companyName { get; set; } = "";
+
+		public static string identifier { get; set; } = "";
+
+		public static string version { get; set; } = "1.0";
+
+		public static string unityVersion { get { return "2019.4.0f1"; } }
+
+		public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
+
+		public static int targetFrameRate { get; set; } = -1;
+
+		public static bool runInBackground { get; set; }
+
+		/// <summary>Recorded for the host (EngineStandIn.Host.OpenedUrls); nothing opens.</summary>
+		public static void OpenURL(string url) { EngineStandIn.Host.OpenedUrls.Add(url); }
+
+		/// <summary>Recorded for the host (EngineStandIn.Host.QuitRequested); the process keeps running.</summary>
+		public static void Quit() { s_QuitRequested = true; }
+
+		public static void Quit(int exitCode) { s_QuitRequested = true; }
+	}
+
+	/// <summary>Screen size set by the host.</summary>
+	public static class Screen
+	{
+		internal static int s_Width = 1280;
+		internal static int s_Height = 720;
+
+		public static int width { get { return s_Width; } }
+
+		public static int height { get { return s_Height; } }
+
+		public static float dpi { get; set; } = 96f;
+
+		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+
+		public static bool fullScreen { get; set; } = true;
+
+		public static int sleepTimeout { get; set; }
+
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			s_Width = width;
+			s_Height = height;
+			fullScreen = fullscreen;
+		}
+	}
+
+	/// <summary>Hardware facts set by the host.</summary>
+	public static class SystemInfo
+	{
+		internal static int s_GraphicsMemorySize = 1024;
+		internal static int s_ProcessorCount = 4;
+		internal static int s_SystemMemorySize = 4096;
+
+		public static int graphicsMemorySize { get { return s_GraphicsMemorySize; } }
+
+		public static int processorCount { get { return s_ProcessorCount; } }
+
+		public static int systemMemorySize { get { return s_SystemMemorySize; } }
+
+		public static string deviceModel { get { return "Stand-in device"; } }
+
+		public static string deviceName { get { return "Stand-in"; } }
+
+		public static string deviceUniqueIdentifier { get { return "00000000000000000000000000000000"; } }
+
+		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+	}
+
+	/// <summary>Quality level (the host can set it) and the settings the game reads and writes.</summary>
+	public static class QualitySettings
+	{
+		internal static readonly string[] s_Names = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra", "Automatic" };
+		internal const int DefaultLevel = 6;
+		internal static int s_Level = DefaultLevel;
+
+		public static string[] names { get { return (string[])s_Names.Clone(); } }
+
+		public static int GetQualityLevel() { return s_Level; }
+
+		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
+
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
+		{
+			s_Level = Math.Max(0, Math.Min(index, s_Names.Length - 1));
+		}
+
+		public static AnisotropicFiltering anisotropicFiltering { get; set; } = AnisotropicFiltering.Enable;
+
+		public static int antiAliasing { get; set; }
+
+		public static int masterTextureLimit { get; set; }
+
+		public static float shadowDistance { get; set; } = 150f;
+
+		public static int pixelLightCount { get; set; } = 4;
+
+		public static int vSyncCount { get; set; } = 1;
+
+		public static float lodBias { get; set; } = 1f;
+
+		internal static void Reset()
+		{
+			s_Level = DefaultLevel;
+			anisotropicFiltering = AnisotropicFiltering.Enable;
+			antiAliasing = 0;
+			masterTextureLimit = 0;
+			shadowDistance = 150f;
+			pixelLightCount = 4;
+			vSyncCount = 1;
+			lodBias = 1f;
+		}
+	}
+}

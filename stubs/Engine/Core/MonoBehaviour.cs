@@ -1,0 +1,73 @@
+// Stand-in for the Unity engine: MonoBehaviour (scripts: messages, Invoke, coroutines).
+using System.Collections;
+
+namespace UnityEngine
+{
+	/// <summary>Base class of scripts; the player loop sends them their messages by name.</summary>
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool m_Awoken;
+		/// <summary>OnEnable was sent and OnDisable not yet.</summary>
+		internal bool m_EnabledState;
+		internal bool m_Started;
+		internal bool m_StartQueued;
+		internal EngineLoop.MessageSet m_Messages;
+
+		public bool useGUILayout { get; set; } = true;
+
+		public static void print(object message) { Debug.Log(message); }
+
+		// ---- coroutines ---------------------------------------------------------------------
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			if (routine == null) return null;
+			if (m_Destroyed || (object)m_GameObject == null || !m_GameObject.m_ActiveApplied)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
+			return Coroutines.Start(this, routine, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			IEnumerator routine = EngineLoop.CallForEnumerator(this, methodName, value);
+			if (routine == null)
+			{
+				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			if (m_Destroyed || (object)m_GameObject == null || !m_GameObject.m_ActiveApplied)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
+			return Coroutines.Start(this, routine, methodName);
+		}
+
+		public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, routine); }
+
+		public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, routine); }
+
+		public void StopCoroutine(string methodName) { Coroutines.Stop(this, methodName); }
+
+		public void StopAllCoroutines() { Coroutines.StopAll(this); }
+
+		// ---- Invoke -------------------------------------------------------------------------
+
+		public void Invoke(string methodName, float time) { Invokes.Add(this, methodName, time, -1f); }
+
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { Invokes.Add(this, methodName, time, repeatRate); }
+
+		public void CancelInvoke() { Invokes.Cancel(this, null); }
+
+		public void CancelInvoke(string methodName) { Invokes.Cancel(this, methodName); }
+
+		public bool IsInvoking() { return Invokes.IsInvoking(this, null); }
+
+		public bool IsInvoking(string methodName) { return Invokes.IsInvoking(this, methodName); }
+	}
+}

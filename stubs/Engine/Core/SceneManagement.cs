@@ -1,0 +1,210 @@
+// Stand-in for the Unity engine: SceneManager, Scene and AsyncOperation (scene loading through host-registered builders).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>A background operation (scene load); a coroutine can yield it to wait for isDone.</summary>
+	public class AsyncOperation : YieldInstruction
+	{
+		internal bool m_IsDone;
+		internal float m_Progress;
+
+		public bool isDone { get { return m_IsDone; } }
+
+		public float progress { get { return m_Progress; } }
+
+		/// <summary>While false a scene load stops at progress 0.9.</summary>
+		public bool allowSceneActivation { get; set; } = true;
+
+		public int priority { get; set; }
+
+		public event Action<AsyncOperation> completed;
+
+		internal void Complete()
+		{
+			m_Progress = 1f;
+			m_IsDone = true;
+			if (completed != null) completed(this);
+		}
+	}
+}
+
+namespace UnityEngine.SceneManagement
+{
+	/// <summary>How a scene load treats the scenes already loaded.</summary>
+	public enum LoadSceneMode
+	{
+		Single = 0,
+		Additive = 1
+	}
+
+	/// <summary>A scene: name and build index.</summary>
+	public struct Scene
+	{
+		internal int m_Handle;
+		internal string m_Name;
+		internal int m_BuildIndex;
+
+		public string name { get { return m_Name; } }
+
+		public int buildIndex { get { return m_Handle == 0 ? -1 : m_BuildIndex; } }
+
+		public bool isLoaded { get { return m_Handle != 0 && m_Handle == SceneManager.s_ActiveHandle; } }
+
+		public int handle { get { return m_Handle; } }
+
+		public string path { get { return m_Name == null ? "" : "Assets/Scenes/" + m_Name + ".unity"; } }
+
+		public bool IsValid() { return m_Handle != 0; }
+
+		public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
+
+		public static bool operator !=(Scene a, Scene b) { return a.m_Handle != b.m_Handle; }
+
+		public override bool Equals(object other) { return other is Scene && ((Scene)other).m_Handle == m_Handle; }
+
+		public override int GetHashCode() { return m_Handle; }
+	}
+
+	/// <summary>Loads scenes by name or build index; each scene is built by the builder the host registered.</summary>
+	public static class SceneManager
+	{
+		internal sealed class Entry
+		{
+			public string Name;
+			public int BuildIndex;
+			public Action Build;
+		}
+
+		sealed class Pending
+		{
+			public Entry Scene;
+			public AsyncOperation Operation;
+		}
+
+		static readonly List<Entry> s_Registry = new List<Entry>();
+		static readonly List<Pending> s_Pending = new List<Pending>();
+		static int s_NextHandle = 1;
+		internal static int s_ActiveHandle;
+		static Scene s_Active;
+
+		internal static void Register(string name, int buildIndex, Action build)
+		{
+			s_Registry.RemoveAll(e => e.Name == name);
+			s_Registry.Add(new Entry { Name = name, BuildIndex = buildIndex, Build = build });
+		}
+
+		static Entry Lookup(string name)
+		{
+			foreach (Entry e in s_Registry) if (e.Name == name) return e;
+			foreach (Entry e in s_Registry) if (e.Name.EndsWith("/" + name)) return e;
+			return null;
+		}
+
+		static Entry Lookup(int buildIndex)
+		{
+			foreach (Entry e in s_Registry) if (e.BuildIndex == buildIndex) return e;
+			return null;
+		}
+
+		internal static Scene SceneFromHandle(int handle)
+		{
+			if (handle == s_Active.m_Handle) return s_Active;
+			return new Scene { m_Handle = 0 };
+		}
+
+		public static int sceneCount { get { return s_ActiveHandle == 0 ? 0 : 1; } }
+
+		public static int sceneCountInBuildSettings { get { return s_Registry.Count; } }
+
+		public static Scene GetActiveScene() { return s_Active; }
+
+		public static Scene GetSceneAt(int index) { return s_Active; }
+
+		public static Scene GetSceneByName(string name) { return s_Active.m_Name == name ? s_Active : new Scene(); }
+
+		public static event Action<Scene, LoadSceneMode> sceneLoaded;
+
+		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+
+		public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
+
+		/// <summary>Loads at the end of the current frame.</summary>
+		public static void LoadScene(string sceneName, LoadSceneMode mode) { Queue(Lookup(sceneName), sceneName, false); }
+
+		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Queue(Lookup(sceneBuildIndex), "#" + sceneBuildIndex, false); }
+
+		public static AsyncOperation LoadSceneAsync(string sceneName) { return Queue(Lookup(sceneName), sceneName, true); }
+
+		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Queue(Lookup(sceneBuildIndex), "#" + sceneBuildIndex, true); }
+
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadSceneAsync(sceneName); }
+
+		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return LoadSceneAsync(sceneBuildIndex); }
+
+		static AsyncOperation Queue(Entry e, string what, bool async)
+		{
+			if (e == null)
+			{
+				Debug.LogError("Scene '" + what + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+				return null;
+			}
+			AsyncOperation op = new AsyncOperation();
+			if (!async) op.m_Progress = 0.9f;
+			s_Pending.Add(new Pending { Scene = e, Operation = op });
+			return op;
+		}
+
+		/// <summary>End of frame: loads advance (0.3 per frame up to 0.9), then the scene is switched when activation is allowed.</summary>
+		internal static void EndOfFrame()
+		{
+			foreach (Pending p in s_Pending.ToArray())
+			{
+				if (!s_Pending.Contains(p)) continue;
+				AsyncOperation op = p.Operation;
+				if (op.m_Progress < 0.9f)
+				{
+					op.m_Progress = Math.Min(0.9f, op.m_Progress + 0.3f);
+					continue;
+				}
+				if (!op.allowSceneActivation) continue;
+				s_Pending.Remove(p);
+				Load(p.Scene);
+				op.Complete();
+			}
+		}
+
+		/// <summary>Loads a registered scene now: old scene objects destroyed (not DontDestroyOnLoad ones), builder run.</summary>
+		internal static bool LoadNow(string name)
+		{
+			Entry e = Lookup(name);
+			if (e == null)
+			{
+				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+				return false;
+			}
+			Load(e);
+			return true;
+		}
+
+		static void Load(Entry e)
+		{
+			EngineLoop.DestroySceneObjects();
+			s_ActiveHandle = s_NextHandle++;
+			s_Active = new Scene { m_Handle = s_ActiveHandle, m_Name = e.Name, m_BuildIndex = e.BuildIndex };
+			Time.s_LevelLoadTime = Time.s_Time;
+			if (e.Build != null) e.Build();
+			if (sceneLoaded != null) sceneLoaded(s_Active, LoadSceneMode.Single);
+		}
+
+		internal static void Reset()
+		{
+			s_Registry.Clear();
+			s_Pending.Clear();
+			s_ActiveHandle = 0;
+			s_Active = new Scene();
+			sceneLoaded = null;
+		}
+	}
+}

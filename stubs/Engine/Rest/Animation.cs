@@ -1,0 +1,307 @@
+// Stand-in for the Unity engine: legacy Animation, AnimationState, AnimationClip, PlayMode and the
+// Animator (triggers recorded only). Clips carry a length; states keep time, nothing is posed.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>An animation clip: name, length, frame rate and wrap mode; it holds no curves.</summary>
+	public sealed class AnimationClip : Object
+	{
+		private float m_Length;
+
+		/// <summary>Length in seconds (set by the host through SetLength).</summary>
+		public float length
+		{
+			get { return m_Length; }
+		}
+
+		public float frameRate { get; set; } = 30f;
+
+		public WrapMode wrapMode { get; set; } = WrapMode.Default;
+
+		public bool legacy { get; set; } = true;
+
+		/// <summary>Host hook: the engine reads the length from the clip's curves; here it is set.</summary>
+		public void SetLength(float seconds)
+		{
+			m_Length = seconds < 0f ? 0f : seconds;
+		}
+	}
+
+	public enum PlayMode
+	{
+		StopSameLayer = 0,
+		StopAll = 4
+	}
+
+	/// <summary>
+	/// A clip on an Animation: time runs by speed x deltaTime while enabled. Once/Clamp/Default stop
+	/// at the end they run towards (time held there); ClampForever holds and keeps playing;
+	/// Loop and PingPong keep counting, so normalizedTime grows past 1 as in the engine.
+	/// </summary>
+	public sealed class AnimationState
+	{
+		private float m_Time;
+
+		internal AnimationState(string name, AnimationClip clip, WrapMode wrapMode)
+		{
+			this.name = name;
+			this.clip = clip;
+			this.wrapMode = wrapMode;
+		}
+
+		public string name { get; set; }
+
+		public AnimationClip clip { get; private set; }
+
+		public float length
+		{
+			get { return clip != null ? clip.length : 0f; }
+		}
+
+		/// <summary>Time in seconds.</summary>
+		public float time
+		{
+			get { return m_Time; }
+			set { m_Time = value; }
+		}
+
+		/// <summary>Time as a fraction of the length.</summary>
+		public float normalizedTime
+		{
+			get { float l = length; return l > 0f ? m_Time / l : 0f; }
+			set { m_Time = value * length; }
+		}
+
+		public float speed { get; set; } = 1f;
+
+		public float weight { get; set; } = 1f;
+
+		public int layer { get; set; }
+
+		/// <summary>True while the state plays.</summary>
+		public bool enabled { get; set; }
+
+		public WrapMode wrapMode { get; set; }
+
+		internal WrapMode EffectiveWrap
+		{
+			get
+			{
+				WrapMode w = wrapMode;
+				if (w == WrapMode.Default && clip != null) w = clip.wrapMode;
+				return w == WrapMode.Default ? WrapMode.Once : w;
+			}
+		}
+
+		internal AnimationState Clone()
+		{
+			AnimationState copy = (AnimationState)MemberwiseClone();
+			return copy;
+		}
+
+		internal void Advance(float deltaTime)
+		{
+			if (!enabled) return;
+			m_Time += speed * deltaTime;
+			float l = length;
+			switch (EffectiveWrap)
+			{
+				case WrapMode.Loop:
+				case WrapMode.PingPong:
+					break;
+				case WrapMode.ClampForever:
+					if (m_Time > l) m_Time = l;
+					if (m_Time < 0f) m_Time = 0f;
+					break;
+				default:
+					if (speed > 0f && m_Time >= l) { m_Time = l; enabled = false; }
+					else if (speed < 0f && m_Time <= 0f) { m_Time = 0f; enabled = false; }
+					break;
+			}
+		}
+	}
+
+	/// <summary>The legacy animation component: named states of clips, played by name.</summary>
+	public class Animation : Behaviour, IEnumerable
+	{
+		private List<AnimationState> m_States = new List<AnimationState>();
+		private bool m_Controlled;
+		private bool m_Awoken;
+
+		/// <summary>A copy gets its own states.</summary>
+		internal override void OnInstantiated(Component source)
+		{
+			base.OnInstantiated(source);
+			List<AnimationState> states = new List<AnimationState>();
+			foreach (AnimationState st in m_States) states.Add(st.Clone());
+			m_States = states;
+			m_Controlled = false;
+			m_Awoken = false;
+		}
+
+		/// <summary>The default clip, played by Play() and at the first frame when playAutomatically.</summary>
+		public AnimationClip clip { get; set; }
+
+		public bool playAutomatically { get; set; } = true;
+
+		public WrapMode wrapMode { get; set; } = WrapMode.Default;
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				foreach (AnimationState s in m_States)
+					if (s.name == name) return s;
+				return null;
+			}
+		}
+
+		public bool isPlaying
+		{
+			get
+			{
+				foreach (AnimationState s in m_States)
+					if (s.enabled) return true;
+				return false;
+			}
+		}
+
+		public bool IsPlaying(string name)
+		{
+			AnimationState s = this[name];
+			return s != null && s.enabled;
+		}
+
+		public AnimationClip GetClip(string name)
+		{
+			AnimationState s = this[name];
+			return s != null ? s.clip : null;
+		}
+
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			if (clip == null) return;
+			RemoveState(newName);
+			m_States.Add(new AnimationState(newName, clip, clip.wrapMode == WrapMode.Default ? wrapMode : clip.wrapMode));
+		}
+
+		/// <summary>Adds the frames firstFrame..lastFrame of the clip as a new clip named newName.</summary>
+		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame = false)
+		{
+			if (clip == null) return;
+			AnimationClip part = new AnimationClip { name = newName, frameRate = clip.frameRate, wrapMode = clip.wrapMode, legacy = clip.legacy };
+			float rate = clip.frameRate > 0f ? clip.frameRate : 30f;
+			part.SetLength((lastFrame - firstFrame + (addLoopFrame ? 1 : 0)) / rate);
+			AddClip(part, newName);
+		}
+
+		private void RemoveState(string name)
+		{
+			m_States.RemoveAll(s => s.name == name);
+		}
+
+		/// <summary>Plays the default clip.</summary>
+		public bool Play(PlayMode mode = PlayMode.StopSameLayer)
+		{
+			if (clip == null) return false;
+			if (this[clip.name] == null) AddClip(clip, clip.name);
+			return Play(clip.name, mode);
+		}
+
+		/// <summary>
+		/// Plays the named state from its current time (stopping the others of its layer). A state
+		/// that ran to its end forwards starts again from the beginning, as the engine rewinds it.
+		/// </summary>
+		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
+		{
+			m_Controlled = true;
+			AnimationState state = this[animation];
+			if (state == null) return false;
+			foreach (AnimationState s in m_States)
+			{
+				if (s == state) continue;
+				if (mode == PlayMode.StopAll || s.layer == state.layer) s.enabled = false;
+			}
+			if (!state.enabled && state.speed > 0f && state.length > 0f && state.time >= state.length
+				&& state.EffectiveWrap != WrapMode.ClampForever)
+				state.time = 0f;
+			state.enabled = true;
+			return true;
+		}
+
+		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer)
+		{
+			Play(animation, mode);
+		}
+
+		/// <summary>Stops every state and rewinds it.</summary>
+		public void Stop()
+		{
+			m_Controlled = true;
+			foreach (AnimationState s in m_States) { s.enabled = false; s.time = 0f; }
+		}
+
+		/// <summary>Stops the named state and rewinds it.</summary>
+		public void Stop(string name)
+		{
+			m_Controlled = true;
+			AnimationState s = this[name];
+			if (s == null) return;
+			s.enabled = false;
+			s.time = 0f;
+		}
+
+		public void Rewind()
+		{
+			foreach (AnimationState s in m_States) s.time = 0f;
+		}
+
+		public void Rewind(string name)
+		{
+			AnimationState s = this[name];
+			if (s != null) s.time = 0f;
+		}
+
+		/// <summary>Poses the object at the current times; nothing is posed here.</summary>
+		public void Sample() { }
+
+		public IEnumerator GetEnumerator()
+		{
+			return new List<AnimationState>(m_States).GetEnumerator();
+		}
+
+		internal override void EngineUpdate(float deltaTime)
+		{
+			if (!m_Awoken)
+			{
+				m_Awoken = true;
+				if (playAutomatically && !m_Controlled && clip != null) Play();
+			}
+			foreach (AnimationState s in m_States) s.Advance(deltaTime);
+		}
+	}
+
+	/// <summary>The animator: triggers are recorded for the host to read.</summary>
+	public class Animator : Behaviour
+	{
+		/// <summary>Every trigger set, in order (host hook).</summary>
+		public List<string> Triggers = new List<string>();
+
+		public float speed { get; set; } = 1f;
+
+		/// <summary>A copy starts with no recorded triggers.</summary>
+		internal override void OnInstantiated(Component source)
+		{
+			base.OnInstantiated(source);
+			Triggers = new List<string>();
+		}
+
+		public void SetTrigger(string name)
+		{
+			Triggers.Add(name);
+		}
+	}
+}

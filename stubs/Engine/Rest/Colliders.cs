@@ -1,0 +1,126 @@
+// Stand-in for the Unity engine: colliders (Collider, BoxCollider, SphereCollider, MeshCollider)
+// reduced to world-space bounds.
+using System;
+
+namespace UnityEngine
+{
+	/// <summary>Base of all colliders: a shape with world bounds, a trigger flag and an owning body.</summary>
+	public class Collider : Component
+	{
+		private static int nextId;
+		internal int standInId;
+		private bool m_Enabled = true;
+
+		public Collider()
+		{
+			standInId = ++nextId;
+			Registry<Collider>.Add(this);
+		}
+
+		internal override void OnInstantiated(Component source)
+		{
+			base.OnInstantiated(source);
+			standInId = ++nextId;
+			Registry<Collider>.Add(this);
+		}
+
+		/// <summary>Disabled colliders are not hit by rays and do not touch triggers.</summary>
+		public bool enabled
+		{
+			get { return m_Enabled; }
+			set { m_Enabled = value; }
+		}
+
+		public bool isTrigger { get; set; }
+
+		/// <summary>The nearest Rigidbody on this object or one of its parents, else null.</summary>
+		public Rigidbody attachedRigidbody
+		{
+			get
+			{
+				for (Transform t = transform; t != null; t = t.parent)
+				{
+					Rigidbody body = t.GetComponent<Rigidbody>();
+					if (body != null) return body;
+				}
+				return null;
+			}
+		}
+
+		/// <summary>The world-space axis-aligned box that encloses the collider.</summary>
+		public Bounds bounds
+		{
+			get { return ComputeBounds(); }
+		}
+
+		internal virtual Bounds ComputeBounds()
+		{
+			return new Bounds(transform.position, new Vector3(0f, 0f, 0f));
+		}
+	}
+
+	/// <summary>An axis-aligned box in the object's local space.</summary>
+	public class BoxCollider : Collider
+	{
+		private Vector3 m_Center = new Vector3(0f, 0f, 0f);
+		private Vector3 m_Size = new Vector3(1f, 1f, 1f);
+
+		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+
+		public Vector3 size { get { return m_Size; } set { m_Size = value; } }
+
+		internal override Bounds ComputeBounds()
+		{
+			return StandInRest.WorldBox(transform, m_Center, m_Size);
+		}
+	}
+
+	/// <summary>A sphere in the object's local space; the radius scales with the largest axis.</summary>
+	public class SphereCollider : Collider
+	{
+		private Vector3 m_Center = new Vector3(0f, 0f, 0f);
+		private float m_Radius = 0.5f;
+
+		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+
+		public float radius { get { return m_Radius; } set { m_Radius = value; } }
+
+		internal override Bounds ComputeBounds()
+		{
+			Vector3 s = StandInRest.LossyScale(transform);
+			float r = m_Radius * MathF.Max(MathF.Abs(s.x), MathF.Max(MathF.Abs(s.y), MathF.Abs(s.z)));
+			return new Bounds(transform.TransformPoint(m_Center), new Vector3(2f * r, 2f * r, 2f * r));
+		}
+	}
+
+	/// <summary>A mesh shape; its bounds are those of the mesh (a unit box without a mesh).</summary>
+	public class MeshCollider : Collider
+	{
+		private Mesh m_SharedMesh;
+
+		/// <summary>The mesh; until one is set, the mesh of the object's MeshFilter.</summary>
+		public Mesh sharedMesh
+		{
+			get
+			{
+				if (m_SharedMesh == null)
+				{
+					MeshFilter filter = GetComponent<MeshFilter>();
+					if (filter != null) m_SharedMesh = filter.sharedMesh;
+				}
+				return m_SharedMesh;
+			}
+			set { m_SharedMesh = value; }
+		}
+
+		public bool convex { get; set; }
+
+		internal override Bounds ComputeBounds()
+		{
+			Mesh mesh = sharedMesh;
+			if (mesh == null) return StandInRest.WorldBox(transform, new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, 1f));
+			Bounds local = mesh.bounds;
+			return StandInRest.WorldBox(transform, local.center, local.size);
+		}
+	}
+}

@@ -1,0 +1,149 @@
+// Stand-in for the Unity engine: UnityEngine.Events (UnityAction, UnityEventBase, UnityEvent,
+// UnityEvent<T0>) and UnityEngine.EventSystems (EventSystem, event data, pointer click handler).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	/// <summary>Base of the events: listeners added at run time.</summary>
+	public abstract class UnityEventBase
+	{
+		internal abstract void ClearListeners();
+
+		/// <summary>A copy of the event with the same listeners (for instantiated components).</summary>
+		internal abstract UnityEventBase CloneWithListeners();
+
+		public void RemoveAllListeners()
+		{
+			ClearListeners();
+		}
+
+	}
+
+	/// <summary>An event without arguments.</summary>
+	[Serializable]
+	public class UnityEvent : UnityEventBase
+	{
+		private List<UnityAction> m_Calls = new List<UnityAction>();
+
+		public void AddListener(UnityAction call)
+		{
+			m_Calls.Add(call);
+		}
+
+		public void RemoveListener(UnityAction call)
+		{
+			m_Calls.Remove(call);
+		}
+
+		/// <summary>Calls the listeners in the order they were added.</summary>
+		public void Invoke()
+		{
+			foreach (UnityAction call in m_Calls.ToArray()) call();
+		}
+
+		internal override void ClearListeners()
+		{
+			m_Calls.Clear();
+		}
+
+		internal override UnityEventBase CloneWithListeners()
+		{
+			UnityEvent copy = (UnityEvent)MemberwiseClone();
+			copy.m_Calls = new List<UnityAction>(m_Calls);
+			return copy;
+		}
+	}
+
+	/// <summary>An event with one argument (abstract in the engine; a plain class here).</summary>
+	[Serializable]
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		private List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call)
+		{
+			m_Calls.Add(call);
+		}
+
+		public void RemoveListener(UnityAction<T0> call)
+		{
+			m_Calls.Remove(call);
+		}
+
+		public void Invoke(T0 arg0)
+		{
+			foreach (UnityAction<T0> call in m_Calls.ToArray()) call(arg0);
+		}
+
+		internal override void ClearListeners()
+		{
+			m_Calls.Clear();
+		}
+
+		internal override UnityEventBase CloneWithListeners()
+		{
+			UnityEvent<T0> copy = (UnityEvent<T0>)MemberwiseClone();
+			copy.m_Calls = new List<UnityAction<T0>>(m_Calls);
+			return copy;
+		}
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	/// <summary>Base of the UI components.</summary>
+	public abstract class UIBehaviour : MonoBehaviour
+	{
+	}
+
+	/// <summary>The UI event system; only the current one is kept.</summary>
+	public class EventSystem : UIBehaviour
+	{
+		public static EventSystem current { get; set; }
+	}
+
+	public interface IEventSystemHandler
+	{
+	}
+
+	public interface IPointerClickHandler : IEventSystemHandler
+	{
+		void OnPointerClick(PointerEventData eventData);
+	}
+
+	public class BaseEventData
+	{
+		public BaseEventData(EventSystem eventSystem)
+		{
+		}
+
+	}
+
+	/// <summary>A pointer (mouse or touch) event.</summary>
+	public class PointerEventData : BaseEventData
+	{
+		public enum InputButton
+		{
+			Left = 0,
+			Right = 1,
+			Middle = 2
+		}
+
+		public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+		{
+		}
+
+		public int pointerId { get; set; }
+
+		public Vector2 position { get; set; }
+
+		public Vector2 delta { get; set; }
+
+		public InputButton button { get; set; }
+	}
+}

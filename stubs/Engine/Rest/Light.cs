@@ -1,0 +1,37 @@
+// Stand-in for the Unity engine: Light, LightType, LightShadows. Lights light nothing; their
+// settings are kept.
+namespace UnityEngine
+{
+	public enum LightType
+	{
+		Spot = 0,
+		Directional = 1,
+		Point = 2,
+		Area = 3
+	}
+
+	public enum LightShadows
+	{
+		None = 0,
+		Hard = 1,
+		Soft = 2
+	}
+
+	/// <summary>A light's settings.</summary>
+	public class Light : Behaviour
+	{
+		public LightType type { get; set; } = LightType.Point;
+
+		public Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
+
+		public float intensity { get; set; } = 1f;
+
+		public float range { get; set; } = 10f;
+
+		public float spotAngle { get; set; } = 30f;
+
+		public float bounceIntensity { get; set; } = 1f;
+
+		public LightShadows shadows { get; set; } = LightShadows.None;
+	}
+}

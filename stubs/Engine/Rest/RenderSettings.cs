@@ -1,0 +1,60 @@
+// Stand-in for the Unity engine: RenderSettings (fog, ambient light, skybox), FogMode and
+// Gizmos (drawing calls that draw nothing).
+namespace UnityEngine
+{
+	public enum FogMode
+	{
+		Linear = 1,
+		Exponential = 2,
+		ExponentialSquared = 3
+	}
+
+	/// <summary>Scene-wide render settings, kept as values.</summary>
+	public static class RenderSettings
+	{
+		public static bool fog { get; set; }
+
+		public static FogMode fogMode { get; set; }
+
+		public static Color fogColor { get; set; }
+
+		public static float fogDensity { get; set; }
+
+		public static float fogStartDistance { get; set; }
+
+		public static float fogEndDistance { get; set; }
+
+		public static Color ambientLight { get; set; }
+
+		public static Material skybox { get; set; }
+
+		static RenderSettings()
+		{
+			ResetState();
+		}
+
+		internal static void ResetState()
+		{
+			fog = false;
+			fogMode = FogMode.ExponentialSquared;
+			fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+			fogDensity = 0.01f;
+			fogStartDistance = 0f;
+			fogEndDistance = 300f;
+			ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
+			skybox = null;
+		}
+	}
+
+	/// <summary>Editor drawing aids; they draw nothing here.</summary>
+	public static class Gizmos
+	{
+		public static Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
+
+		public static void DrawLine(Vector3 from, Vector3 to) { }
+
+		public static void DrawSphere(Vector3 center, float radius) { }
+
+		public static void DrawWireCube(Vector3 center, Vector3 size) { }
+	}
+}

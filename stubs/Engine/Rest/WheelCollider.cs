@@ -1,0 +1,143 @@
+// Stand-in for the Unity engine: WheelCollider, JointSpring and WheelHit, reduced to a ground ray
+// that holds its body on the ground.
+using System;
+
+namespace UnityEngine
+{
+	/// <summary>Spring settings of a suspension: spring force, damper and rest position (0..1).</summary>
+	public struct JointSpring
+	{
+		public float spring;
+		public float damper;
+		public float targetPosition;
+	}
+
+	/// <summary>The contact of a grounded wheel.</summary>
+	public struct WheelHit
+	{
+		public Collider collider { get; set; }
+		public Vector3 point { get; set; }
+		public Vector3 normal { get; set; }
+		public Vector3 forwardDir { get; set; }
+		public Vector3 sidewaysDir { get; set; }
+		public float force { get; set; }
+		public float forwardSlip { get; set; }
+		public float sidewaysSlip { get; set; }
+	}
+
+	/// <summary>
+	/// A wheel: grounded when a ray straight down from its world centre meets a solid collider
+	/// (not of its own body) within radius + suspensionDistance. Physics.Simulate keeps the body of
+	/// a grounded wheel from sinking below that ground and turns motor and brake torque into
+	/// forces along the wheel.
+	/// </summary>
+	public class WheelCollider : Collider
+	{
+		private Vector3 m_Center = new Vector3(0f, 0f, 0f);
+		private float m_Radius = 0.5f;
+		private float m_SuspensionDistance = 0.3f;
+		private JointSpring m_Spring = new JointSpring { spring = 35000f, damper = 4500f, targetPosition = 0.5f };
+		private float m_Mass = 20f;
+
+		private bool m_Grounded;
+		private WheelHit m_Hit;
+		private float m_Rpm;
+
+		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+
+		public float radius { get { return m_Radius; } set { m_Radius = value; } }
+
+		public float suspensionDistance { get { return m_SuspensionDistance; } set { m_SuspensionDistance = value; } }
+
+		public JointSpring suspensionSpring { get { return m_Spring; } set { m_Spring = value; } }
+
+		public float mass { get { return m_Mass; } set { m_Mass = value; } }
+
+		public float motorTorque { get; set; }
+
+		public float brakeTorque { get; set; }
+
+		/// <summary>Steering angle in degrees about the wheel's up axis.</summary>
+		public float steerAngle { get; set; }
+
+		public bool isGrounded { get { return m_Grounded; } }
+
+		/// <summary>Turns per minute; follows the ground speed while grounded.</summary>
+		public float rpm { get { return m_Rpm; } }
+
+		public bool GetGroundHit(out WheelHit hit)
+		{
+			hit = m_Grounded ? m_Hit : default(WheelHit);
+			return m_Grounded;
+		}
+
+		/// <summary>World position of the wheel centre.</summary>
+		internal Vector3 WorldCenter
+		{
+			get { return transform.TransformPoint(m_Center); }
+		}
+
+		/// <summary>Direction the wheel rolls towards: its forward turned by steerAngle, kept level.</summary>
+		internal Vector3 RollDirection
+		{
+			get
+			{
+				Vector3 fwd = Quaternion.AngleAxis(steerAngle, transform.up) * transform.forward;
+				fwd = new Vector3(fwd.x, 0f, fwd.z);
+				return StandInRest.Normalized(fwd);
+			}
+		}
+
+		internal override Bounds ComputeBounds()
+		{
+			float d = 2f * m_Radius;
+			return new Bounds(WorldCenter, new Vector3(d, d, d));
+		}
+
+		/// <summary>
+		/// Casts the ground ray; returns the distance from the wheel centre down to the ground
+		/// (negative when the centre is below it) or +infinity when nothing is found.
+		/// </summary>
+		internal float ProbeGround(Rigidbody body, float extraUp)
+		{
+			float reach = m_Radius + m_SuspensionDistance;
+			float up = reach + extraUp;
+			Vector3 origin = WorldCenter + new Vector3(0f, up, 0f);
+			RaycastHit hit;
+			if (!Physics.CastInternal(origin, new Vector3(0f, -1f, 0f), up + reach, Physics.AllLayers, false, body, out hit))
+			{
+				m_Grounded = false;
+				return float.PositiveInfinity;
+			}
+			float distance = hit.distance - up;
+			m_Grounded = distance <= reach;
+			if (m_Grounded)
+			{
+				Vector3 rollDir = RollDirection;
+				m_Hit = new WheelHit
+				{
+					collider = hit.collider,
+					point = hit.point,
+					normal = hit.normal,
+					forwardDir = rollDir,
+					sidewaysDir = StandInRest.Normalized(StandInRest.Cross(hit.normal, rollDir)),
+					force = body != null ? body.mass * Physics.gravity.magnitude : 0f
+				};
+			}
+			return distance;
+		}
+
+		/// <summary>Sets the wheel's turning speed from the speed of its body along the wheel.</summary>
+		internal void UpdateRpm(Vector3 bodyVelocity)
+		{
+			if (!m_Grounded || m_Radius <= 0f) return;
+			float along = StandInRest.Dot(bodyVelocity, RollDirection);
+			m_Rpm = along / (2f * MathF.PI * m_Radius) * 60f;
+		}
+
+		internal void SetUngrounded()
+		{
+			m_Grounded = false;
+		}
+	}
+}
