@@ -64,7 +64,6 @@ namespace EngineStandIn
 			SystemInfo.s_ProcessorCount = 4;
 			SystemInfo.s_SystemMemorySize = 4096;
 			Application.s_Platform = RuntimePlatform.LinuxPlayer;
-			Application.s_QuitRequested = false;
 			StandInRest.Reset();
 			LayerMask.ResetLayers();
 			Log.Clear();
@@ -152,9 +151,6 @@ namespace EngineStandIn
 		/// <summary>The touches Input reports from now on (phases as given).</summary>
 		public static void SetTouches(params Touch[] touches) { Input.s_Touches = touches ?? new Touch[0]; }
 
-		/// <summary>The value Input.GetAxis reports for that axis.</summary>
-		public static void SetAxis(string axisName, float value) { Input.SetAxis(axisName, value); }
-
 		public static Vector3 Acceleration
 		{
 			get { return Input.acceleration; }
@@ -206,13 +202,11 @@ namespace EngineStandIn
 			set { Application.s_StreamingAssetsPath = value; }
 		}
 
+		/// <summary>The platform Application.platform reports (Reset: LinuxPlayer).</summary>
 		public static RuntimePlatform Platform
 		{
 			get { return Application.s_Platform; }
 			set { Application.s_Platform = value; }
 		}
-
-		/// <summary>Set when the game called Application.Quit.</summary>
-		public static bool QuitRequested { get { return Application.s_QuitRequested; } }
 	}
 }

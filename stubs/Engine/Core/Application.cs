@@ -57,7 +57,6 @@ namespace UnityEngine
 		internal static string s_PersistentDataPath = Path.Combine(s_Base, "Persistent");
 		internal static string s_StreamingAssetsPath = Path.Combine(s_Base, "Data", "StreamingAssets");
 		internal static RuntimePlatform s_Platform = RuntimePlatform.LinuxPlayer;
-		internal static bool s_QuitRequested;
 
 		public static string dataPath { get { return s_DataPath; } }
 
@@ -65,45 +64,16 @@ namespace UnityEngine
 
 		public static string streamingAssetsPath { get { return s_StreamingAssetsPath; } }
 
-		public static string temporaryCachePath { get { return Path.Combine(s_Base, "Cache"); } }
-
 		public static RuntimePlatform platform { get { return s_Platform; } }
-
-		public static bool isMobilePlatform
-		{
-			get { return s_Platform == RuntimePlatform.Android || s_Platform == RuntimePlatform.IPhonePlayer; }
-		}
-
-		public static bool isEditor
-		{
-			get { return s_Platform == RuntimePlatform.WindowsEditor || s_Platform == RuntimePlatform.OSXEditor || s_Platform == RuntimePlatform.LinuxEditor; }
-		}
 
 		public static bool isPlaying { get { return true; } }
 
 		public static string productName { get; set; } = "Game";
 
-		public static string companyName { get; set; } = "";
-
-		public static string identifier { get; set; } = "";
-
-		public static string version { get; set; } = "1.0";
-
-		public static string unityVersion { get { return "2019.4.0f1"; } }
-
 		public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
-
-		public static int targetFrameRate { get; set; } = -1;
-
-		public static bool runInBackground { get; set; }
 
 		/// <summary>Recorded for the host (EngineStandIn.Host.OpenedUrls); nothing opens.</summary>
 		public static void OpenURL(string url) { EngineStandIn.Host.OpenedUrls.Add(url); }
-
-		/// <summary>Recorded for the host (EngineStandIn.Host.QuitRequested); the process keeps running.</summary>
-		public static void Quit() { s_QuitRequested = true; }
-
-		public static void Quit(int exitCode) { s_QuitRequested = true; }
 	}
 
 	/// <summary>Screen size set by the host.</summary>
@@ -116,20 +86,7 @@ namespace UnityEngine
 
 		public static int height { get { return s_Height; } }
 
-		public static float dpi { get; set; } = 96f;
-
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-
-		public static bool fullScreen { get; set; } = true;
-
-		public static int sleepTimeout { get; set; }
-
-		public static void SetResolution(int width, int height, bool fullscreen)
-		{
-			s_Width = width;
-			s_Height = height;
-			fullScreen = fullscreen;
-		}
 	}
 
 	/// <summary>Hardware facts set by the host.</summary>
@@ -144,14 +101,6 @@ namespace UnityEngine
 		public static int processorCount { get { return s_ProcessorCount; } }
 
 		public static int systemMemorySize { get { return s_SystemMemorySize; } }
-
-		public static string deviceModel { get { return "Stand-in device"; } }
-
-		public static string deviceName { get { return "Stand-in"; } }
-
-		public static string deviceUniqueIdentifier { get { return "00000000000000000000000000000000"; } }
-
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
 	}
 
 	/// <summary>Quality level (the host can set it) and the settings the game reads and writes.</summary>
@@ -160,8 +109,6 @@ namespace UnityEngine
 		internal static readonly string[] s_Names = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra", "Automatic" };
 		internal const int DefaultLevel = 6;
 		internal static int s_Level = DefaultLevel;
-
-		public static string[] names { get { return (string[])s_Names.Clone(); } }
 
 		public static int GetQualityLevel() { return s_Level; }
 

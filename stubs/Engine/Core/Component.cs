@@ -87,10 +87,5 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return m_Enabled && !m_Destroyed && (object)m_GameObject != null && m_GameObject.ComputeActiveInHierarchy(); }
-		}
 	}
 }

@@ -14,8 +14,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour m_Owner;
-		internal IEnumerator m_Routine;
-		internal string m_MethodName;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal bool m_Done;
 		internal Coroutines.Wait m_Wait;
@@ -107,12 +105,10 @@ namespace UnityEngine
 		static readonly List<Coroutine> s_All = new List<Coroutine>();
 		static bool s_InEndOfFrame;
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
 			Coroutine c = new Coroutine();
 			c.m_Owner = owner;
-			c.m_Routine = routine;
-			c.m_MethodName = methodName;
 			c.m_Stack.Push(routine);
 			s_All.Add(c);
 			Advance(c);
@@ -219,23 +215,6 @@ namespace UnityEngine
 			{
 				s_InEndOfFrame = false;
 			}
-		}
-
-		internal static void Stop(MonoBehaviour owner, Coroutine routine)
-		{
-			if (routine != null && ReferenceEquals(routine.m_Owner, owner) && !routine.m_Done) Finish(routine);
-		}
-
-		internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine c in s_All.ToArray())
-				if (ReferenceEquals(c.m_Owner, owner) && ReferenceEquals(c.m_Routine, routine)) Finish(c);
-		}
-
-		internal static void Stop(MonoBehaviour owner, string methodName)
-		{
-			foreach (Coroutine c in s_All.ToArray())
-				if (ReferenceEquals(c.m_Owner, owner) && c.m_MethodName == methodName) Finish(c);
 		}
 
 		internal static void StopAll(MonoBehaviour owner)

@@ -6,25 +6,17 @@ namespace UnityEngine
 	/// <summary>Log messages go to standard output and to EngineStandIn.Host.Log; drawing calls do nothing.</summary>
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
-
 		public static void Log(object message) { EngineStandIn.Host.Write("Log", message); }
 
 		public static void Log(object message, Object context) { Log(message); }
-
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 
 		public static void LogWarning(object message) { EngineStandIn.Host.Write("Warning", message); }
 
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-
 		public static void LogError(object message) { EngineStandIn.Host.Write("Error", message); }
 
 		public static void LogError(object message, Object context) { LogError(message); }
-
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 
 		public static void LogException(Exception exception)
 		{
@@ -39,13 +31,5 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-
-		public static void Break() { }
 	}
 }

@@ -220,7 +220,7 @@ namespace UnityEngine
 			if (best == null) return false;
 			object result = Call(target, best, best.GetParameters().Length == 1 ? new object[] { value } : null);
 			IEnumerator routine = result as IEnumerator;
-			if (routine != null && best.ReturnType == typeof(IEnumerator) && target.m_GameObject.m_ActiveApplied) Coroutines.Start(target, routine, name);
+			if (routine != null && best.ReturnType == typeof(IEnumerator) && target.m_GameObject.m_ActiveApplied) Coroutines.Start(target, routine);
 			return true;
 		}
 
@@ -345,7 +345,7 @@ namespace UnityEngine
 					MethodInfo start = Messages(mb).Start;
 					object r = Call(mb, start);
 					IEnumerator routine = r as IEnumerator;
-					if (routine != null && !mb.m_Destroyed && mb.m_GameObject.m_ActiveApplied) Coroutines.Start(mb, routine, "Start");
+					if (routine != null && !mb.m_Destroyed && mb.m_GameObject.m_ActiveApplied) Coroutines.Start(mb, routine);
 				}
 			}
 		}

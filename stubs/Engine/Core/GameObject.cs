@@ -124,13 +124,6 @@ namespace UnityEngine
 			EngineLoop.RefreshActive(this);
 		}
 
-		/// <summary>Old form of activeSelf/SetActive.</summary>
-		public bool active
-		{
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
-		}
-
 		// ---- components ---------------------------------------------------------------------
 
 		public T AddComponent<T>() where T : Component
@@ -400,23 +393,6 @@ namespace UnityEngine
 				if (ok) return go;
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in EngineLoop.AllGameObjects())
-				if (go.m_Tag == tag && go.ComputeActiveInHierarchy()) return go;
-			return null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in EngineLoop.AllGameObjects())
-				if (go.m_Tag == tag && go.ComputeActiveInHierarchy()) list.Add(go);
-			return list.ToArray();
 		}
 
 		/// <summary>A new object with the primitive's mesh parts (added by the rendering stand-in).</summary>

@@ -16,14 +16,10 @@ namespace UnityEngine
 	/// <summary>One finger on the screen.</summary>
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 rawPosition { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
-		public float pressure { get; set; }
 	}
 
 	/// <summary>Keyboard keys and mouse buttons.</summary>
@@ -159,7 +155,6 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
 		static readonly List<KeyValuePair<KeyCode, bool>> s_Pending = new List<KeyValuePair<KeyCode, bool>>();
 		static readonly List<KeyCode> s_ReleaseAfter = new List<KeyCode>();
-		static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
 		internal static Touch[] s_Touches = new Touch[0];
 		internal static Vector3 s_MousePosition;
 
@@ -172,8 +167,6 @@ namespace UnityEngine
 			Set(key, true);
 			s_ReleaseAfter.Add(key);
 		}
-
-		internal static void SetAxis(string name, float value) { s_Axes[name] = value; }
 
 		internal static void BeginFrame()
 		{
@@ -199,7 +192,6 @@ namespace UnityEngine
 			s_Up.Clear();
 			s_Pending.Clear();
 			s_ReleaseAfter.Clear();
-			s_Axes.Clear();
 			s_Touches = new Touch[0];
 			s_MousePosition = Vector3.zero;
 		}
@@ -210,17 +202,9 @@ namespace UnityEngine
 
 		public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
 
-		public static bool anyKey { get { return s_Held.Count > 0; } }
-
-		public static bool anyKeyDown { get { return s_Down.Count > 0; } }
-
 		static KeyCode MouseKey(int button) { return (KeyCode)((int)KeyCode.Mouse0 + button); }
 
 		public static bool GetMouseButton(int button) { return s_Held.Contains(MouseKey(button)); }
-
-		public static bool GetMouseButtonDown(int button) { return s_Down.Contains(MouseKey(button)); }
-
-		public static bool GetMouseButtonUp(int button) { return s_Up.Contains(MouseKey(button)); }
 
 		public static Vector3 mousePosition { get { return s_MousePosition; } }
 
@@ -230,18 +214,6 @@ namespace UnityEngine
 
 		public static Touch GetTouch(int index) { return s_Touches[index]; }
 
-		public static bool touchSupported { get { return Application.isMobilePlatform; } }
-
-		public static bool multiTouchEnabled { get; set; } = true;
-
 		public static Vector3 acceleration { get; internal set; }
-
-		public static float GetAxis(string axisName)
-		{
-			float v;
-			return s_Axes.TryGetValue(axisName, out v) ? v : 0f;
-		}
-
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 	}
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
 		internal bool m_StartQueued;
 		internal EngineLoop.MessageSet m_Messages;
 
-		public bool useGUILayout { get; set; } = true;
-
 		public static void print(object message) { Debug.Log(message); }
 
 		// ---- coroutines ---------------------------------------------------------------------
@@ -27,7 +25,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			return Coroutines.Start(this, routine, null);
+			return Coroutines.Start(this, routine);
 		}
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -45,16 +43,8 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			return Coroutines.Start(this, routine, methodName);
+			return Coroutines.Start(this, routine);
 		}
-
-		public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, routine); }
-
-		public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, routine); }
-
-		public void StopCoroutine(string methodName) { Coroutines.Stop(this, methodName); }
-
-		public void StopAllCoroutines() { Coroutines.StopAll(this); }
 
 		// ---- Invoke -------------------------------------------------------------------------
 

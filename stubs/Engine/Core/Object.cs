@@ -21,8 +21,6 @@ namespace UnityEngine
 		internal virtual string GetNameInternal() { return m_Name; }
 		internal virtual void SetNameInternal(string value) { m_Name = value; }
 
-		public int GetInstanceID() { return m_InstanceId; }
-
 		internal static bool IsNullOrDestroyed(Object o)
 		{
 			return (object)o == null || o.m_Destroyed;

@@ -97,10 +97,6 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
-		public static void DeleteKey(string key) { Values.Remove(key); }
-
-		public static void DeleteAll() { Values.Clear(); }
-
 		/// <summary>Forgets the values in memory; the next access reads the file again.</summary>
 		internal static void ResetMemory() { s_Values = null; }
 	}

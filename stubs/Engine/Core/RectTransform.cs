@@ -49,12 +49,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 anchoredPosition3D
-		{
-			get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, m_LocalPosition.z); }
-			set { anchoredPosition = new Vector2(value.x, value.y); m_LocalPosition = new Vector3(m_LocalPosition.x, m_LocalPosition.y, value.z); }
-		}
-
 		public Vector2 anchorMin
 		{
 			get { return m_AnchorMin; }
@@ -90,20 +84,6 @@ namespace UnityEngine
 				float h = m_SizeDelta.y + ps.y * (m_AnchorMax.y - m_AnchorMin.y);
 				return new Rect(-m_Pivot.x * w, -m_Pivot.y * h, w, h);
 			}
-		}
-
-		public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size)
-		{
-			Vector2 pmin;
-			Vector2 ps = ParentSize(out pmin);
-			if (axis == Axis.Horizontal) m_SizeDelta = new Vector2(size - ps.x * (m_AnchorMax.x - m_AnchorMin.x), m_SizeDelta.y);
-			else m_SizeDelta = new Vector2(m_SizeDelta.x, size - ps.y * (m_AnchorMax.y - m_AnchorMin.y));
-		}
-
-		public enum Axis
-		{
-			Horizontal = 0,
-			Vertical = 1
 		}
 	}
 }

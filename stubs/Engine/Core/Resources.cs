@@ -37,8 +37,6 @@ namespace UnityEngine
 
 		public byte[] bytes { get { return m_Bytes; } }
 
-		public long dataSize { get { return m_Bytes.Length; } }
-
 		static string DecodeText(byte[] b)
 		{
 			if (b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF) return Encoding.UTF8.GetString(b, 3, b.Length - 3);
@@ -142,8 +140,6 @@ namespace UnityEngine
 			return op;
 		}
 
-		public static void UnloadAsset(Object assetToUnload) { }
-
 		internal static void Reset()
 		{
 			s_Registered.Clear();
@@ -169,8 +165,6 @@ namespace UnityEngine
 		public T LoadAsset<T>(string name) where T : Object { return null; }
 
 		public Object LoadAsset(string name, Type type) { return null; }
-
-		public string[] GetAllAssetNames() { return new string[0]; }
 
 		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
 	}

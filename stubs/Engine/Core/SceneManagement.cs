@@ -50,13 +50,9 @@ namespace UnityEngine.SceneManagement
 
 		public int buildIndex { get { return m_Handle == 0 ? -1 : m_BuildIndex; } }
 
-		public bool isLoaded { get { return m_Handle != 0 && m_Handle == SceneManager.s_ActiveHandle; } }
-
 		public int handle { get { return m_Handle; } }
 
 		public string path { get { return m_Name == null ? "" : "Assets/Scenes/" + m_Name + ".unity"; } }
-
-		public bool IsValid() { return m_Handle != 0; }
 
 		public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
 
@@ -116,13 +112,7 @@ namespace UnityEngine.SceneManagement
 
 		public static int sceneCount { get { return s_ActiveHandle == 0 ? 0 : 1; } }
 
-		public static int sceneCountInBuildSettings { get { return s_Registry.Count; } }
-
 		public static Scene GetActiveScene() { return s_Active; }
-
-		public static Scene GetSceneAt(int index) { return s_Active; }
-
-		public static Scene GetSceneByName(string name) { return s_Active.m_Name == name ? s_Active : new Scene(); }
 
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
@@ -193,7 +183,6 @@ namespace UnityEngine.SceneManagement
 			EngineLoop.DestroySceneObjects();
 			s_ActiveHandle = s_NextHandle++;
 			s_Active = new Scene { m_Handle = s_ActiveHandle, m_Name = e.Name, m_BuildIndex = e.BuildIndex };
-			Time.s_LevelLoadTime = Time.s_Time;
 			if (e.Build != null) e.Build();
 			if (sceneLoaded != null) sceneLoaded(s_Active, LoadSceneMode.Single);
 		}

@@ -6,11 +6,8 @@ namespace UnityEngine
 	{
 		internal static double s_Time;
 		internal static double s_FixedTime;
-		internal static double s_UnscaledTime;
 		internal static double s_RealTime;
-		internal static double s_LevelLoadTime;
 		internal static float s_DeltaTime;
-		internal static float s_UnscaledDeltaTime;
 		internal static bool s_InFixedStep;
 		static float s_TimeScale = 1f;
 		static float s_FixedDeltaTime = 0.02f;
@@ -19,30 +16,14 @@ namespace UnityEngine
 		/// <summary>Seconds the current frame took in scaled time (the fixed step inside FixedUpdate).</summary>
 		public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
 
-		public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-
-		public static float smoothDeltaTime { get { return s_DeltaTime; } }
-
 		public static float fixedDeltaTime
 		{
 			get { return s_FixedDeltaTime; }
 			set { s_FixedDeltaTime = value; }
 		}
 
-		public static float fixedUnscaledDeltaTime { get { return s_FixedDeltaTime; } }
-
 		/// <summary>Scaled seconds since start (the fixed clock inside FixedUpdate).</summary>
 		public static float time { get { return (float)(s_InFixedStep ? s_FixedTime : s_Time); } }
-
-		public static double timeAsDouble { get { return s_InFixedStep ? s_FixedTime : s_Time; } }
-
-		public static float fixedTime { get { return (float)s_FixedTime; } }
-
-		public static float unscaledTime { get { return (float)s_UnscaledTime; } }
-
-		public static float realtimeSinceStartup { get { return (float)s_RealTime; } }
-
-		public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
 
 		public static float timeScale
 		{
@@ -52,22 +33,18 @@ namespace UnityEngine
 
 		public static int frameCount { get { return s_FrameCount; } }
 
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
-
 		internal static void BeginFrame(float frameTime)
 		{
 			s_FrameCount++;
-			s_UnscaledDeltaTime = frameTime;
 			s_DeltaTime = frameTime * s_TimeScale;
 			s_Time += s_DeltaTime;
-			s_UnscaledTime += frameTime;
 			s_RealTime += frameTime;
 		}
 
 		internal static void Reset()
 		{
-			s_Time = s_FixedTime = s_UnscaledTime = s_RealTime = s_LevelLoadTime = 0;
-			s_DeltaTime = s_UnscaledDeltaTime = 0f;
+			s_Time = s_FixedTime = s_RealTime = 0;
+			s_DeltaTime = 0f;
 			s_InFixedStep = false;
 			s_TimeScale = 1f;
 			s_FixedDeltaTime = 0.02f;

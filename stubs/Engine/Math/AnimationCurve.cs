@@ -80,27 +80,6 @@ namespace UnityEngine
 			return InsertSorted(key);
 		}
 
-		/// <summary>Replaces the key at index; returns where it ends up after re-sorting.</summary>
-		public int MoveKey(int index, Keyframe key)
-		{
-			Keyframe old = m_Keys[index];
-			RemoveKey(index);
-			if (IndexOfTime(key.time) >= 0)
-			{
-				// Another key holds that time: keep the old key where it was.
-				InsertSorted(old);
-				return index;
-			}
-			return InsertSorted(key);
-		}
-
-		public void RemoveKey(int index)
-		{
-			List<Keyframe> list = new List<Keyframe>(m_Keys);
-			list.RemoveAt(index);
-			m_Keys = list.ToArray();
-		}
-
 		/// <summary>
 		/// Makes the curve pass smoothly through the key: in- and out-tangent get one slope, taken from the slopes of
 		/// the segments to the neighbouring keys. Weight 0 takes their mean; a weight towards 1 leans on the
@@ -201,14 +180,6 @@ namespace UnityEngine
 				return new AnimationCurve(new Keyframe(timeStart, valueStart));
 			float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
 			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
-		}
-
-		/// <summary>An S-shaped ease from (timeStart, valueStart) to (timeEnd, valueEnd), flat at both ends.</summary>
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			if (timeStart == timeEnd)
-				return new AnimationCurve(new Keyframe(timeStart, valueStart));
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
 		}
 
 		/// <summary>A flat curve holding value from timeStart to timeEnd.</summary>

@@ -48,19 +48,6 @@ namespace UnityEngine
 			return layerNames.TryGetValue(layer, out name) ? name : "";
 		}
 
-		/// <summary>The mask with the bits of the named layers set.</summary>
-		public static int GetMask(params string[] layerNames)
-		{
-			int mask = 0;
-			foreach (string name in layerNames)
-			{
-				int layer = NameToLayer(name);
-				if (layer != -1)
-					mask |= 1 << layer;
-			}
-			return mask;
-		}
-
 		/// <summary>Host hook (not engine API): names a user layer (index 0..31), as the project's layer settings do.</summary>
 		internal static void AddLayer(string name, int index)
 		{

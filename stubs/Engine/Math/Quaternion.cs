@@ -118,20 +118,6 @@ namespace UnityEngine
 			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
 		}
 
-		public void ToAngleAxis(out float angle, out Vector3 axis)
-		{
-			Quaternion q = normalized;
-			if (q.w < 0f)
-				q = new Quaternion(-q.x, -q.y, -q.z, -q.w);
-			double w = Math.Clamp((double)q.w, -1.0, 1.0);
-			angle = (float)(2.0 * Math.Acos(w) * (180.0 / Math.PI));
-			double s = Math.Sqrt(1.0 - w * w);
-			if (s < 1E-6)
-				axis = new Vector3(1f, 0f, 0f);
-			else
-				axis = new Vector3((float)(q.x / s), (float)(q.y / s), (float)(q.z / s));
-		}
-
 		/// <summary>Rotation about Z by z, then X by x, then Y by y degrees.</summary>
 		public static Quaternion Euler(float x, float y, float z)
 		{
@@ -194,8 +180,6 @@ namespace UnityEngine
 			return f;
 		}
 
-		public void SetEulerAngles(Vector3 euler) { this = Euler(euler); }
-
 		/// <summary>Rotation whose forward (+Z) is along forward and whose up (+Y) is as close to upwards as can be.</summary>
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
 		{
@@ -212,9 +196,6 @@ namespace UnityEngine
 		}
 
 		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-
-		public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
-		public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
 
 		/// <summary>Quaternion of the rotation matrix whose columns are the given orthonormal axes.</summary>
 		private static Quaternion FromBasis(Vector3 c0, Vector3 c1, Vector3 c2)
@@ -279,8 +260,6 @@ namespace UnityEngine
 			return Normalize(new Quaternion(c.x, c.y, c.z, 1f + dot));
 		}
 
-		public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection) { this = FromToRotation(fromDirection, toDirection); }
-
 		/// <summary>Spherical interpolation along the shorter arc, t clamped to 0..1.</summary>
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
 
@@ -321,15 +300,6 @@ namespace UnityEngine
 				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(
 				a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-
-		/// <summary>Turns from towards to by at most maxDegreesDelta.</summary>
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float angle = Angle(from, to);
-			if (angle == 0f)
-				return to;
-			return SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
 		}
 
 		public bool Equals(Quaternion other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }

@@ -5,14 +5,11 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// Static random numbers: Range(int, int) leaves out max, Range(float, float) and value include both ends.
-	/// Seeded with InitState; backed by System.Random.
+	/// Backed by System.Random.
 	/// </summary>
 	public static class Random
 	{
 		private static System.Random rng = new System.Random();
-
-		/// <summary>Restarts the sequence from the given seed.</summary>
-		public static void InitState(int seed) { rng = new System.Random(seed); }
 
 		/// <summary>A float in 0..1, both ends included.</summary>
 		public static float value { get { return rng.Next(0, 0x1000001) / (float)0x1000000; } }
@@ -32,49 +29,6 @@ namespace UnityEngine
 			if (maxExclusive < minInclusive)
 				return (int)(minInclusive - (long)(rng.NextDouble() * ((long)minInclusive - maxExclusive)));
 			return minInclusive;
-		}
-
-		/// <summary>A point inside or on the sphere of radius 1.</summary>
-		public static Vector3 insideUnitSphere
-		{
-			get
-			{
-				while (true)
-				{
-					Vector3 p = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-					if (p.sqrMagnitude <= 1f)
-						return p;
-				}
-			}
-		}
-
-		/// <summary>A point on the sphere of radius 1.</summary>
-		public static Vector3 onUnitSphere
-		{
-			get
-			{
-				while (true)
-				{
-					Vector3 p = insideUnitSphere;
-					float sqr = p.sqrMagnitude;
-					if (sqr > 1E-4f)
-						return p / (float)Math.Sqrt(sqr);
-				}
-			}
-		}
-
-		/// <summary>A point inside or on the circle of radius 1.</summary>
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				while (true)
-				{
-					Vector2 p = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-					if (p.sqrMagnitude <= 1f)
-						return p;
-				}
-			}
 		}
 
 		/// <summary>A uniformly random rotation.</summary>

@@ -68,9 +68,6 @@ namespace UnityEngine
 			return mag > kEpsilon ? value / mag : zero;
 		}
 
-		public static float Magnitude(Vector3 v) { return v.magnitude; }
-		public static float SqrMagnitude(Vector3 v) { return v.sqrMagnitude; }
-
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
 		public static Vector3 Cross(Vector3 a, Vector3 b)
@@ -118,14 +115,6 @@ namespace UnityEngine
 			return current + delta / dist * maxDistanceDelta;
 		}
 
-		public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-		{
-			float sqr = Dot(onNormal, onNormal);
-			if (sqr < Mathf.Epsilon)
-				return zero;
-			return onNormal * (Dot(vector, onNormal) / sqr);
-		}
-
 		public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal)
 		{
 			float sqr = Dot(planeNormal, planeNormal);
@@ -134,21 +123,8 @@ namespace UnityEngine
 			return vector - planeNormal * (Dot(vector, planeNormal) / sqr);
 		}
 
-		public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
-		{
-			return inDirection - inNormal * (2f * Dot(inNormal, inDirection));
-		}
-
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
-
-		public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-		{
-			float sqr = vector.sqrMagnitude;
-			if (sqr > maxLength * maxLength)
-				return vector / (float)Math.Sqrt(sqr) * maxLength;
-			return vector;
-		}
 
 		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
 		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }

@@ -169,18 +169,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool IsPlaying(string name)
-		{
-			AnimationState s = this[name];
-			return s != null && s.enabled;
-		}
-
-		public AnimationClip GetClip(string name)
-		{
-			AnimationState s = this[name];
-			return s != null ? s.clip : null;
-		}
-
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			if (clip == null) return;
@@ -232,11 +220,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer)
-		{
-			Play(animation, mode);
-		}
-
 		/// <summary>Stops every state and rewinds it.</summary>
 		public void Stop()
 		{
@@ -253,20 +236,6 @@ namespace UnityEngine
 			s.enabled = false;
 			s.time = 0f;
 		}
-
-		public void Rewind()
-		{
-			foreach (AnimationState s in m_States) s.time = 0f;
-		}
-
-		public void Rewind(string name)
-		{
-			AnimationState s = this[name];
-			if (s != null) s.time = 0f;
-		}
-
-		/// <summary>Poses the object at the current times; nothing is posed here.</summary>
-		public void Sample() { }
 
 		public IEnumerator GetEnumerator()
 		{

@@ -63,10 +63,8 @@ namespace UnityEngine
 		private float m_Volume = 1f;
 		private float m_Pitch = 1f;
 		private bool m_Playing;
-		private bool m_Paused;
 		private float m_Time;
 		private float m_Delay;
-		private float m_OneShotLeft;
 		private bool m_Controlled;
 		private bool m_Awoken;
 
@@ -75,10 +73,8 @@ namespace UnityEngine
 		{
 			base.OnInstantiated(source);
 			m_Playing = false;
-			m_Paused = false;
 			m_Time = 0f;
 			m_Delay = 0f;
-			m_OneShotLeft = 0f;
 			m_Controlled = false;
 			m_Awoken = false;
 		}
@@ -103,8 +99,6 @@ namespace UnityEngine
 
 		public bool playOnAwake { get; set; } = true;
 
-		public bool mute { get; set; }
-
 		public int priority { get; set; } = 128;
 
 		public float spatialBlend { get; set; }
@@ -121,7 +115,7 @@ namespace UnityEngine
 
 		public bool isPlaying
 		{
-			get { return Active && ((m_Playing && m_Delay <= 0f) || m_OneShotLeft > 0f); }
+			get { return Active && m_Playing && m_Delay <= 0f; }
 		}
 
 		/// <summary>Play position in seconds.</summary>
@@ -144,27 +138,14 @@ namespace UnityEngine
 			m_Time = 0f;
 			m_Delay = 0f;
 			m_Playing = true;
-			m_Paused = false;
-		}
-
-		/// <summary>Plays a clip once over whatever is playing, without changing the source's clip.</summary>
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-		{
-			m_Controlled = true;
-			if (clip == null || !Active) return;
-			float p = MathF.Abs(m_Pitch);
-			float left = p > 0f ? clip.length / p : clip.length;
-			if (left > m_OneShotLeft) m_OneShotLeft = left;
 		}
 
 		public void Stop()
 		{
 			m_Controlled = true;
 			m_Playing = false;
-			m_Paused = false;
 			m_Time = 0f;
 			m_Delay = 0f;
-			m_OneShotLeft = 0f;
 		}
 
 		public void Pause()
@@ -172,15 +153,6 @@ namespace UnityEngine
 			m_Controlled = true;
 			if (!m_Playing) return;
 			m_Playing = false;
-			m_Paused = true;
-		}
-
-		public void UnPause()
-		{
-			m_Controlled = true;
-			if (!m_Paused) return;
-			m_Paused = false;
-			m_Playing = true;
 		}
 
 		internal override void EngineUpdate(float deltaTime)
@@ -190,7 +162,6 @@ namespace UnityEngine
 				m_Awoken = true;
 				if (playOnAwake && !m_Controlled && clip != null) Play();
 			}
-			if (m_OneShotLeft > 0f) m_OneShotLeft = MathF.Max(0f, m_OneShotLeft - deltaTime);
 			if (!m_Playing) return;
 			if (m_Delay > 0f)
 			{

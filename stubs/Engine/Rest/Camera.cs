@@ -1,18 +1,10 @@
-// Stand-in for the Unity engine: Camera (projection between world and screen, Camera.main) and
-// CameraClearFlags. Nothing is rendered.
+// Stand-in for the Unity engine: Camera (projection between world and screen, Camera.main).
+// Nothing is rendered.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags
-	{
-		Skybox = 1,
-		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4
-	}
-
 	/// <summary>
 	/// A camera over the whole screen. WorldToScreenPoint projects with the vertical fieldOfView
 	/// (or orthographicSize) and the Screen size; z is the depth along the camera's forward.
@@ -36,8 +28,6 @@ namespace UnityEngine
 
 		public float fieldOfView { get; set; } = 60f;
 
-		public float nearClipPlane { get; set; } = 0.3f;
-
 		public float farClipPlane { get; set; } = 1000f;
 
 		public bool orthographic { get; set; }
@@ -45,12 +35,6 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5f;
 
 		public int cullingMask { get; set; } = -1;
-
-		public float depth { get; set; }
-
-		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-
-		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
 
 		/// <summary>Per-layer cull distances (0 = the far plane); the getter returns a copy.</summary>
 		public float[] layerCullDistances
@@ -94,17 +78,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static Camera[] allCameras
-		{
-			get
-			{
-				List<Camera> list = new List<Camera>();
-				foreach (Camera c in Registry<Camera>.Live())
-					if (c.enabled) list.Add(c);
-				return list.ToArray();
-			}
-		}
-
 		/// <summary>The point in the camera's axes (x right, y up, z forward), scale ignored.</summary>
 		private Vector3 ToCameraSpace(Vector3 world)
 		{
@@ -138,23 +111,6 @@ namespace UnityEngine
 		{
 			Vector3 v = WorldToViewportPoint(position);
 			return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
-		}
-
-		/// <summary>The ray from the camera through a screen pixel, starting on the near plane.</summary>
-		public Ray ScreenPointToRay(Vector3 position)
-		{
-			Transform t = transform;
-			float nx = pixelWidth > 0 ? position.x / pixelWidth * 2f - 1f : 0f;
-			float ny = pixelHeight > 0 ? position.y / pixelHeight * 2f - 1f : 0f;
-			if (orthographic)
-			{
-				Vector3 o = t.position + t.right * (nx * orthographicSize * aspect) + t.up * (ny * orthographicSize) + t.forward * nearClipPlane;
-				return new Ray(o, t.forward);
-			}
-			float tan = MathF.Tan(fieldOfView * 0.5f * MathF.PI / 180f);
-			Vector3 dir = t.forward + t.right * (nx * tan * aspect) + t.up * (ny * tan);
-			Vector3 origin = t.position + dir * nearClipPlane;
-			return new Ray(origin, StandInRest.Normalized(dir));
 		}
 	}
 }

@@ -113,8 +113,6 @@ namespace UnityEngine
 			set { m_SharedMesh = value; }
 		}
 
-		public bool convex { get; set; }
-
 		internal override Bounds ComputeBounds()
 		{
 			Mesh mesh = sharedMesh;

@@ -35,11 +35,6 @@ namespace UnityEngine.Events
 			m_Calls.Add(call);
 		}
 
-		public void RemoveListener(UnityAction call)
-		{
-			m_Calls.Remove(call);
-		}
-
 		/// <summary>Calls the listeners in the order they were added.</summary>
 		public void Invoke()
 		{
@@ -68,11 +63,6 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction<T0> call)
 		{
 			m_Calls.Add(call);
-		}
-
-		public void RemoveListener(UnityAction<T0> call)
-		{
-			m_Calls.Remove(call);
 		}
 
 		public void Invoke(T0 arg0)
@@ -137,8 +127,6 @@ namespace UnityEngine.EventSystems
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem)
 		{
 		}
-
-		public int pointerId { get; set; }
 
 		public Vector2 position { get; set; }
 

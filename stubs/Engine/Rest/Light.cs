@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Light, LightType, LightShadows. Lights light nothing; their
+// Stand-in for the Unity engine: Light, LightType. Lights light nothing; their
 // settings are kept.
 namespace UnityEngine
 {
@@ -8,13 +8,6 @@ namespace UnityEngine
 		Directional = 1,
 		Point = 2,
 		Area = 3
-	}
-
-	public enum LightShadows
-	{
-		None = 0,
-		Hard = 1,
-		Soft = 2
 	}
 
 	/// <summary>A light's settings.</summary>
@@ -27,11 +20,5 @@ namespace UnityEngine
 		public float intensity { get; set; } = 1f;
 
 		public float range { get; set; } = 10f;
-
-		public float spotAngle { get; set; } = 30f;
-
-		public float bounceIntensity { get; set; } = 1f;
-
-		public LightShadows shadows { get; set; } = LightShadows.None;
 	}
 }

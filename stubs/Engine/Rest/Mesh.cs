@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Mesh (vertices, triangles, uv, normals, bounds) and MeshFilter.
+// Stand-in for the Unity engine: Mesh (vertices, triangles, bounds) and MeshFilter.
 using System;
 using System.Collections.Generic;
 
@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		private Vector3[] m_Vertices = new Vector3[0];
 		private int[] m_Triangles = new int[0];
-		private Vector2[] m_Uv = new Vector2[0];
-		private Vector3[] m_Normals = new Vector3[0];
 		private Bounds m_Bounds;
 
 		public Mesh()
@@ -31,23 +29,6 @@ namespace UnityEngine
 			set { m_Triangles = value != null ? (int[])value.Clone() : new int[0]; RecalculateBounds(); }
 		}
 
-		public Vector2[] uv
-		{
-			get { return (Vector2[])m_Uv.Clone(); }
-			set { m_Uv = value != null ? (Vector2[])value.Clone() : new Vector2[0]; }
-		}
-
-		public Vector3[] normals
-		{
-			get { return (Vector3[])m_Normals.Clone(); }
-			set { m_Normals = value != null ? (Vector3[])value.Clone() : new Vector3[0]; }
-		}
-
-		public int vertexCount
-		{
-			get { return m_Vertices.Length; }
-		}
-
 		/// <summary>Local bounds of the vertices.</summary>
 		public Bounds bounds
 		{
@@ -59,8 +40,6 @@ namespace UnityEngine
 		{
 			m_Vertices = new Vector3[0];
 			m_Triangles = new int[0];
-			m_Uv = new Vector2[0];
-			m_Normals = new Vector3[0];
 			m_Bounds = new Bounds(new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f));
 		}
 
@@ -80,22 +59,6 @@ namespace UnityEngine
 			m_Bounds = new Bounds((min + max) * 0.5f, max - min);
 		}
 
-		/// <summary>Vertex normals as the normalised sum of the normals of the triangles around each vertex.</summary>
-		public void RecalculateNormals()
-		{
-			Vector3[] sums = new Vector3[m_Vertices.Length];
-			for (int i = 0; i + 2 < m_Triangles.Length; i += 3)
-			{
-				int a = m_Triangles[i], b = m_Triangles[i + 1], c = m_Triangles[i + 2];
-				Vector3 n = StandInRest.Cross(m_Vertices[b] - m_Vertices[a], m_Vertices[c] - m_Vertices[a]);
-				sums[a] += n;
-				sums[b] += n;
-				sums[c] += n;
-			}
-			for (int i = 0; i < sums.Length; i++) sums[i] = StandInRest.Normalized(sums[i]);
-			m_Normals = sums;
-		}
-
 		/// <summary>A copy with its own arrays (MeshFilter.mesh).</summary>
 		internal Mesh Copy()
 		{
@@ -103,8 +66,6 @@ namespace UnityEngine
 			copy.name = name;
 			copy.m_Vertices = (Vector3[])m_Vertices.Clone();
 			copy.m_Triangles = (int[])m_Triangles.Clone();
-			copy.m_Uv = (Vector2[])m_Uv.Clone();
-			copy.m_Normals = (Vector3[])m_Normals.Clone();
 			copy.m_Bounds = m_Bounds;
 			return copy;
 		}
@@ -126,7 +87,6 @@ namespace UnityEngine
 				0, 4, 2, 2, 4, 6, // -x
 				1, 3, 5, 3, 7, 5  // +x
 			};
-			mesh.RecalculateNormals();
 			return mesh;
 		}
 
@@ -157,7 +117,6 @@ namespace UnityEngine
 			}
 			mesh.vertices = v.ToArray();
 			mesh.triangles = t.ToArray();
-			mesh.RecalculateNormals();
 			return mesh;
 		}
 	}

@@ -42,13 +42,6 @@ namespace UnityEngine
 		SpriteRenderer = 20
 	}
 
-	public enum ParticleSystemSimulationSpace
-	{
-		Local = 0,
-		World = 1,
-		Custom = 2
-	}
-
 	/// <summary>
 	/// A particle emitter reduced to a count: while playing it emits rateOverTime per second
 	/// (after startDelay, for duration seconds unless it loops), Emit(n) adds n, every batch lives
@@ -68,14 +61,10 @@ namespace UnityEngine
 		internal MinMaxCurve m_StartSizeY = new MinMaxCurve(1f);
 		internal MinMaxCurve m_StartSizeZ = new MinMaxCurve(1f);
 		internal MinMaxCurve m_StartSpeed = new MinMaxCurve(5f);
-		internal MinMaxCurve m_StartRotation = new MinMaxCurve(0f);
-		internal MinMaxCurve m_GravityModifier = new MinMaxCurve(0f);
-		internal ParticleSystemSimulationSpace m_SimulationSpace = ParticleSystemSimulationSpace.Local;
 		internal bool m_PlayOnAwake = true;
 		// emission
 		internal bool m_EmissionEnabled = true;
 		internal MinMaxCurve m_RateOverTime = new MinMaxCurve(10f);
-		internal MinMaxCurve m_RateOverDistance = new MinMaxCurve(0f);
 		// shape
 		internal bool m_ShapeEnabled = true;
 		internal ParticleSystemShapeType m_ShapeType = ParticleSystemShapeType.Cone;
@@ -114,19 +103,6 @@ namespace UnityEngine
 		public ColorOverLifetimeModule colorOverLifetime { get { return new ColorOverLifetimeModule(this); } }
 
 		public bool isPlaying { get { return m_Playing; } }
-
-		public bool isStopped { get { return !m_Playing && !m_Paused && particleCount == 0; } }
-
-		/// <summary>True while playing, past the start delay, within the duration or looping.</summary>
-		public bool isEmitting
-		{
-			get
-			{
-				if (!m_Playing) return false;
-				float t = m_Time - m_StartDelay.Value;
-				return t >= 0f && (m_Loop || t < m_Duration);
-			}
-		}
 
 		public int particleCount
 		{
@@ -271,9 +247,6 @@ namespace UnityEngine
 			public MinMaxCurve startSizeY { get { return m_PS.m_StartSizeY; } set { m_PS.m_StartSizeY = value; } }
 			public MinMaxCurve startSizeZ { get { return m_PS.m_StartSizeZ; } set { m_PS.m_StartSizeZ = value; } }
 			public MinMaxCurve startSpeed { get { return m_PS.m_StartSpeed; } set { m_PS.m_StartSpeed = value; } }
-			public MinMaxCurve startRotation { get { return m_PS.m_StartRotation; } set { m_PS.m_StartRotation = value; } }
-			public MinMaxCurve gravityModifier { get { return m_PS.m_GravityModifier; } set { m_PS.m_GravityModifier = value; } }
-			public ParticleSystemSimulationSpace simulationSpace { get { return m_PS.m_SimulationSpace; } set { m_PS.m_SimulationSpace = value; } }
 			public bool playOnAwake { get { return m_PS.m_PlayOnAwake; } set { m_PS.m_PlayOnAwake = value; } }
 		}
 
@@ -286,7 +259,6 @@ namespace UnityEngine
 
 			public bool enabled { get { return m_PS.m_EmissionEnabled; } set { m_PS.m_EmissionEnabled = value; } }
 			public MinMaxCurve rateOverTime { get { return m_PS.m_RateOverTime; } set { m_PS.m_RateOverTime = value; } }
-			public MinMaxCurve rateOverDistance { get { return m_PS.m_RateOverDistance; } set { m_PS.m_RateOverDistance = value; } }
 		}
 
 		/// <summary>Emitter shape; a copy writes through to the system.</summary>
@@ -334,26 +306,6 @@ namespace UnityEngine
 				m_ConstantMax = constant;
 			}
 
-			public MinMaxCurve(float min, float max)
-			{
-				m_Mode = ParticleSystemCurveMode.TwoConstants;
-				m_CurveMultiplier = 0f;
-				m_CurveMin = null;
-				m_CurveMax = null;
-				m_ConstantMin = min;
-				m_ConstantMax = max;
-			}
-
-			public MinMaxCurve(float multiplier, AnimationCurve curve)
-			{
-				m_Mode = ParticleSystemCurveMode.Curve;
-				m_CurveMultiplier = multiplier;
-				m_CurveMin = null;
-				m_CurveMax = curve;
-				m_ConstantMin = 0f;
-				m_ConstantMax = 0f;
-			}
-
 			public ParticleSystemCurveMode mode { get { return m_Mode; } set { m_Mode = value; } }
 
 			/// <summary>The single constant; it shares its value with constantMax.</summary>
@@ -364,12 +316,6 @@ namespace UnityEngine
 			public float constantMax { get { return m_ConstantMax; } set { m_ConstantMax = value; } }
 
 			public AnimationCurve curve { get { return m_CurveMax; } set { m_CurveMax = value; } }
-
-			public AnimationCurve curveMin { get { return m_CurveMin; } set { m_CurveMin = value; } }
-
-			public AnimationCurve curveMax { get { return m_CurveMax; } set { m_CurveMax = value; } }
-
-			public float curveMultiplier { get { return m_CurveMultiplier; } set { m_CurveMultiplier = value; } }
 
 			/// <summary>The value at `time` (0..1); between two constants or curves at the middle.</summary>
 			public float Evaluate(float time) { return Evaluate(time, 0.5f); }
@@ -404,44 +350,20 @@ namespace UnityEngine
 		public struct MinMaxGradient
 		{
 			private ParticleSystemGradientMode m_Mode;
-			private Gradient m_GradientMin;
 			private Gradient m_GradientMax;
-			private Color m_ColorMin;
 			private Color m_ColorMax;
 
 			public MinMaxGradient(Color color)
 			{
 				m_Mode = ParticleSystemGradientMode.Color;
-				m_GradientMin = null;
 				m_GradientMax = null;
-				m_ColorMin = new Color(0f, 0f, 0f, 0f);
 				m_ColorMax = color;
 			}
 
 			public MinMaxGradient(Gradient gradient)
 			{
 				m_Mode = ParticleSystemGradientMode.Gradient;
-				m_GradientMin = null;
 				m_GradientMax = gradient;
-				m_ColorMin = new Color(0f, 0f, 0f, 0f);
-				m_ColorMax = new Color(0f, 0f, 0f, 0f);
-			}
-
-			public MinMaxGradient(Color min, Color max)
-			{
-				m_Mode = ParticleSystemGradientMode.TwoColors;
-				m_GradientMin = null;
-				m_GradientMax = null;
-				m_ColorMin = min;
-				m_ColorMax = max;
-			}
-
-			public MinMaxGradient(Gradient min, Gradient max)
-			{
-				m_Mode = ParticleSystemGradientMode.TwoGradients;
-				m_GradientMin = min;
-				m_GradientMax = max;
-				m_ColorMin = new Color(0f, 0f, 0f, 0f);
 				m_ColorMax = new Color(0f, 0f, 0f, 0f);
 			}
 
@@ -450,22 +372,13 @@ namespace UnityEngine
 			/// <summary>The single colour; it shares its value with colorMax.</summary>
 			public Color color { get { return m_ColorMax; } set { m_ColorMax = value; } }
 
-			public Color colorMin { get { return m_ColorMin; } set { m_ColorMin = value; } }
-
-			public Color colorMax { get { return m_ColorMax; } set { m_ColorMax = value; } }
-
 			/// <summary>The single gradient; it is the same object as gradientMax.</summary>
 			public Gradient gradient { get { return m_GradientMax; } set { m_GradientMax = value; } }
-
-			public Gradient gradientMin { get { return m_GradientMin; } set { m_GradientMin = value; } }
-
-			public Gradient gradientMax { get { return m_GradientMax; } set { m_GradientMax = value; } }
 
 			/// <summary>A copy with gradients of its own (for instantiated systems).</summary>
 			internal MinMaxGradient Copy()
 			{
 				MinMaxGradient copy = this;
-				copy.m_GradientMin = CopyGradient(m_GradientMin);
 				copy.m_GradientMax = CopyGradient(m_GradientMax);
 				return copy;
 			}

@@ -34,11 +34,6 @@ namespace UnityEngine
 			internal set { m_Collider = value; }
 		}
 
-		public Rigidbody rigidbody
-		{
-			get { return m_Collider != null ? m_Collider.attachedRigidbody : null; }
-		}
-
 		/// <summary>The transform of the body that was hit, or of the collider without a body.</summary>
 		public Transform transform
 		{
@@ -64,7 +59,6 @@ namespace UnityEngine
 
 		private static readonly Vector3 defaultGravity = new Vector3(0f, -9.81f, 0f);
 		private static Vector3 s_Gravity = defaultGravity;
-		private static bool s_QueriesHitTriggers = true;
 		private static HashSet<(Collider, Collider)> s_TriggerPairs = NewPairSet();
 
 		public static Vector3 gravity
@@ -73,17 +67,9 @@ namespace UnityEngine
 			set { s_Gravity = value; }
 		}
 
-		/// <summary>Whether queries with QueryTriggerInteraction.UseGlobal hit triggers.</summary>
-		public static bool queriesHitTriggers
-		{
-			get { return s_QueriesHitTriggers; }
-			set { s_QueriesHitTriggers = value; }
-		}
-
 		internal static void ResetState()
 		{
 			s_Gravity = defaultGravity;
-			s_QueriesHitTriggers = true;
 			s_TriggerPairs = NewPairSet();
 		}
 
@@ -115,7 +101,7 @@ namespace UnityEngine
 		{
 			if (q == QueryTriggerInteraction.Ignore) return false;
 			if (q == QueryTriggerInteraction.Collide) return true;
-			return s_QueriesHitTriggers;
+			return true;
 		}
 
 		/// <summary>

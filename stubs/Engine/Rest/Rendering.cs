@@ -44,14 +44,12 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A material: a shader and named float, colour, texture and vector properties.</summary>
+	/// <summary>A material: a shader and named float, colour and texture properties.</summary>
 	public class Material : Object
 	{
 		private Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 		private Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
 		private Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-		private Dictionary<string, Vector4> m_Vectors = new Dictionary<string, Vector4>();
-		private int m_RenderQueue = -1;
 
 		public Material(Shader shader)
 		{
@@ -67,8 +65,6 @@ namespace UnityEngine
 			m_Floats = new Dictionary<string, float>(source.m_Floats);
 			m_Colors = new Dictionary<string, Color>(source.m_Colors);
 			m_Textures = new Dictionary<string, Texture>(source.m_Textures);
-			m_Vectors = new Dictionary<string, Vector4>(source.m_Vectors);
-			m_RenderQueue = source.m_RenderQueue;
 		}
 
 		public Shader shader { get; set; }
@@ -78,25 +74,6 @@ namespace UnityEngine
 		{
 			get { return GetColor("_Color"); }
 			set { SetColor("_Color", value); }
-		}
-
-		/// <summary>The _MainTex property.</summary>
-		public Texture mainTexture
-		{
-			get { return GetTexture("_MainTex"); }
-			set { SetTexture("_MainTex", value); }
-		}
-
-		/// <summary>Render queue; -1 means the shader's own (2000).</summary>
-		public int renderQueue
-		{
-			get { return m_RenderQueue < 0 ? 2000 : m_RenderQueue; }
-			set { m_RenderQueue = value; }
-		}
-
-		public bool HasProperty(string name)
-		{
-			return m_Floats.ContainsKey(name) || m_Colors.ContainsKey(name) || m_Textures.ContainsKey(name) || m_Vectors.ContainsKey(name);
 		}
 
 		public void SetFloat(string name, float value) { m_Floats[name] = value; }
@@ -119,10 +96,6 @@ namespace UnityEngine
 		public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
 
 		public Texture GetTexture(string name) { Texture t; return m_Textures.TryGetValue(name, out t) ? t : null; }
-
-		public void SetVector(string name, Vector4 value) { m_Vectors[name] = value; }
-
-		public Vector4 GetVector(string name) { Vector4 v; return m_Vectors.TryGetValue(name, out v) ? v : new Vector4(0f, 0f, 0f, 0f); }
 
 	}
 
@@ -148,11 +121,6 @@ namespace UnityEngine
 		{
 			get { return m_Enabled; }
 			set { m_Enabled = value; }
-		}
-
-		public bool isVisible
-		{
-			get { return m_Enabled && gameObject.activeInHierarchy; }
 		}
 
 		public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;

@@ -113,11 +113,6 @@ namespace UnityEngine
 			set { m_CenterOfMass = value; }
 		}
 
-		public Vector3 worldCenterOfMass
-		{
-			get { return transform.position + transform.rotation * m_CenterOfMass; }
-		}
-
 		/// <summary>Set on constraints: true freezes rotation on all axes.</summary>
 		public bool freezeRotation
 		{

@@ -54,11 +54,6 @@ namespace UnityEngine
 
 		internal static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
-		internal static Vector3 Cross(Vector3 a, Vector3 b)
-		{
-			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-		}
-
 		internal static Vector3 Normalized(Vector3 v)
 		{
 			float m = MathF.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z);

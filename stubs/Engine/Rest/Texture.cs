@@ -98,22 +98,6 @@ namespace UnityEngine
 			if (m_Pixels.Length == 0) return;
 			m_Pixels[Index(x, y)] = color;
 		}
-
-		/// <summary>All pixels, row by row from the bottom.</summary>
-		public Color[] GetPixels()
-		{
-			return (Color[])m_Pixels.Clone();
-		}
-
-		public void SetPixels(Color[] colors)
-		{
-			if (colors == null || colors.Length != m_Pixels.Length)
-				throw new ArgumentException("Array size must be width * height.");
-			Array.Copy(colors, m_Pixels, colors.Length);
-		}
-
-		/// <summary>Uploads the pixels to the GPU; nothing to do here.</summary>
-		public void Apply() { }
 	}
 
 	/// <summary>A part of a texture used by the UI.</summary>

@@ -6,21 +6,9 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-	public enum RenderMode
-	{
-		ScreenSpaceOverlay = 0,
-		ScreenSpaceCamera = 1,
-		WorldSpace = 2
-	}
-
-	/// <summary>The root of a UI; its settings are kept.</summary>
+	/// <summary>The root of a UI.</summary>
 	public sealed class Canvas : Behaviour
 	{
-		public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
-
-		public float scaleFactor { get; set; } = 1f;
-
-		public int sortingOrder { get; set; }
 	}
 }
 
@@ -32,8 +20,6 @@ namespace UnityEngine.UI
 		public virtual Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
 
 		public virtual Material material { get; set; }
-
-		public bool raycastTarget { get; set; } = true;
 
 		/// <summary>The RectTransform of the graphic's object.</summary>
 		public RectTransform rectTransform
@@ -182,23 +168,6 @@ namespace UnityEngine.UI
 			set { Set(value, true); }
 		}
 
-		/// <summary>The value as 0..1 between the limits.</summary>
-		public float normalizedValue
-		{
-			get
-			{
-				if (m_MaxValue == m_MinValue) return 0f;
-				float t = (value - m_MinValue) / (m_MaxValue - m_MinValue);
-				return t < 0f ? 0f : (t > 1f ? 1f : t);
-			}
-			set { this.value = m_MinValue + (m_MaxValue - m_MinValue) * (value < 0f ? 0f : (value > 1f ? 1f : value)); }
-		}
-
-		public virtual void SetValueWithoutNotify(float input)
-		{
-			Set(input, false);
-		}
-
 		private float ClampValue(float input)
 		{
 			float v = input < m_MinValue ? m_MinValue : (input > m_MaxValue ? m_MaxValue : input);
@@ -215,22 +184,8 @@ namespace UnityEngine.UI
 		}
 	}
 
-	/// <summary>How a canvas scales with the screen; its settings are kept.</summary>
+	/// <summary>How a canvas scales with the screen.</summary>
 	public class CanvasScaler : UIBehaviour
 	{
-		public enum ScaleMode
-		{
-			ConstantPixelSize = 0,
-			ScaleWithScreenSize = 1,
-			ConstantPhysicalSize = 2
-		}
-
-		public ScaleMode uiScaleMode { get; set; } = ScaleMode.ConstantPixelSize;
-
-		public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
-
-		public float matchWidthOrHeight { get; set; }
-
-		public float scaleFactor { get; set; } = 1f;
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: WheelCollider, JointSpring and WheelHit, reduced to a ground ray
+// Stand-in for the Unity engine: WheelCollider and JointSpring, reduced to a ground ray
 // that holds its body on the ground.
 using System;
 
@@ -10,19 +10,6 @@ namespace UnityEngine
 		public float spring;
 		public float damper;
 		public float targetPosition;
-	}
-
-	/// <summary>The contact of a grounded wheel.</summary>
-	public struct WheelHit
-	{
-		public Collider collider { get; set; }
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public Vector3 forwardDir { get; set; }
-		public Vector3 sidewaysDir { get; set; }
-		public float force { get; set; }
-		public float forwardSlip { get; set; }
-		public float sidewaysSlip { get; set; }
 	}
 
 	/// <summary>
@@ -40,7 +27,6 @@ namespace UnityEngine
 		private float m_Mass = 20f;
 
 		private bool m_Grounded;
-		private WheelHit m_Hit;
 		private float m_Rpm;
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
@@ -64,12 +50,6 @@ namespace UnityEngine
 
 		/// <summary>Turns per minute; follows the ground speed while grounded.</summary>
 		public float rpm { get { return m_Rpm; } }
-
-		public bool GetGroundHit(out WheelHit hit)
-		{
-			hit = m_Grounded ? m_Hit : default(WheelHit);
-			return m_Grounded;
-		}
 
 		/// <summary>World position of the wheel centre.</summary>
 		internal Vector3 WorldCenter
@@ -111,19 +91,6 @@ namespace UnityEngine
 			}
 			float distance = hit.distance - up;
 			m_Grounded = distance <= reach;
-			if (m_Grounded)
-			{
-				Vector3 rollDir = RollDirection;
-				m_Hit = new WheelHit
-				{
-					collider = hit.collider,
-					point = hit.point,
-					normal = hit.normal,
-					forwardDir = rollDir,
-					sidewaysDir = StandInRest.Normalized(StandInRest.Cross(hit.normal, rollDir)),
-					force = body != null ? body.mass * Physics.gravity.magnitude : 0f
-				};
-			}
 			return distance;
 		}
 
