@@ -513,8 +513,13 @@ public static class GameSceneBuilder
 		stepper.IsIAS = ias;
 		stepper.IsAltitude = altitude;
 		stepper.textValue = Label("Value", stepperObject);
-		NewButton("Plus", stepperObject).onClick.AddListener(stepper.plusStarted);
-		NewButton("Minus", stepperObject).onClick.AddListener(stepper.minusStarted);
+		// The buttons' press starts the repeat and their release stops it; a tap is one step.
+		Button plus = NewButton("Plus", stepperObject);
+		plus.onClick.AddListener(stepper.plusStarted);
+		plus.onClick.AddListener(stepper.buttonRelease);
+		Button minus = NewButton("Minus", stepperObject);
+		minus.onClick.AddListener(stepper.minusStarted);
+		minus.onClick.AddListener(stepper.buttonRelease);
 		return stepper;
 	}
 

@@ -66,6 +66,7 @@ namespace EngineStandIn
 			Application.s_Platform = RuntimePlatform.LinuxPlayer;
 			StandInRest.Reset();
 			LayerMask.ResetLayers();
+			UnityEngine.Random.Reset();
 			Log.Clear();
 			Exceptions.Clear();
 			AndroidCalls.Clear();

@@ -281,16 +281,15 @@ public class GameSceneTests : IDisposable
 	public void Job20_TrafficAirlinerShipsAndCityBounds()
 	{
 		StartGame();
-		// Held inside cell 4_5's neighbour 5_5, clear of the cell borders.
-		Vector3 held = new Vector3(100, Aircraft.transform.position.y, -100);
-		Place(held, Vector3.zero, true);
+		// Held inside cell 5_5, clear of the cell borders; the airliner came ahead of the start.
+		Place(new Vector3(100, Aircraft.transform.position.y, -100), Vector3.zero, true);
 		Host.Step();
 
 		// The AI airliner appears 3500 ahead, off to one side, and flies on.
 		Transform airliner = GameObject.Find("Traffic/AIAirplane").transform;
 		Assert.Equal(1, airliner.childCount);
-		Assert.InRange(Mathf.Abs(airliner.position.x - held.x), 300, 1000);
-		Assert.InRange(airliner.position.z - held.z, 3000, 3600);
+		Assert.InRange(Mathf.Abs(airliner.position.x), 300, 1000);
+		Assert.InRange(airliner.position.z, 3000, 3600);
 		GameObject model = airliner.GetChild(0).gameObject;
 
 		// Having reached its target it is replaced by a new one ahead of the player.

@@ -13,25 +13,7 @@ namespace UnityEngine
 			m_ClassName = className;
 		}
 
-		public void Call(string methodName, params object[] args) { Record(methodName, args); }
-
-		public T Call<T>(string methodName, params object[] args)
-		{
-			Record(methodName, args);
-			return default(T);
-		}
-
 		public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
-
-		public T CallStatic<T>(string methodName, params object[] args)
-		{
-			Record(methodName, args);
-			return default(T);
-		}
-
-		public T Get<T>(string fieldName) { return default(T); }
-
-		public T GetStatic<T>(string fieldName) { return default(T); }
 
 		void Record(string methodName, object[] args)
 		{

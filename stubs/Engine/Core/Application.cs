@@ -38,16 +38,6 @@ namespace UnityEngine
 		ForceEnable = 2
 	}
 
-	/// <summary>Screen orientation of the device.</summary>
-	public enum ScreenOrientation
-	{
-		Unknown = 0,
-		Portrait = 1,
-		PortraitUpsideDown = 2,
-		LandscapeLeft = 3,
-		LandscapeRight = 4,
-		AutoRotation = 5
-	}
 
 	/// <summary>Facts about the running application; paths and platform are set by the host.</summary>
 	public static class Application
@@ -85,8 +75,6 @@ namespace UnityEngine
 		public static int width { get { return s_Width; } }
 
 		public static int height { get { return s_Height; } }
-
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 	}
 
 	/// <summary>Hardware facts set by the host.</summary>
@@ -111,8 +99,6 @@ namespace UnityEngine
 		internal static int s_Level = DefaultLevel;
 
 		public static int GetQualityLevel() { return s_Level; }
-
-		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
 
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
 		{

@@ -77,26 +77,6 @@ namespace UnityEngine
 		public override void Reset() { m_WaitUntil = -1; }
 	}
 
-	/// <summary>Waits while the predicate is false.</summary>
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> m_Predicate;
-
-		public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-
-		public override bool keepWaiting { get { return !m_Predicate(); } }
-	}
-
-	/// <summary>Waits while the predicate is true.</summary>
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> m_Predicate;
-
-		public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-
-		public override bool keepWaiting { get { return m_Predicate(); } }
-	}
-
 	/// <summary>The scheduler of all running coroutines.</summary>
 	internal static class Coroutines
 	{

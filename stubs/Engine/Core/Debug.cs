@@ -3,20 +3,12 @@ using System;
 
 namespace UnityEngine
 {
-	/// <summary>Log messages go to standard output and to EngineStandIn.Host.Log; drawing calls do nothing.</summary>
+	/// <summary>Log messages go to standard output and to EngineStandIn.Host.Log.</summary>
 	public static class Debug
 	{
 		public static void Log(object message) { EngineStandIn.Host.Write("Log", message); }
 
-		public static void Log(object message, Object context) { Log(message); }
-
-		public static void LogWarning(object message) { EngineStandIn.Host.Write("Warning", message); }
-
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
-
 		public static void LogError(object message) { EngineStandIn.Host.Write("Error", message); }
-
-		public static void LogError(object message, Object context) { LogError(message); }
 
 		public static void LogException(Exception exception)
 		{
@@ -25,11 +17,5 @@ namespace UnityEngine
 		}
 
 		public static void LogException(Exception exception, Object context) { LogException(exception); }
-
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 	}
 }

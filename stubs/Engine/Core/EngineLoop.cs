@@ -224,14 +224,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static IEnumerator CallForEnumerator(MonoBehaviour target, string name, object value)
-		{
-			MethodInfo m = value == null ? FindMethod(target.GetType(), name, 0) : null;
-			if (m == null) m = FindMethod(target.GetType(), name, 1);
-			if (m == null) return null;
-			return Call(target, m, m.GetParameters().Length == 1 ? new object[] { value } : null) as IEnumerator;
-		}
-
 		// ---- destroy ------------------------------------------------------------------------
 
 		internal static void ScheduleDestroy(Object obj, float delay)

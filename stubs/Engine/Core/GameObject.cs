@@ -68,8 +68,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return m_Transform; } }
 
-		public GameObject gameObject { get { return this; } }
-
 		public int layer
 		{
 			get { return m_Layer; }
@@ -85,8 +83,6 @@ namespace UnityEngine
 		public bool CompareTag(string tag) { return m_Tag == tag; }
 
 		public bool isStatic { get; set; }
-
-		public Scene scene { get { return SceneManager.SceneFromHandle(m_SceneHandle); } }
 
 		public bool activeSelf { get { return m_ActiveSelf; } }
 
@@ -194,39 +190,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components)
-				if (!c.m_Destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
-
-		public bool TryGetComponent<T>(out T component)
-		{
-			component = GetComponent<T>();
-			return component != null && !(component is Object o && o == null);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			List<T> list = new List<T>();
-			CollectComponents(typeof(T), list);
-			return list.ToArray();
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			CollectComponents(type, list);
-			return list.ToArray();
-		}
-
-		public void GetComponents<T>(List<T> results)
-		{
-			results.Clear();
-			CollectComponents(typeof(T), results);
-		}
-
 		internal void CollectComponents<T>(Type type, List<T> list)
 		{
 			foreach (Component c in m_Components)
@@ -234,10 +197,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
-
-		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 
 		public Component GetComponentInChildren(Type type, bool includeInactive)
 		{
@@ -267,22 +226,11 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
-
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
 		{
 			results.Clear();
 			if (!includeInactive && !ActiveIgnoringPrefab()) return;
 			CollectInChildren(this, typeof(T), includeInactive, results);
-		}
-
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			List<Component> list = new List<Component>();
-			if (includeInactive || ActiveIgnoringPrefab()) CollectInChildren(this, type, includeInactive, list);
-			return list.ToArray();
 		}
 
 		static void CollectInChildren<T>(GameObject go, Type type, bool includeInactive, List<T> list)
@@ -293,50 +241,7 @@ namespace UnityEngine
 				CollectInChildren(child.m_GameObject, type, includeInactive, list);
 		}
 
-		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T), false); }
-
-		public T GetComponentInParent<T>(bool includeInactive) { return (T)(object)GetComponentInParent(typeof(T), includeInactive); }
-
-		public Component GetComponentInParent(Type type) { return GetComponentInParent(type, false); }
-
-		public Component GetComponentInParent(Type type, bool includeInactive)
-		{
-			Transform t = m_Transform;
-			while ((object)t != null)
-			{
-				GameObject g = t.m_GameObject;
-				if (includeInactive || g.ActiveIgnoringPrefab())
-				{
-					Component c = g.GetComponent(type);
-					if ((object)c != null) return c;
-				}
-				t = t.m_Parent;
-			}
-			return null;
-		}
-
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			List<T> list = new List<T>();
-			Transform t = m_Transform;
-			while ((object)t != null)
-			{
-				GameObject g = t.m_GameObject;
-				if (includeInactive || g.ActiveIgnoringPrefab()) g.CollectComponents(typeof(T), list);
-				t = t.m_Parent;
-			}
-			return list.ToArray();
-		}
-
 		// ---- messages -----------------------------------------------------------------------
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
@@ -352,23 +257,6 @@ namespace UnityEngine
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			Transform t = m_Transform;
-			while ((object)t != null)
-			{
-				t.m_GameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-				t = t.m_Parent;
-			}
-		}
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in m_Transform.m_Children.ToArray())
-				child.m_GameObject.BroadcastMessage(methodName, parameter, options);
 		}
 
 		// ---- static finders -----------------------------------------------------------------

@@ -70,13 +70,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool IsInvoking(MonoBehaviour target, string methodName)
-		{
-			foreach (Entry e in s_Entries)
-				if (!e.Cancelled && ReferenceEquals(e.Target, target) && (methodName == null || e.Name == methodName)) return true;
-			return false;
-		}
-
 		internal static void Clear() { s_Entries.Clear(); }
 	}
 }

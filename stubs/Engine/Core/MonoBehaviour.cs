@@ -28,24 +28,6 @@ namespace UnityEngine
 			return Coroutines.Start(this, routine);
 		}
 
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			IEnumerator routine = EngineLoop.CallForEnumerator(this, methodName, value);
-			if (routine == null)
-			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-				return null;
-			}
-			if (m_Destroyed || (object)m_GameObject == null || !m_GameObject.m_ActiveApplied)
-			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
-				return null;
-			}
-			return Coroutines.Start(this, routine);
-		}
-
 		// ---- Invoke -------------------------------------------------------------------------
 
 		public void Invoke(string methodName, float time) { Invokes.Add(this, methodName, time, -1f); }
@@ -55,9 +37,5 @@ namespace UnityEngine
 		public void CancelInvoke() { Invokes.Cancel(this, null); }
 
 		public void CancelInvoke(string methodName) { Invokes.Cancel(this, methodName); }
-
-		public bool IsInvoking() { return Invokes.IsInvoking(this, null); }
-
-		public bool IsInvoking(string methodName) { return Invokes.IsInvoking(this, methodName); }
 	}
 }

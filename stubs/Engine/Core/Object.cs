@@ -63,16 +63,6 @@ namespace UnityEngine
 			return Cloner.Clone(original, parent, true, false, default(Vector3), default(Quaternion));
 		}
 
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Cloner.Clone(original, parent, !instantiateInWorldSpace, false, default(Vector3), default(Quaternion));
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Clone(original, null, false, true, position, rotation);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
 		{
 			return Cloner.Clone(original, parent, false, true, position, rotation);
@@ -86,16 +76,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
 			return (T)Instantiate((Object)original, parent);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent, worldPositionStays);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
@@ -132,11 +112,6 @@ namespace UnityEngine
 			EngineLoop.DestroyNow(obj);
 		}
 
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			DestroyImmediate(obj);
-		}
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			if (IsNullOrDestroyed(target)) return;
@@ -164,13 +139,6 @@ namespace UnityEngine
 		{
 			List<T> result = new List<T>();
 			foreach (Object o in EngineLoop.FindActiveObjects(typeof(T))) result.Add((T)o);
-			return result.ToArray();
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			List<Object> result = new List<Object>();
-			foreach (Object o in EngineLoop.FindActiveObjects(type)) result.Add(o);
 			return result.ToArray();
 		}
 	}

@@ -120,18 +120,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static T[] LoadAll<T>(string path) where T : Object
-		{
-			path = Normalize(path);
-			List<T> result = new List<T>();
-			foreach (KeyValuePair<string, List<Object>> kv in s_Registered)
-			{
-				if (path.Length > 0 && kv.Key != path && !kv.Key.StartsWith(path + "/")) continue;
-				foreach (Object o in kv.Value) if (o is T && !Object.IsNullOrDestroyed(o)) result.Add((T)o);
-			}
-			return result.ToArray();
-		}
-
 		/// <summary>Nothing to free here.</summary>
 		public static AsyncOperation UnloadUnusedAssets()
 		{
@@ -160,11 +148,7 @@ namespace UnityEngine
 
 		public bool Contains(string name) { return false; }
 
-		public Object LoadAsset(string name) { return null; }
-
 		public T LoadAsset<T>(string name) where T : Object { return null; }
-
-		public Object LoadAsset(string name, Type type) { return null; }
 
 		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
 	}

@@ -17,8 +17,6 @@ namespace UnityEngine
 		/// <summary>While false a scene load stops at progress 0.9.</summary>
 		public bool allowSceneActivation { get; set; } = true;
 
-		public int priority { get; set; }
-
 		public event Action<AsyncOperation> completed;
 
 		internal void Complete()
@@ -39,24 +37,13 @@ namespace UnityEngine.SceneManagement
 		Additive = 1
 	}
 
-	/// <summary>A scene: name and build index.</summary>
+	/// <summary>A scene: its name.</summary>
 	public struct Scene
 	{
 		internal int m_Handle;
 		internal string m_Name;
-		internal int m_BuildIndex;
 
 		public string name { get { return m_Name; } }
-
-		public int buildIndex { get { return m_Handle == 0 ? -1 : m_BuildIndex; } }
-
-		public int handle { get { return m_Handle; } }
-
-		public string path { get { return m_Name == null ? "" : "Assets/Scenes/" + m_Name + ".unity"; } }
-
-		public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
-
-		public static bool operator !=(Scene a, Scene b) { return a.m_Handle != b.m_Handle; }
 
 		public override bool Equals(object other) { return other is Scene && ((Scene)other).m_Handle == m_Handle; }
 
@@ -104,12 +91,6 @@ namespace UnityEngine.SceneManagement
 			return null;
 		}
 
-		internal static Scene SceneFromHandle(int handle)
-		{
-			if (handle == s_Active.m_Handle) return s_Active;
-			return new Scene { m_Handle = 0 };
-		}
-
 		public static int sceneCount { get { return s_ActiveHandle == 0 ? 0 : 1; } }
 
 		public static Scene GetActiveScene() { return s_Active; }
@@ -118,20 +99,12 @@ namespace UnityEngine.SceneManagement
 
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 
-		public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
-
 		/// <summary>Loads at the end of the current frame.</summary>
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { Queue(Lookup(sceneName), sceneName, false); }
-
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Queue(Lookup(sceneBuildIndex), "#" + sceneBuildIndex, false); }
 
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return Queue(Lookup(sceneName), sceneName, true); }
 
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Queue(Lookup(sceneBuildIndex), "#" + sceneBuildIndex, true); }
-
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadSceneAsync(sceneName); }
-
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return LoadSceneAsync(sceneBuildIndex); }
 
 		static AsyncOperation Queue(Entry e, string what, bool async)
 		{
@@ -182,7 +155,7 @@ namespace UnityEngine.SceneManagement
 		{
 			EngineLoop.DestroySceneObjects();
 			s_ActiveHandle = s_NextHandle++;
-			s_Active = new Scene { m_Handle = s_ActiveHandle, m_Name = e.Name, m_BuildIndex = e.BuildIndex };
+			s_Active = new Scene { m_Handle = s_ActiveHandle, m_Name = e.Name };
 			if (e.Build != null) e.Build();
 			if (sceneLoaded != null) sceneLoaded(s_Active, LoadSceneMode.Single);
 		}

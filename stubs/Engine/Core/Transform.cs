@@ -99,35 +99,13 @@ namespace UnityEngine
 			return (object)m_Parent == null ? p : m_Parent.TransformPoint(p);
 		}
 
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
-
 		public Vector3 InverseTransformPoint(Vector3 position)
 		{
 			Vector3 p = (object)m_Parent == null ? position : m_Parent.InverseTransformPoint(position);
 			return DivideScale(Quaternion.Inverse(m_LocalRotation) * (p - m_LocalPosition), m_LocalScale);
 		}
 
-		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
-		public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
-
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-
-		public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
-
-		public Vector3 TransformVector(Vector3 vector)
-		{
-			Vector3 v = m_LocalRotation * Vector3.Scale(m_LocalScale, vector);
-			return (object)m_Parent == null ? v : m_Parent.TransformVector(v);
-		}
-
-		public Vector3 InverseTransformVector(Vector3 vector)
-		{
-			Vector3 v = (object)m_Parent == null ? vector : m_Parent.InverseTransformVector(vector);
-			return DivideScale(Quaternion.Inverse(m_LocalRotation) * v, m_LocalScale);
-		}
 
 		static Vector3 DivideScale(Vector3 v, Vector3 s)
 		{
@@ -135,8 +113,6 @@ namespace UnityEngine
 		}
 
 		// ---- movement -----------------------------------------------------------------------
-
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
@@ -147,12 +123,6 @@ namespace UnityEngine
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
 
 		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-
-		public void Translate(Vector3 translation, Transform relativeTo)
-		{
-			if ((object)relativeTo != null) position += relativeTo.TransformDirection(translation);
-			else position += translation;
-		}
 
 		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 
@@ -184,8 +154,6 @@ namespace UnityEngine
 		}
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 

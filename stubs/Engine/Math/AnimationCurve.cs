@@ -17,18 +17,12 @@ namespace UnityEngine
 
 		public AnimationCurve() { }
 
-		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
 		/// <summary>A copy of the keys; setting replaces them all (sorted by time).</summary>
 		public Keyframe[] keys
 		{
 			get { return (Keyframe[])m_Keys.Clone(); }
 			set { m_Keys = SortKeys(value ?? new Keyframe[0]); }
 		}
-
-		public Keyframe this[int index] { get { return m_Keys[index]; } }
-
-		public int length { get { return m_Keys.Length; } }
 
 		public WrapMode preWrapMode { get; set; } = WrapMode.ClampForever;
 		public WrapMode postWrapMode { get; set; } = WrapMode.ClampForever;
@@ -70,14 +64,6 @@ namespace UnityEngine
 			int index = InsertSorted(new Keyframe(time, value));
 			SmoothTangents(index, 0f);
 			return index;
-		}
-
-		/// <summary>Adds the key as given. Returns its index, or -1 when a key already sits at that time.</summary>
-		public int AddKey(Keyframe key)
-		{
-			if (IndexOfTime(key.time) >= 0)
-				return -1;
-			return InsertSorted(key);
 		}
 
 		/// <summary>
@@ -171,21 +157,6 @@ namespace UnityEngine
 			float h01 = -2f * t3 + 3f * t2;
 			float h11 = t3 - t2;
 			return h00 * k0.value + h10 * dt * m0 + h01 * k1.value + h11 * dt * m1;
-		}
-
-		/// <summary>A straight line from (timeStart, valueStart) to (timeEnd, valueEnd).</summary>
-		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			if (timeStart == timeEnd)
-				return new AnimationCurve(new Keyframe(timeStart, valueStart));
-			float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
-		}
-
-		/// <summary>A flat curve holding value from timeStart to timeEnd.</summary>
-		public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-		{
-			return Linear(timeStart, value, timeEnd, value);
 		}
 	}
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
 		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
 		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
 		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
@@ -26,68 +25,6 @@ namespace UnityEngine
 		{
 			m_Extents = (max - min) * 0.5f;
 			m_Center = min + m_Extents;
-		}
-
-		/// <summary>True when the point is inside the box or on its faces.</summary>
-		public bool Contains(Vector3 point)
-		{
-			Vector3 lo = min, hi = max;
-			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-		}
-
-		/// <summary>Grows the box to take in the point.</summary>
-		public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
-
-		/// <summary>Grows the box to take in the other box.</summary>
-		public void Encapsulate(Bounds bounds)
-		{
-			Encapsulate(bounds.center - bounds.extents);
-			Encapsulate(bounds.center + bounds.extents);
-		}
-
-		public bool IntersectRay(Ray ray)
-		{
-			float distance;
-			return IntersectRay(ray, out distance);
-		}
-
-		/// <summary>
-		/// Slab test. True when the ray meets the box at or ahead of its origin; distance is where the ray enters
-		/// the box, negative when the origin is inside it (0 when there is no hit).
-		/// </summary>
-		public bool IntersectRay(Ray ray, out float distance)
-		{
-			Vector3 o = ray.origin, d = ray.direction, lo = min, hi = max;
-			double tNear = double.NegativeInfinity, tFar = double.PositiveInfinity;
-			for (int i = 0; i < 3; i++)
-			{
-				double oi = o[i], di = d[i], l = lo[i], h = hi[i];
-				if (Math.Abs(di) < 1E-12)
-				{
-					if (oi < l || oi > h)
-					{
-						distance = 0f;
-						return false;
-					}
-					continue;
-				}
-				double t1 = (l - oi) / di, t2 = (h - oi) / di;
-				if (t1 > t2) { double t = t1; t1 = t2; t2 = t; }
-				if (t1 > tNear) tNear = t1;
-				if (t2 < tFar) tFar = t2;
-				if (tNear > tFar)
-				{
-					distance = 0f;
-					return false;
-				}
-			}
-			if (tFar < 0.0)
-			{
-				distance = 0f;
-				return false;
-			}
-			distance = (float)tNear;
-			return true;
 		}
 
 		public static bool operator ==(Bounds lhs, Bounds rhs) { return lhs.center == rhs.center && lhs.extents == rhs.extents; }

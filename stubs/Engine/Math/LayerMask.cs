@@ -21,8 +21,6 @@ namespace UnityEngine
 
 		private static readonly Dictionary<int, string> layerNames = new Dictionary<int, string>(builtIn);
 
-		public int value { get { return m_Mask; } set { m_Mask = value; } }
-
 		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 
 		public static implicit operator LayerMask(int intVal)

@@ -11,6 +11,9 @@ namespace UnityEngine
 	{
 		private static System.Random rng = new System.Random();
 
+		/// <summary>Host hook (not engine API): a fixed seed, so that a reset world replays the same numbers.</summary>
+		internal static void Reset() { rng = new System.Random(0); }
+
 		/// <summary>A float in 0..1, both ends included.</summary>
 		public static float value { get { return rng.Next(0, 0x1000001) / (float)0x1000000; } }
 
@@ -29,21 +32,6 @@ namespace UnityEngine
 			if (maxExclusive < minInclusive)
 				return (int)(minInclusive - (long)(rng.NextDouble() * ((long)minInclusive - maxExclusive)));
 			return minInclusive;
-		}
-
-		/// <summary>A uniformly random rotation.</summary>
-		public static Quaternion rotation
-		{
-			get
-			{
-				while (true)
-				{
-					Quaternion q = new Quaternion(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-					float sqr = Quaternion.Dot(q, q);
-					if (sqr > 1E-4f && sqr <= 1f)
-						return Quaternion.Normalize(q);
-				}
-			}
 		}
 	}
 }

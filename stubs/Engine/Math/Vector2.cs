@@ -9,124 +9,17 @@ namespace UnityEngine
 	public struct Vector2 : IEquatable<Vector2>
 	{
 		public const float kEpsilon = 1E-05f;
-		public const float kEpsilonNormalSqrt = 1E-15f;
 
 		public float x;
 		public float y;
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-		public float this[int index]
-		{
-			get
-			{
-				switch (index)
-				{
-					case 0: return x;
-					case 1: return y;
-					default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
-				}
-			}
-			set
-			{
-				switch (index)
-				{
-					case 0: x = value; break;
-					case 1: y = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
-				}
-			}
-		}
-
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-		public static Vector2 one { get { return new Vector2(1f, 1f); } }
-		public static Vector2 up { get { return new Vector2(0f, 1f); } }
-		public static Vector2 down { get { return new Vector2(0f, -1f); } }
-		public static Vector2 left { get { return new Vector2(-1f, 0f); } }
-		public static Vector2 right { get { return new Vector2(1f, 0f); } }
-		public static Vector2 positiveInfinity { get { return new Vector2(float.PositiveInfinity, float.PositiveInfinity); } }
-		public static Vector2 negativeInfinity { get { return new Vector2(float.NegativeInfinity, float.NegativeInfinity); } }
 
 		public float magnitude { get { return (float)Math.Sqrt((double)x * x + (double)y * y); } }
-		public float sqrMagnitude { get { return x * x + y * y; } }
 
-		public Vector2 normalized
-		{
-			get
-			{
-				Vector2 v = this;
-				v.Normalize();
-				return v;
-			}
-		}
-
-		public void Set(float newX, float newY) { x = newX; y = newY; }
-
-		public void Normalize()
-		{
-			float mag = magnitude;
-			if (mag > kEpsilon)
-				this = this / mag;
-			else
-				this = zero;
-		}
-
-		public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
-
-		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
-
-		/// <summary>Unsigned angle in degrees (0..180) between two vectors.</summary>
-		public static float Angle(Vector2 from, Vector2 to)
-		{
-			double denominator = Math.Sqrt((double)from.sqrMagnitude * to.sqrMagnitude);
-			if (denominator < kEpsilonNormalSqrt)
-				return 0f;
-			double dot = Math.Clamp(Dot(from, to) / denominator, -1.0, 1.0);
-			return (float)(Math.Acos(dot) * (180.0 / Math.PI));
-		}
-
-		/// <summary>Angle in degrees from one vector to the other, positive counter-clockwise.</summary>
-		public static float SignedAngle(Vector2 from, Vector2 to)
-		{
-			float angle = Angle(from, to);
-			return angle * Mathf.Sign(from.x * to.y - from.y * to.x);
-		}
-
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return LerpUnclamped(a, b, t);
-		}
-
-		public static Vector2 LerpUnclamped(Vector2 a, Vector2 b, float t)
-		{
-			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-		}
-
-		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-		{
-			Vector2 delta = target - current;
-			float sqr = delta.sqrMagnitude;
-			if (sqr == 0f || (maxDistanceDelta >= 0f && sqr <= maxDistanceDelta * maxDistanceDelta))
-				return target;
-			float dist = (float)Math.Sqrt(sqr);
-			return current + delta / dist * maxDistanceDelta;
-		}
-
-		public static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
-		public void Scale(Vector2 scale) { x *= scale.x; y *= scale.y; }
-
-		public static Vector2 Min(Vector2 a, Vector2 b) { return new Vector2(Math.Min(a.x, b.x), Math.Min(a.y, b.y)); }
-		public static Vector2 Max(Vector2 a, Vector2 b) { return new Vector2(Math.Max(a.x, b.x), Math.Max(a.y, b.y)); }
-
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-		public static Vector2 operator *(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
-		public static Vector2 operator /(Vector2 a, Vector2 b) { return new Vector2(a.x / b.x, a.y / b.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 
 		/// <summary>Approximate, as in the engine: true when the difference is shorter than 1e-5.</summary>
 		public static bool operator ==(Vector2 lhs, Vector2 rhs)
@@ -137,7 +30,6 @@ namespace UnityEngine
 
 		public static bool operator !=(Vector2 lhs, Vector2 rhs) { return !(lhs == rhs); }
 
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 
 		public bool Equals(Vector2 other) { return x.Equals(other.x) && y.Equals(other.y); }

@@ -159,16 +159,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState s in m_States)
-					if (s.enabled) return true;
-				return false;
-			}
-		}
-
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			if (clip == null) return;
@@ -220,13 +210,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>Stops every state and rewinds it.</summary>
-		public void Stop()
-		{
-			m_Controlled = true;
-			foreach (AnimationState s in m_States) { s.enabled = false; s.time = 0f; }
-		}
-
 		/// <summary>Stops the named state and rewinds it.</summary>
 		public void Stop(string name)
 		{
@@ -258,8 +241,6 @@ namespace UnityEngine
 	{
 		/// <summary>Every trigger set, in order (host hook).</summary>
 		public List<string> Triggers = new List<string>();
-
-		public float speed { get; set; } = 1f;
 
 		/// <summary>A copy starts with no recorded triggers.</summary>
 		internal override void OnInstantiated(Component source)

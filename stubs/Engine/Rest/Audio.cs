@@ -54,7 +54,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A sound source: Play/Stop/Pause with a play time that advances by deltaTime x pitch each
+	/// A sound source: Play/Stop with a play time that advances by deltaTime x pitch each
 	/// frame; a clip that does not loop stops at its end. playOnAwake plays the clip at the first
 	/// frame unless the game already started or stopped the source.
 	/// </summary>
@@ -99,8 +99,6 @@ namespace UnityEngine
 
 		public bool playOnAwake { get; set; } = true;
 
-		public int priority { get; set; } = 128;
-
 		public float spatialBlend { get; set; }
 
 		public float minDistance { get; set; } = 1f;
@@ -116,13 +114,6 @@ namespace UnityEngine
 		public bool isPlaying
 		{
 			get { return Active && m_Playing && m_Delay <= 0f; }
-		}
-
-		/// <summary>Play position in seconds.</summary>
-		public float time
-		{
-			get { return m_Time; }
-			set { m_Time = value < 0f ? 0f : value; }
 		}
 
 		/// <summary>A disabled source or one on an inactive object does not play, as in the engine.</summary>
@@ -146,13 +137,6 @@ namespace UnityEngine
 			m_Playing = false;
 			m_Time = 0f;
 			m_Delay = 0f;
-		}
-
-		public void Pause()
-		{
-			m_Controlled = true;
-			if (!m_Playing) return;
-			m_Playing = false;
 		}
 
 		internal override void EngineUpdate(float deltaTime)

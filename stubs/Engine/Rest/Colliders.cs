@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: colliders (Collider, BoxCollider, SphereCollider, MeshCollider)
+// Stand-in for the Unity engine: colliders (Collider, BoxCollider, SphereCollider)
 // reduced to world-space bounds.
 using System;
 
@@ -65,8 +65,6 @@ namespace UnityEngine
 		private Vector3 m_Center = new Vector3(0f, 0f, 0f);
 		private Vector3 m_Size = new Vector3(1f, 1f, 1f);
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-
 		public Vector3 size { get { return m_Size; } set { m_Size = value; } }
 
 		internal override Bounds ComputeBounds()
@@ -81,8 +79,6 @@ namespace UnityEngine
 		private Vector3 m_Center = new Vector3(0f, 0f, 0f);
 		private float m_Radius = 0.5f;
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-
 		public float radius { get { return m_Radius; } set { m_Radius = value; } }
 
 		internal override Bounds ComputeBounds()
@@ -90,35 +86,6 @@ namespace UnityEngine
 			Vector3 s = StandInRest.LossyScale(transform);
 			float r = m_Radius * MathF.Max(MathF.Abs(s.x), MathF.Max(MathF.Abs(s.y), MathF.Abs(s.z)));
 			return new Bounds(transform.TransformPoint(m_Center), new Vector3(2f * r, 2f * r, 2f * r));
-		}
-	}
-
-	/// <summary>A mesh shape; its bounds are those of the mesh (a unit box without a mesh).</summary>
-	public class MeshCollider : Collider
-	{
-		private Mesh m_SharedMesh;
-
-		/// <summary>The mesh; until one is set, the mesh of the object's MeshFilter.</summary>
-		public Mesh sharedMesh
-		{
-			get
-			{
-				if (m_SharedMesh == null)
-				{
-					MeshFilter filter = GetComponent<MeshFilter>();
-					if (filter != null) m_SharedMesh = filter.sharedMesh;
-				}
-				return m_SharedMesh;
-			}
-			set { m_SharedMesh = value; }
-		}
-
-		internal override Bounds ComputeBounds()
-		{
-			Mesh mesh = sharedMesh;
-			if (mesh == null) return StandInRest.WorldBox(transform, new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, 1f));
-			Bounds local = mesh.bounds;
-			return StandInRest.WorldBox(transform, local.center, local.size);
 		}
 	}
 }

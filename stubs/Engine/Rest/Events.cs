@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.Events (UnityAction, UnityEventBase, UnityEvent,
-// UnityEvent<T0>) and UnityEngine.EventSystems (EventSystem, event data, pointer click handler).
+// UnityEvent<T0>) and UnityEngine.EventSystems (UIBehaviour, event data, pointer click handler).
 using System;
 using System.Collections.Generic;
 
@@ -91,12 +91,6 @@ namespace UnityEngine.EventSystems
 	{
 	}
 
-	/// <summary>The UI event system; only the current one is kept.</summary>
-	public class EventSystem : UIBehaviour
-	{
-		public static EventSystem current { get; set; }
-	}
-
 	public interface IEventSystemHandler
 	{
 	}
@@ -108,10 +102,6 @@ namespace UnityEngine.EventSystems
 
 	public class BaseEventData
 	{
-		public BaseEventData(EventSystem eventSystem)
-		{
-		}
-
 	}
 
 	/// <summary>A pointer (mouse or touch) event.</summary>
@@ -123,14 +113,6 @@ namespace UnityEngine.EventSystems
 			Right = 1,
 			Middle = 2
 		}
-
-		public PointerEventData(EventSystem eventSystem) : base(eventSystem)
-		{
-		}
-
-		public Vector2 position { get; set; }
-
-		public Vector2 delta { get; set; }
 
 		public InputButton button { get; set; }
 	}

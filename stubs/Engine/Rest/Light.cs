@@ -15,8 +15,6 @@ namespace UnityEngine
 	{
 		public LightType type { get; set; } = LightType.Point;
 
-		public Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
-
 		public float intensity { get; set; } = 1f;
 
 		public float range { get; set; } = 10f;

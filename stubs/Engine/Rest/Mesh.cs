@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Mesh (vertices, triangles, bounds) and MeshFilter.
+// Stand-in for the Unity engine: Mesh (vertices, triangles) and MeshFilter.
 using System;
 using System.Collections.Generic;
 
@@ -9,54 +9,22 @@ namespace UnityEngine
 	{
 		private Vector3[] m_Vertices = new Vector3[0];
 		private int[] m_Triangles = new int[0];
-		private Bounds m_Bounds;
 
 		public Mesh()
 		{
 			name = string.Empty;
 		}
 
-		/// <summary>Setting vertices or triangles recalculates the bounds.</summary>
 		public Vector3[] vertices
 		{
 			get { return (Vector3[])m_Vertices.Clone(); }
-			set { m_Vertices = value != null ? (Vector3[])value.Clone() : new Vector3[0]; RecalculateBounds(); }
+			set { m_Vertices = value != null ? (Vector3[])value.Clone() : new Vector3[0]; }
 		}
 
 		public int[] triangles
 		{
 			get { return (int[])m_Triangles.Clone(); }
-			set { m_Triangles = value != null ? (int[])value.Clone() : new int[0]; RecalculateBounds(); }
-		}
-
-		/// <summary>Local bounds of the vertices.</summary>
-		public Bounds bounds
-		{
-			get { return m_Bounds; }
-			set { m_Bounds = value; }
-		}
-
-		public void Clear()
-		{
-			m_Vertices = new Vector3[0];
-			m_Triangles = new int[0];
-			m_Bounds = new Bounds(new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f));
-		}
-
-		public void RecalculateBounds()
-		{
-			if (m_Vertices.Length == 0)
-			{
-				m_Bounds = new Bounds(new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f));
-				return;
-			}
-			Vector3 min = m_Vertices[0], max = m_Vertices[0];
-			foreach (Vector3 v in m_Vertices)
-			{
-				min = new Vector3(MathF.Min(min.x, v.x), MathF.Min(min.y, v.y), MathF.Min(min.z, v.z));
-				max = new Vector3(MathF.Max(max.x, v.x), MathF.Max(max.y, v.y), MathF.Max(max.z, v.z));
-			}
-			m_Bounds = new Bounds((min + max) * 0.5f, max - min);
+			set { m_Triangles = value != null ? (int[])value.Clone() : new int[0]; }
 		}
 
 		/// <summary>A copy with its own arrays (MeshFilter.mesh).</summary>
@@ -66,7 +34,6 @@ namespace UnityEngine
 			copy.name = name;
 			copy.m_Vertices = (Vector3[])m_Vertices.Clone();
 			copy.m_Triangles = (int[])m_Triangles.Clone();
-			copy.m_Bounds = m_Bounds;
 			return copy;
 		}
 

@@ -66,17 +66,13 @@ namespace UnityEngine
 		internal bool m_EmissionEnabled = true;
 		internal MinMaxCurve m_RateOverTime = new MinMaxCurve(10f);
 		// shape
-		internal bool m_ShapeEnabled = true;
 		internal ParticleSystemShapeType m_ShapeType = ParticleSystemShapeType.Cone;
 		internal Vector3 m_ShapeScale = new Vector3(1f, 1f, 1f);
-		internal float m_ShapeRadius = 1f;
-		internal float m_ShapeAngle = 25f;
 		// colour over lifetime
 		internal bool m_ColorOverLifetimeEnabled;
 		internal MinMaxGradient m_ColorOverLifetime = new MinMaxGradient(new Gradient());
 
 		private bool m_Playing;
-		private bool m_Paused;
 		private bool m_Controlled;
 		private bool m_Awoken;
 		private float m_Time;
@@ -90,7 +86,7 @@ namespace UnityEngine
 			m_StartColor = m_StartColor.Copy();
 			m_ColorOverLifetime = m_ColorOverLifetime.Copy();
 			m_Batches = new List<float[]>();
-			m_Playing = m_Paused = m_Controlled = m_Awoken = false;
+			m_Playing = m_Controlled = m_Awoken = false;
 			m_Time = m_EmitCarry = 0f;
 		}
 
@@ -130,28 +126,9 @@ namespace UnityEngine
 			{
 				ps.m_Controlled = true;
 				ps.m_Playing = false;
-				ps.m_Paused = false;
 				ps.m_Time = 0f;
 				ps.m_EmitCarry = 0f;
 			}
-		}
-
-		public void Pause() { Pause(true); }
-
-		public void Pause(bool withChildren)
-		{
-			foreach (ParticleSystem ps in Targets(withChildren))
-			{
-				ps.m_Controlled = true;
-				if (ps.m_Playing) { ps.m_Playing = false; ps.m_Paused = true; }
-			}
-		}
-
-		public void Clear() { Clear(true); }
-
-		public void Clear(bool withChildren)
-		{
-			foreach (ParticleSystem ps in Targets(withChildren)) ps.m_Batches.Clear();
 		}
 
 		/// <summary>Emits count particles at once, whether playing or not.</summary>
@@ -163,7 +140,6 @@ namespace UnityEngine
 		private void PlaySelf()
 		{
 			m_Controlled = true;
-			if (m_Paused) { m_Paused = false; m_Playing = true; return; }
 			if (m_Playing) return;
 			m_Playing = true;
 			m_Time = 0f;
@@ -198,7 +174,6 @@ namespace UnityEngine
 				m_Awoken = true;
 				if (m_PlayOnAwake && !m_Controlled) PlaySelf();
 			}
-			if (m_Paused) return;
 			float dt = deltaTime;
 
 			for (int i = m_Batches.Count - 1; i >= 0; i--)
@@ -235,7 +210,6 @@ namespace UnityEngine
 			internal MainModule(ParticleSystem ps) { m_PS = ps; }
 
 			public bool loop { get { return m_PS.m_Loop; } set { m_PS.m_Loop = value; } }
-			public float duration { get { return m_PS.m_Duration; } set { m_PS.m_Duration = value; } }
 			public int maxParticles { get { return m_PS.m_MaxParticles; } set { m_PS.m_MaxParticles = value; } }
 			public MinMaxGradient startColor { get { return m_PS.m_StartColor; } set { m_PS.m_StartColor = value; } }
 			public MinMaxCurve startDelay { get { return m_PS.m_StartDelay; } set { m_PS.m_StartDelay = value; } }
@@ -247,7 +221,6 @@ namespace UnityEngine
 			public MinMaxCurve startSizeY { get { return m_PS.m_StartSizeY; } set { m_PS.m_StartSizeY = value; } }
 			public MinMaxCurve startSizeZ { get { return m_PS.m_StartSizeZ; } set { m_PS.m_StartSizeZ = value; } }
 			public MinMaxCurve startSpeed { get { return m_PS.m_StartSpeed; } set { m_PS.m_StartSpeed = value; } }
-			public bool playOnAwake { get { return m_PS.m_PlayOnAwake; } set { m_PS.m_PlayOnAwake = value; } }
 		}
 
 		/// <summary>Emission settings; a copy writes through to the system.</summary>
@@ -268,11 +241,8 @@ namespace UnityEngine
 
 			internal ShapeModule(ParticleSystem ps) { m_PS = ps; }
 
-			public bool enabled { get { return m_PS.m_ShapeEnabled; } set { m_PS.m_ShapeEnabled = value; } }
 			public ParticleSystemShapeType shapeType { get { return m_PS.m_ShapeType; } set { m_PS.m_ShapeType = value; } }
 			public Vector3 scale { get { return m_PS.m_ShapeScale; } set { m_PS.m_ShapeScale = value; } }
-			public float radius { get { return m_PS.m_ShapeRadius; } set { m_PS.m_ShapeRadius = value; } }
-			public float angle { get { return m_PS.m_ShapeAngle; } set { m_PS.m_ShapeAngle = value; } }
 		}
 
 		/// <summary>Colour over the particles' lifetime; a copy writes through to the system.</summary>
@@ -314,8 +284,6 @@ namespace UnityEngine
 			public float constantMin { get { return m_ConstantMin; } set { m_ConstantMin = value; } }
 
 			public float constantMax { get { return m_ConstantMax; } set { m_ConstantMax = value; } }
-
-			public AnimationCurve curve { get { return m_CurveMax; } set { m_CurveMax = value; } }
 
 			/// <summary>The value at `time` (0..1); between two constants or curves at the middle.</summary>
 			public float Evaluate(float time) { return Evaluate(time, 0.5f); }
@@ -390,16 +358,6 @@ namespace UnityEngine
 				copy.SetKeys(g.colorKeys, g.alphaKeys);
 				copy.mode = g.mode;
 				return copy;
-			}
-
-			public static implicit operator MinMaxGradient(Color color)
-			{
-				return new MinMaxGradient(color);
-			}
-
-			public static implicit operator MinMaxGradient(Gradient gradient)
-			{
-				return new MinMaxGradient(gradient);
 			}
 		}
 	}

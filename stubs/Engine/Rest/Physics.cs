@@ -80,21 +80,9 @@ namespace UnityEngine
 			return CastInternal(origin, direction, maxDistance, layerMask, HitsTriggers(queryTriggerInteraction), null, out hitInfo);
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-		{
-			RaycastHit hit;
-			return CastInternal(origin, direction, maxDistance, layerMask, HitsTriggers(queryTriggerInteraction), null, out hit);
-		}
-
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
 		{
 			return CastInternal(ray.origin, ray.direction, maxDistance, layerMask, HitsTriggers(queryTriggerInteraction), null, out hitInfo);
-		}
-
-		public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-		{
-			RaycastHit hit;
-			return CastInternal(ray.origin, ray.direction, maxDistance, layerMask, HitsTriggers(queryTriggerInteraction), null, out hit);
 		}
 
 		private static bool HitsTriggers(QueryTriggerInteraction q)

@@ -80,10 +80,6 @@ namespace UnityEngine
 
 		public float GetFloat(string name) { float v; return m_Floats.TryGetValue(name, out v) ? v : 0f; }
 
-		public void SetInt(string name, int value) { m_Floats[name] = value; }
-
-		public int GetInt(string name) { return (int)GetFloat(name); }
-
 		public void SetColor(string name, Color value) { m_Colors[name] = value; }
 
 		/// <summary>The colour, or white when unset.</summary>
@@ -180,27 +176,6 @@ namespace UnityEngine
 			m_Materials[i] = copy;
 			m_Owned[i] = true;
 		}
-
-		/// <summary>World bounds of the drawn mesh (a point at the position without one).</summary>
-		public Bounds bounds
-		{
-			get
-			{
-				Mesh mesh = RenderedMesh;
-				if (mesh == null) return new Bounds(transform.position, new Vector3(0f, 0f, 0f));
-				Bounds local = mesh.bounds;
-				return StandInRest.WorldBox(transform, local.center, local.size);
-			}
-		}
-
-		internal virtual Mesh RenderedMesh
-		{
-			get
-			{
-				MeshFilter filter = GetComponent<MeshFilter>();
-				return filter != null ? filter.sharedMesh : null;
-			}
-		}
 	}
 
 	/// <summary>Draws the mesh of the object's MeshFilter.</summary>
@@ -211,11 +186,5 @@ namespace UnityEngine
 	/// <summary>Draws a skinned mesh.</summary>
 	public class SkinnedMeshRenderer : Renderer
 	{
-		public Mesh sharedMesh { get; set; }
-
-		internal override Mesh RenderedMesh
-		{
-			get { return sharedMesh; }
-		}
 	}
 }

@@ -262,7 +262,6 @@ namespace UnityEngine
 				transform.position = transform.position + new Vector3(0f, lift, 0f);
 				if (m_Velocity.y < 0f) m_Velocity.y = 0f;
 			}
-			foreach (WheelCollider w in wheels) w.UpdateRpm(m_Velocity);
 		}
 	}
 }

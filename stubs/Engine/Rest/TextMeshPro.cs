@@ -1,4 +1,4 @@
-// Stand-in for the TextMesh Pro package (TMPro): TMP_Text, TextMeshProUGUI, TextMeshPro keep their
+// Stand-in for the TextMesh Pro package (TMPro): TMP_Text and TextMeshProUGUI keep their
 // text, size and colour; nothing is drawn.
 using System.Text;
 using UnityEngine.UI;
@@ -18,11 +18,6 @@ namespace TMPro
 
 		public float fontSize { get; set; } = 36f;
 
-		public void SetText(string sourceText)
-		{
-			text = sourceText;
-		}
-
 		/// <summary>Takes the builder's current characters.</summary>
 		public void SetText(StringBuilder sourceText)
 		{
@@ -32,11 +27,6 @@ namespace TMPro
 
 	/// <summary>A TextMesh Pro text in a UI canvas.</summary>
 	public class TextMeshProUGUI : TMP_Text
-	{
-	}
-
-	/// <summary>A TextMesh Pro text in the world.</summary>
-	public class TextMeshPro : TMP_Text
 	{
 	}
 }

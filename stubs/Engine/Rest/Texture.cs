@@ -104,24 +104,5 @@ namespace UnityEngine
 	public sealed class Sprite : Object
 	{
 		private Sprite() { }
-
-		public Texture2D texture { get; private set; }
-
-		public Rect rect { get; private set; }
-
-		public Vector2 pivot { get; private set; }
-
-		public float pixelsPerUnit { get; private set; }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
-		{
-			Sprite sprite = new Sprite();
-			sprite.name = texture != null ? texture.name : string.Empty;
-			sprite.texture = texture;
-			sprite.rect = rect;
-			sprite.pivot = pivot;
-			sprite.pixelsPerUnit = pixelsPerUnit;
-			return sprite;
-		}
 	}
 }

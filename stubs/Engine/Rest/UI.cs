@@ -19,8 +19,6 @@ namespace UnityEngine.UI
 	{
 		public virtual Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
 
-		public virtual Material material { get; set; }
-
 		/// <summary>The RectTransform of the graphic's object.</summary>
 		public RectTransform rectTransform
 		{
@@ -55,7 +53,6 @@ namespace UnityEngine.UI
 	/// <summary>Shows a texture.</summary>
 	public class RawImage : MaskableGraphic
 	{
-		public Texture texture { get; set; }
 	}
 
 	/// <summary>Shows a string.</summary>
@@ -68,8 +65,6 @@ namespace UnityEngine.UI
 			get { return m_Text; }
 			set { m_Text = value ?? string.Empty; }
 		}
-
-		public int fontSize { get; set; } = 14;
 	}
 
 	/// <summary>Base of the controls the user can use while interactable.</summary>

@@ -1,7 +1,5 @@
 // Stand-in for the Unity engine: WheelCollider and JointSpring, reduced to a ground ray
 // that holds its body on the ground.
-using System;
-
 namespace UnityEngine
 {
 	/// <summary>Spring settings of a suspension: spring force, damper and rest position (0..1).</summary>
@@ -27,7 +25,6 @@ namespace UnityEngine
 		private float m_Mass = 20f;
 
 		private bool m_Grounded;
-		private float m_Rpm;
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 
@@ -47,9 +44,6 @@ namespace UnityEngine
 		public float steerAngle { get; set; }
 
 		public bool isGrounded { get { return m_Grounded; } }
-
-		/// <summary>Turns per minute; follows the ground speed while grounded.</summary>
-		public float rpm { get { return m_Rpm; } }
 
 		/// <summary>World position of the wheel centre.</summary>
 		internal Vector3 WorldCenter
@@ -92,14 +86,6 @@ namespace UnityEngine
 			float distance = hit.distance - up;
 			m_Grounded = distance <= reach;
 			return distance;
-		}
-
-		/// <summary>Sets the wheel's turning speed from the speed of its body along the wheel.</summary>
-		internal void UpdateRpm(Vector3 bodyVelocity)
-		{
-			if (!m_Grounded || m_Radius <= 0f) return;
-			float along = StandInRest.Dot(bodyVelocity, RollDirection);
-			m_Rpm = along / (2f * MathF.PI * m_Radius) * 60f;
 		}
 
 		internal void SetUngrounded()
