@@ -38,7 +38,6 @@ namespace UnityEngine
 		ForceEnable = 2
 	}
 
-
 	/// <summary>Facts about the running application; paths and platform are set by the host.</summary>
 	public static class Application
 	{
