@@ -126,7 +126,7 @@ public static class GameSceneBuilder
 		skyObject.AddComponent<TOD_WeatherManager>();
 		skyObject.AddComponent<TOD_Time>().DayLengthInMinutes = 24;
 		skyObject.AddComponent<TOD_Animation>();
-		skyObject.AddComponent<TOD_LoadSkyFromFile>().textAsset = new TextAsset("<Parameters><Cycle><Hour>12</Hour><Day>4</Day><Month>1</Month><Year>2017</Year></Cycle></Parameters>");
+		skyObject.AddComponent<TOD_LoadSkyFromFile>().textAsset = new TextAsset("<Parameters><Cycle><Hour>11</Hour><Day>4</Day><Month>1</Month><Year>2017</Year></Cycle></Parameters>");
 		skyObject.AddComponent<TOD_ReflectionProbe>();
 
 		GameObject skyParts = Root("SkyParts");

@@ -28,8 +28,9 @@ public class AircraftCoreTests
 		return TGAircraft.aircraft;
 	}
 
-	/// <summary>A small scene: ground, sun, the HUD controls with the facade, an aircraft of that type.</summary>
-	static TGAircraft StartWith(AircraftPadrao type)
+	/// <summary>A small scene: ground, sun, the HUD controls with the facade, an aircraft of that type
+	/// (with that airframe's script, as its prefab holds it).</summary>
+	static TGAircraft StartWith(AircraftPadrao type, Type airframeScript = null)
 	{
 		Host.Reset();
 		Scenes.Setup();
@@ -46,7 +47,12 @@ public class AircraftCoreTests
 			controls.HudCompletedMission = new GameObject("MissionStatus");
 			hud.AddComponent<TGAircraftFacade>().myHudControl = controls;
 			hud.SetActive(true);
-			AircraftBuilder.Build(type).transform.position = new Vector3(0, AircraftBuilder.WHEEL_DROP, 0);
+			GameObject aircraftObject = AircraftBuilder.Build(type);
+			aircraftObject.transform.position = new Vector3(0, AircraftBuilder.WHEEL_DROP, 0);
+			if (airframeScript != null)
+			{
+				aircraftObject.AddComponent(airframeScript);
+			}
 		});
 		Host.StartScene("AircraftScene");
 		Host.Run(0.5f);
@@ -125,11 +131,33 @@ public class AircraftCoreTests
 		Assert.True(TGTurbineManager.percentPower > idlePower + 0.05f);
 		Assert.True(stage1.pitch > idlePitch);
 		Assert.NotEqual(leverIdle, lever.localEulerAngles.x);
+		ParticleSystem exhaust = aircraft.GetComponentInChildren<JetEngineManager>().emiter;
+		Assert.Equal(1.3f, exhaust.main.startSize.constant, 3);
+		Assert.True(exhaust.main.startSpeed.constant > 2);
 
 		slider.value = -0.2f;
 		Host.Run(40);
 		Assert.True(aircraft.speed < 0, "reverse thrust rolls the aircraft back");
 		Assert.True(aircraft.GetComponent<Animation>()["reverse"].normalizedTime > 0.9f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Job02_PropellerBlurAndBigJetExhaustFollowTheThrottle()
+	{
+		TGAircraft aircraft = StartWith(AircraftPadrao.WW2);
+		HeliceChangeFade fade = aircraft.GetComponentInChildren<HeliceChangeFade>();
+		TGAircraftFacade.changeThrottle(1);
+		Host.Run(6);
+		Assert.True(fade.renderHelice.material.color.a < 0.95f, "the blade fades");
+		Assert.True(fade.renderSpin[0].material.color.a > 0.05f, "the blur shows");
+
+		aircraft = StartWith(AircraftPadrao.Jato);
+		ParticleSystem exhaust = aircraft.GetComponentInChildren<TGParticleTurbine>().emiter;
+		TGAircraftFacade.changeThrottle(1);
+		Host.Run(1);
+		Assert.Equal(aircraft.aircraftInfo.aircraftSize / 25, exhaust.main.startSize.constant, 3);
+		Assert.True(exhaust.particleCount > 0);
 		NoExceptions();
 	}
 
@@ -208,12 +236,40 @@ public class AircraftCoreTests
 		Assert.True(Pitch(aircraft) > 5, "nose up " + Pitch(aircraft));
 		Assert.NotEqual(stickRest, stickBase.localPosition);
 
+		// The on-screen stick (lower left) steers until the accelerometer takes over from it.
+		Host.MousePosition = new Vector3(Screen.width * 0.25f, Screen.height * 0.25f, 0);
+		Host.SetMouseButton(0, true);
+		Host.Run(0.1f);
+		Assert.Equal(2f / 3, TGAircraftFacade.getAileronInput(), 3);
 		TGAircraftFacade.setUsingAcelerometer(true);
 		TGAircraftFacade.setSensivityJoystick(2);
 		Host.Acceleration = new Vector3(0.2f, -0.1f, 0);
 		Host.Run(0.1f);
 		Assert.Equal(0.4f, TGAircraftFacade.getAileronInput(), 3);
 		Assert.Equal(-0.2f, TGAircraftFacade.getElevatorInput(), 3);
+		Host.SetMouseButton(0, false);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Job04_SurfaceMixersAddAileronAndElevatorToTheSurfaceClips()
+	{
+		TGAircraft aircraft = StartWith(AircraftPadrao.Fighter);
+		Animation anim = aircraft.GetComponent<Animation>();
+		TGAircraftFacade.setAileronInput(0.5f);
+		TGAircraftFacade.setElevatorInput(0.5f);
+		Host.Run(1);
+		Assert.Equal(1, anim["elevatorRight"].normalizedTime, 2);
+		Assert.Equal(0.75f, anim["elevatorLeft"].normalizedTime, 2);
+		Assert.Equal(0.65f, anim["rudderLeft"].normalizedTime, 2);
+		Assert.Equal(0.5f, anim["rudderRight"].normalizedTime, 2);
+
+		aircraft = StartWith(AircraftPadrao.Jato, typeof(TGConcorde));
+		anim = aircraft.GetComponent<Animation>();
+		TGAircraftFacade.setAileronInput(-0.5f);
+		Host.Run(1);
+		Assert.Equal(0.75f, anim["elevatorLeft"].normalizedTime, 2);
+		Assert.Equal(0.5f, anim["elevatorRight"].normalizedTime, 2);
 		NoExceptions();
 	}
 
@@ -269,25 +325,61 @@ public class AircraftCoreTests
 	}
 
 	[Theory]
-	[InlineData(AircraftPadrao.Fighter, 2f, 4f, 1.75f, 3f)]
-	[InlineData(AircraftPadrao.WW2, 1.5f, 2.1f, 1.5f, 1f)]
-	public void Job06_PerAircraftHandlingScalesTheFlightModelOnce(AircraftPadrao type, float power, float pitch, float roll, float bankedTurn)
+	[InlineData(AircraftPadrao.Fighter, null, 2f, 4f, 1.75f, 3f)]
+	[InlineData(AircraftPadrao.WW2, null, 1.5f, 2.1f, 1.5f, 1f)]
+	[InlineData(AircraftPadrao.ClassicAirplane, null, 1f, 1.75f, 1.25f, 1f)]
+	[InlineData(AircraftPadrao.Airplane, typeof(TGAirRaceChangeFlight), 1f, 2.2f, 1.5f, 1f)]
+	[InlineData(AircraftPadrao.Airplane, typeof(TGDroneGuardian), 1.5f, 1f, 1f, 1f)]
+	[InlineData(AircraftPadrao.Jato, typeof(TGb2), 1f, 0.5f, 1.75f, 1f)]
+	public void Job06_PerAircraftHandlingScalesTheFlightModelOnce(AircraftPadrao type, Type airframeScript, float power, float pitch, float roll, float bankedTurn)
 	{
 		GameObject reference = new GameObject("Reference");
 		TGAircraft defaults = reference.AddComponent<TGAircraft>();
 		float basePower = defaults.m_MaxEnginePower, basePitch = defaults.m_PitchEffect, baseRoll = defaults.m_RollEffect, baseTurn = defaults.m_BankedTurnEffect;
 
-		TGAircraft aircraft = StartWith(type);
+		TGAircraft aircraft = StartWith(type, airframeScript);
 		Host.Run(1);
 
 		Assert.Equal(basePower * power, aircraft.m_MaxEnginePower, 4);
 		Assert.Equal(basePitch * pitch, aircraft.m_PitchEffect, 4);
 		Assert.Equal(baseRoll * roll, aircraft.m_RollEffect, 4);
 		Assert.Equal(baseTurn * bankedTurn, aircraft.m_BankedTurnEffect, 4);
-		if (type == AircraftPadrao.WW2)
-		{
-			Assert.Equal(new Vector3(0.24f, 3.43f, -9.04f), aircraft.cameraManager.order[3].transform.localPosition);
-		}
+		NoExceptions();
+	}
+
+	[Theory]
+	[InlineData(AircraftPadrao.WW2, null, 3, 0.24f, 3.43f, -9.04f)]
+	[InlineData(AircraftPadrao.Helicopter, null, 3, 0.16f, 3.13f, -8.81f)]
+	[InlineData(AircraftPadrao.Fighter, typeof(TGF117), 6, 0.22f, 2.54f, -12.54f)]
+	[InlineData(AircraftPadrao.Fighter, typeof(TGF22Extra), 6, 3.83f, 1.99f, 12.35f)]
+	[InlineData(AircraftPadrao.Fighter, typeof(TGF35Extra), 6, 2.67f, 1.32f, 11.2f)]
+	[InlineData(AircraftPadrao.Airplane, typeof(TGah9Extra), 3, 0.25f, 2.74f, -6.84f)]
+	[InlineData(AircraftPadrao.Helicopter, typeof(TGch47), 6, 4.19f, 8.59f, -1.51f)]
+	[InlineData(AircraftPadrao.ClassicAirplane, typeof(TG8kcab), 6, 0f, 1.15f, 4.78f)]
+	[InlineData(AircraftPadrao.ClassicAirplane, typeof(TGsu26Extra), 0, -0.17f, 1.66f, 1.38f)]
+	[InlineData(AircraftPadrao.ClassicAirplane, typeof(TGvotec221Extra), 4, 1.26f, 1.49f, -3.46f)]
+	[InlineData(AircraftPadrao.Jato, typeof(TGAntonovExtra), 3, 19.01f, 17.16f, -54.54f)]
+	[InlineData(AircraftPadrao.Airplane, typeof(TGBlimp), 3, 0.9f, 22.8f, -61.6f)]
+	[InlineData(AircraftPadrao.Airplane, typeof(TGDronePredator), 3, 0f, 1.96f, -4.54f)]
+	public void Job06_AirframeScriptsPlaceTheirCameraSlot(AircraftPadrao type, Type airframeScript, int slot, float x, float y, float z)
+	{
+		TGAircraft aircraft = StartWith(type, airframeScript);
+		Assert.Equal(new Vector3(x, y, z), aircraft.cameraManager.order[slot].transform.localPosition);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Job06_ConcordeSizeSkiFlagAndCentreOfMassShift()
+	{
+		TGAircraft aircraft = StartWith(AircraftPadrao.Helicopter, typeof(TGHelicopterSki));
+		Assert.True(aircraft.IsSkiHelicopter);
+
+		aircraft = StartWith(AircraftPadrao.Jato, typeof(TGConcorde));
+		Assert.Equal(38 * 1.4f, aircraft.aircraftInfo.aircraftSize, 3);
+		TGCenterOfMass com = aircraft.GetComponentInChildren<TGCenterOfMass>();
+		Airborne(aircraft, 300, 120);
+		Host.Run(2);
+		Assert.True(com.centerDummie.localPosition.z < com.slowSpeedCenter.z - 0.1f, "the centre of mass slides back with speed");
 		NoExceptions();
 	}
 
@@ -321,8 +413,19 @@ public class AircraftCoreTests
 		Assert.All(mainWheels.wheels, w => Assert.True(w.Initied && w.TrueWheelCollider.isGrounded));
 		Transform lever = aircraft.GetComponentInChildren<LEVERGear>().transform;
 		float leverDown = lever.localEulerAngles.x;
+		// Lifted a little, the struts reach down to keep the wheels on the ground.
+		Transform strut = mainWheels.gearSusp[1].transform;
+		float strutRest = strut.position.y;
+		aircraft.myBody.isKinematic = true;
+		aircraft.transform.position += new Vector3(0, 0.3f, 0);
+		Host.Run(0.1f);
+		Assert.Equal(strutRest, strut.position.y, 2);
+		aircraft.myBody.isKinematic = false;
+		Transform wheelMesh = aircraft.GetComponentInChildren<RotatingWheels>().transform;
+		Quaternion wheelRest = wheelMesh.localRotation;
 		aircraft.myBody.velocity = new Vector3(0, 8, 90);
 		Host.Run(0.5f);
+		Assert.NotEqual(wheelRest, wheelMesh.localRotation);
 		Assert.Equal(-35, Mathf.DeltaAngle(0, aircraft.GetComponentInChildren<TGRotateWheelInc>().transform.localEulerAngles.x), 1);
 		Airborne(aircraft, 300, 90);
 
@@ -353,13 +456,18 @@ public class AircraftCoreTests
 		TGAircraft aircraft = StartGame();
 		Host.Run(1);
 		Assert.True(aircraft.wheelsManager.isGrounded());
+		// The roll sound is heard from the passenger's seat.
+		TGAircraftFacade.changeCamera(TGAircraftFacade.Cameras.wing, true);
+		AudioSource roll = aircraft.aircraftCreator.soundRoll.GetComponent<AudioSource>();
 		aircraft.transform.position += new Vector3(0, 5, 0);
 		aircraft.myBody.velocity = new Vector3(0, 0, 60);
 		Host.Run(0.5f);
 		Assert.True(aircraft.wheelsManager.onSky());
+		Assert.Equal(0, roll.volume);
 		Assert.True(Host.RunUntil(() => aircraft.wheelsManager.isGrounded(), 5));
 		Host.Run(0.3f);
 		Assert.NotNull(aircraft.GetComponentInChildren<RoadSmokeManager>());
+		Assert.True(roll.volume > 0);
 
 		float free = aircraft.speed;
 		Host.Run(1);
@@ -448,15 +556,36 @@ public class AircraftCoreTests
 		TGAircraftFacade.changeLight(TGAircraftFacade.Lights.Landing, true);
 		Assert.Equal(Vector3.one, landing.transform.localScale);
 
-		bool shown = false, hidden = false;
+		GameObject flare = aircraft.GetComponentInChildren<LightManager>().transform.GetChild(0).gameObject;
+		bool shown = false, hidden = false, flareOn = false, flareOff = false;
 		for (int i = 0; i < 120; i++)
 		{
 			Host.Step();
 			shown |= strobe.transform.localScale == Vector3.one;
 			hidden |= strobe.transform.localScale == Vector3.zero;
+			flareOn |= flare.activeSelf;
+			flareOff |= !flare.activeSelf;
 		}
 		Assert.True(shown && hidden, "the strobe blinks");
+		Assert.True(flareOn && flareOff, "the flare blinks");
+		Assert.Equal(10, aircraft.aircraftCreator.nightLight.GetComponent<Light>().range);
 		Assert.Equal(ShadowManager.altitudeShadow.y, landing.projectionTransform.position.y, 3);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Job12_HelicopterBeaconsBlink()
+	{
+		TGAircraft aircraft = StartWith(AircraftPadrao.Helicopter);
+		Transform beacon = Array.Find(aircraft.GetComponentsInChildren<LightBlinkingHelicopter>(), b => b.name == "BEACON_TOP").transform;
+		bool shown = false, hidden = false;
+		for (int i = 0; i < 60; i++)
+		{
+			Host.Step();
+			shown |= beacon.localScale == Vector3.one;
+			hidden |= beacon.localScale == Vector3.zero;
+		}
+		Assert.True(shown && hidden, "the beacon blinks");
 		NoExceptions();
 	}
 
@@ -488,6 +617,39 @@ public class AircraftCoreTests
 		Assert.Equal(10000, gameCamera.farClipPlane);
 		float distance = aircraft.GetComponentInChildren<TGMouseOrbit>().distance;
 		Assert.InRange(Vector3.Distance(gameCamera.transform.position, aircraft.transform.position), distance * 0.9f, distance * 1.1f);
+
+		// A drag outside the HUD turns the orbit; spreading two fingers brings it closer.
+		HUDClickManager clickArea = GameObject.FindObjectOfType<HUDClickManager>();
+		Vector3 seen = gameCamera.transform.position - aircraft.transform.position;
+		clickArea.clicked();
+		Host.MousePosition = new Vector3(Screen.width * 0.5f, Screen.height * 0.6f, 0);
+		Host.SetMouseButton(0, true);
+		Host.Step();
+		Host.MousePosition = new Vector3(Screen.width * 0.7f, Screen.height * 0.6f, 0);
+		Host.Run(0.5f);
+		Host.SetMouseButton(0, false);
+		clickArea.parouClick();
+		Assert.True(Vector3.Angle(seen, gameCamera.transform.position - aircraft.transform.position) > 10, "the drag turns the orbit");
+		Host.SetTouches(new Touch { position = new Vector2(300, 300), deltaPosition = new Vector2(-20, 0), phase = TouchPhase.Moved },
+			new Touch { position = new Vector2(700, 300), deltaPosition = new Vector2(20, 0), phase = TouchPhase.Moved });
+		Host.Run(0.2f);
+		Host.SetTouches();
+		Host.Run(0.2f);
+		Assert.True(aircraft.GetComponentInChildren<TGMouseOrbit>().distance < distance - 1, "the pinch zooms in");
+
+		// The cinematic mount circles the aircraft looking at it; the pilot's head sways when idle in the air.
+		Transform cinematics = aircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.cinematics].transform;
+		Vector3 start = cinematics.position - aircraft.transform.position;
+		Click("Camera_cinematics");
+		Host.Run(2);
+		Assert.True(Vector3.Angle(start, cinematics.position - aircraft.transform.position) > 5, "circles");
+		Assert.True(Vector3.Angle(cinematics.forward, aircraft.transform.position - cinematics.position) < 10, "looks at the aircraft");
+		Airborne(aircraft, 500, 100);
+		Click("Camera_cockpit");
+		Host.Run(1);
+		Vector3 look = MouseLook.eulerLocalRotation;
+		Host.Run(6);
+		Assert.NotEqual(look, MouseLook.eulerLocalRotation);
 		NoExceptions();
 	}
 
@@ -571,16 +733,15 @@ public class AircraftCoreTests
 	}
 
 	[Theory]
-	[InlineData(AircraftPadrao.Airplane, -0.5f, -0.5f, true)]
-	[InlineData(AircraftPadrao.Helicopter, -0.5f, 0f, false)]
-	[InlineData(AircraftPadrao.Helicopter, 1.5f, 1f, false)]
-	public void ThrottleReversesBelowZeroAndIsClampedForHelicopters(AircraftPadrao type, float set, float expected, bool reverse)
+	[InlineData(-0.5f, 0f)]
+	[InlineData(1.5f, 1f)]
+	public void HelicopterThrottleIsClampedAndNeverReverses(float set, float expected)
 	{
-		TGAircraft aircraft = StartWith(type);
+		TGAircraft aircraft = StartWith(AircraftPadrao.Helicopter);
 		TGAircraftFacade.changeThrottle(set);
 		Host.Run(1);
 		Assert.Equal(expected, TGAircraftFacade.getThrottle(), 3);
-		Assert.Equal(reverse, aircraft.GetComponent<Animation>()["reverse"].normalizedTime > 0);
+		Assert.Equal(0, aircraft.GetComponent<Animation>()["reverse"].normalizedTime);
 	}
 
 	[Fact]

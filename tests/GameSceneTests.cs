@@ -102,9 +102,10 @@ public class GameSceneTests : IDisposable
 		StartGame();
 		TGDestroyAircraft destroy = Aircraft.destroyAircraft;
 
-		// Upside down onto the runway: the hull scrapes until the aircraft is destroyed.
+		// Upside down onto the runway: the hull scrapes, with sparks, until the aircraft is destroyed.
 		Place(new Vector3(0, 60, 0), new Vector3(20, 0, 180), false);
-		Assert.True(Host.RunUntil(() => destroy.isAirplaneDead, 15));
+		bool sparked = false;
+		Assert.True(Host.RunUntil(() => (sparked |= UnityEngine.Object.FindObjectsOfType<TGSparkle>().Any(s => s.gameObject.activeSelf)) && destroy.isAirplaneDead, 15));
 		Assert.True(Hud.HudCompletedMission.activeSelf);
 		Assert.Contains(Hud.missionStatusText.text, Messages(FSHUDTipMessages.MessageType.MissionFailed));
 		Assert.NotNull(destroy.GetComponentInChildren<TGFlame>());
@@ -176,6 +177,7 @@ public class GameSceneTests : IDisposable
 		Assert.Equal(2500 / 12.5f, Find<RectTransform>("HUD/Minimap/Line").localScale.y, 1);
 		HUDMissionMarker marker = UnityEngine.Object.FindObjectOfType<HUDMissionMarker>();
 		Assert.StartsWith("- Mission Objective -" + Environment.NewLine + "Destination", marker.bitmapFont.text);
+		Assert.True(marker.arrowLeft.enabled && !marker.arrowRight.enabled); // behind, to the left
 		Assert.Equal(2, TGAircraftFacade.getDistanceToAirport());
 
 		// Passing each waypoint turns the arrow to the next; the last completes the mission.
@@ -211,19 +213,22 @@ public class GameSceneTests : IDisposable
 		Click(brakes);
 		Assert.False(TGAircraftFacade.tiresBrake);
 
+		Assert.All(UnityEngine.Object.FindObjectsOfType<HUDButtonAba>(), tab => Assert.True(tab.normal.enabled && !tab.pressed.enabled));
+
 		HUDComSet com = Find<HUDComSet>("HUD/Com/Com1");
 		Click(com);
 		Assert.False(com.isOn);
 		Assert.True(com.normal.enabled);
 		Assert.False(com.clicked.enabled);
 
-		// The simulation rate sets the time scale and both readouts show it; pausing holds it at zero.
+		// The simulation rate sets the time scale and the readouts show it; pausing holds it at zero.
 		HUDSimulationRate rate = UnityEngine.Object.FindObjectOfType<HUDSimulationRate>();
 		rate.time = 2;
 		Host.Step();
 		Assert.Equal(2, Time.timeScale);
 		Assert.Equal("2 x", rate.texto.text);
 		Assert.Equal("2", UnityEngine.Object.FindObjectOfType<tESTsCRIPT>().textt.text);
+		Assert.EndsWith("Time: 2 x", Find<Text>("HUD/DebugHud").text);
 		Click(Find<HUDPause>("HUD/PauseButton"));
 		Host.Step();
 		Assert.True(HUDPause.GamePaused);
@@ -249,6 +254,8 @@ public class GameSceneTests : IDisposable
 	{
 		Host.StartScene("GameScene");
 		UnityEngine.Object.FindObjectOfType<TOD_Time>().ProgressTime = false;
+		Host.Step();
+		Assert.Equal(11, TOD_Sky.Instance.Cycle.Hour); // the sky's settings file
 		Host.Run(1.5f);
 
 		// First run: the defaults are saved (13:00, few clouds, wind from 180) and the sky is stepped there.
@@ -269,11 +276,18 @@ public class GameSceneTests : IDisposable
 		Light sun = Find<Light>("SkyParts/Sun");
 		Assert.Equal(sun.GetComponent<TOD_LightAtTime>().Intensity.Evaluate(13), sun.intensity, 3);
 		Assert.True(sun.enabled);
+		Assert.True(Find<Light>("SkyParts/DayLight").enabled);
 		Assert.False(Find<Light>("SkyParts/NightLight").enabled);
 		Assert.True(Find<AudioSource>("SkyParts/DayAmbience").enabled);
 		Assert.False(Find<AudioSource>("SkyParts/NightAmbience").enabled);
+		Assert.Equal(Find<TOD_AudioAtTime>("SkyParts/TimeAmbience").Volume.Evaluate(13), Find<AudioSource>("SkyParts/TimeAmbience").volume, 3);
 		Assert.True(Find<ParticleSystem>("SkyParts/DayParticles").emission.rateOverTime.constant > 0);
 		Assert.Equal(0, Find<ParticleSystem>("SkyParts/NightParticles").emission.rateOverTime.constant);
+		Assert.Equal(Find<TOD_ParticleAtTime>("SkyParts/TimeParticles").Emission.Evaluate(13), Find<ParticleSystem>("SkyParts/TimeParticles").emission.rateOverTime.constant, 3);
+
+		// The cloud animation turns the sky's billboards.
+		float cloudYaw = UnityEngine.Object.FindObjectOfType<TOD_Animation>().CloudUV.y * 360;
+		Assert.Equal(0, Mathf.DeltaAngle(cloudYaw, TOD_Sky.Instance.Components.BillboardTransform.localEulerAngles.y), 1);
 		NoExceptions();
 	}
 
@@ -481,6 +495,9 @@ public class GameSceneTests : IDisposable
 		Host.Run(0.1f);
 		Assert.Equal(1, mission.CountOfObjectives);
 		Assert.Contains(Find<TextMeshProUGUI>("HUD/Tip/TipPanel/TipText").text, Messages(FSHUDTipMessages.MessageType.NextObjective));
+		GameObject tipPanel = GameObject.Find("HUD/Tip/TipPanel");
+		Host.Run(4.1f);
+		Assert.False(tipPanel.activeSelf);
 		Assert.Equal((int)Vector3.Distance(mission.WayPoint[0].position, mission.WayPoint[1].position) / 1000, TGAircraftFacade.getDistanceToAirport());
 		Assert.Equal(mission.WayPoint[1].position, marker.targetPosition);
 

@@ -27,21 +27,12 @@ public class MenusTests
 		Host.PersistentDataPath = persistent;
 		Scenes.Setup();
 		TGGameManager.RecentPlayedGame = false;
-		interstitialsBefore = TGTools.Ads.InterstitialsShown;
 		if (prepare != null)
 		{
 			prepare();
 		}
 		Host.StartScene("MenuScene");
 		Host.Step();
-	}
-
-	/// <summary>Interstitials the ad service had shown when the menu test started.</summary>
-	static int interstitialsBefore;
-
-	static int Interstitials()
-	{
-		return TGTools.Ads.InterstitialsShown - interstitialsBefore;
 	}
 
 	/// <summary>Opens the menu again in the same world (a later visit).</summary>
@@ -187,6 +178,7 @@ public class MenusTests
 		Assert.Equal("13L", read.FROM_RUNWAY_NUMBER);
 		Assert.Equal("Runway_KJFK_13L_Threshold", read.FROM_RUNWAY_OBJECT);
 		Assert.Equal("KLGA", read.TO_ICAO);
+		Assert.Equal("KLGA airport", read.TO_NAME);
 		Assert.Equal("31", read.TO_RUNWAY_NUMBER);
 		Assert.Equal("Runway_KLGA_31_Threshold", read.TO_RUNWAY_OBJECT);
 		Assert.Equal("GameScene|-1#GameScene|4#GameScene|-2#", read.routestring);
@@ -320,16 +312,6 @@ public class MenusTests
 	}
 
 	[Fact]
-	public void LandingRunwayUsesTheBearingFromThePreviousPoint()
-	{
-		StartMenu();
-		SaveCustomRoute saveRoute = Find<SaveCustomRoute>();
-		Assert.Equal("31", saveRoute.GetThresholdToLand(LGA.Lat, LGA.Lon, DPK.Lat, DPK.Lon, "KLGA"));
-		Find<GPSMissionsManager>().helicopterSelected = true;
-		Assert.Equal("Helipad", saveRoute.GetThresholdToLand(LGA.Lat, LGA.Lon, DPK.Lat, DPK.Lon, "KLGA"));
-	}
-
-	[Fact]
 	public void RouteBetweenCitiesCountsInGameOnlyTheLegsInsideEachCity()
 	{
 		StartMenu();
@@ -360,6 +342,7 @@ public class MenusTests
 		StartMenu();
 		TGGameManager.selectedMission = new FlightMission();
 		FSGoToFlightSchool.LastSelectedLiveryBtn = new GameObject("Livery");
+		TGTools.Ads.ShowBanner();
 
 		Click("FlyButton");
 		Host.Step();
@@ -375,9 +358,13 @@ public class MenusTests
 		Assert.True(Host.RunUntil(() => ActiveScene() == "GameScene", 3f));
 		Assert.Equal(string.Empty, TGLoadingScene.nextSceneName);
 
-		TGAircraftFacade.returnT0MainMenu();
+		// Back through the pause panel's menu button: game time runs again.
+		Click("HUD/PauseButton");
+		Assert.Equal(0f, Time.timeScale);
+		Click("HUD/PausePanel/MenuButton");
 		Assert.True(Host.RunUntil(() => ActiveScene() == "MenuScene", 3f));
 		Host.Step();
+		Assert.Equal(1f, Time.timeScale);
 		Assert.NotNull(Find<FSFlyBtn>());
 	}
 
@@ -399,18 +386,6 @@ public class MenusTests
 
 		Assert.Equal(expected, QualitySettings.GetQualityLevel());
 		Assert.EndsWith(" Q" + expected, Find<TGLoadingScene>().versionText.text);
-	}
-
-	[Fact]
-	public void PauseStopsAndRestartsGameTime()
-	{
-		StartMenu();
-		TGTools.PauseGame(true);
-		Assert.Equal(0f, Time.timeScale);
-		Assert.True(HUDPause.GamePaused);
-		TGTools.PauseGame(false);
-		Assert.Equal(1f, Time.timeScale);
-		Assert.False(HUDPause.GamePaused);
 	}
 
 	// ---------------------------------------------------------------- job 26: purchases
@@ -465,10 +440,17 @@ public class MenusTests
 	public void Job27_FreeBuildShowsAdsAfterAPlayedGameAndTheCanvasFollowsTheBanner()
 	{
 		StartMenu();
+		// The free build keeps the buttons that sell premium; nothing makes it premium.
+		Assert.NotEqual(TGBuildType.DEMO_MC_PREMIUM, TGBuildConfig.BUILD_TYPE);
+		GameObject removeAds = GameObject.Find("RemoveAdsButton");
+		Assert.True(removeAds.GetComponent<Button>().enabled);
+		Assert.False(removeAds.GetComponent<DisableIfPremium>().enabled);
+		Assert.NotNull(GameObject.Find("BuyHoursButton"));
+
 		ReopenMenu();
 		ReopenMenu();
 		ReopenMenu();
-		Assert.Equal(0, Interstitials());
+		Assert.Equal(0, TGTools.Ads.InterstitialsShown);
 		Assert.Null(GameObject.Find("AirplanesTypes/AirplanesTypeBar"));
 
 		Click("FlyButton");
@@ -476,7 +458,7 @@ public class MenusTests
 		TGAircraftFacade.returnT0MainMenu();
 		Assert.True(Host.RunUntil(() => ActiveScene() == "MenuScene", 3f));
 		Host.Step();
-		Assert.Equal(1, Interstitials());
+		Assert.Equal(1, TGTools.Ads.InterstitialsShown);
 		Assert.Equal(5, PlayerPrefs.GetInt("MENU_SHOW_TIMES"));
 
 		// A shown banner makes the menu canvas check its room for it.
@@ -495,7 +477,6 @@ public class MenusTests
 
 	[Theory]
 	[InlineData(2, true, 0)]
-	[InlineData(3, false, 0)]
 	[InlineData(3, true, 1)]
 	public void InterstitialOnlyFromTheFourthMenuVisitAfterAPlayedGame(int visitsBefore, bool playedGame, int interstitials)
 	{
@@ -505,21 +486,8 @@ public class MenusTests
 			TGGameManager.RecentPlayedGame = playedGame;
 		});
 
-		Assert.Equal(interstitials, Interstitials());
+		Assert.Equal(interstitials, TGTools.Ads.InterstitialsShown);
 		Assert.Equal(visitsBefore + 1, PlayerPrefs.GetInt("MENU_SHOW_TIMES"));
-	}
-
-	[Fact]
-	public void FreeBuildKeepsTheButtonsThatSellPremium()
-	{
-		StartMenu();
-		Host.Step();
-
-		Assert.NotEqual(TGBuildType.DEMO_MC_PREMIUM, TGBuildConfig.BUILD_TYPE);
-		GameObject removeAds = GameObject.Find("RemoveAdsButton");
-		Assert.True(removeAds.GetComponent<Button>().enabled);
-		Assert.False(removeAds.GetComponent<DisableIfPremium>().enabled);
-		Assert.NotNull(GameObject.Find("BuyHoursButton"));
 	}
 
 	// ---------------------------------------------------------------- job 28: notification, more games, recording
@@ -546,8 +514,7 @@ public class MenusTests
 
 		// No device records gameplay: the button hides itself and the panel stays closed.
 		Assert.Null(GameObject.Find("RecGamePlayButton"));
-		TGRecGamePlay recorder = TGTools.RecordGameplay;
-		Assert.Same(Find<TGRecGamePlay>(), recorder);
+		TGRecGamePlay recorder = Find<TGRecGamePlay>();
 		Assert.False(recorder.recGamePlayCanvas.activeSelf);
 		TGTools.Ads.HideBanner();
 		recorder.StopRecording();

@@ -9,8 +9,8 @@ public class FSAccelerateAirplane : MonoBehaviour
 	void FixedUpdate()
 	{
 		Rigidbody body = GetComponent<Rigidbody>();
-		// IAS is in knots; 1 knot is 0.5144 m/s.
-		body.velocity = transform.forward * (TGAircraft.aircraft.maxIAS * 0.5f * 0.5144f);
+		// TGAircraft gives IAS in km/h; 3.6 km/h is 1 m/s.
+		body.velocity = transform.forward * (TGAircraft.aircraft.maxIAS * 0.5f / 3.6f);
 		body.angularVelocity = Vector3.zero;
 		Destroy(this);
 	}

@@ -248,7 +248,6 @@ public class TGAircraft : MonoBehaviour
 		{
 			altimeterCorrection = hit.point.y;
 		}
-		TGAircraftFacade.aircraftRigidBody = body;
 		TGAircraftFacade.altimeterAltitude = t.position.y - altimeterCorrection - groundClearance;
 		TGAircraftFacade.IAS = Mathf.Max(forward, 0) * 3.6f;
 		TGAircraftFacade.verticalSpeed = body.velocity.y * 3.6f;

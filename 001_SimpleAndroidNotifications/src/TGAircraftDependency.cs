@@ -6,17 +6,14 @@ using UnityEngine;
 /// </summary>
 public abstract class TGAircraftDependency : MonoBehaviour
 {
-	/// <summary>
-	/// True once aircraftOnScene has run for the aircraft in the scene.
-	/// </summary>
-	protected bool aircraftStarted;
-
 	public virtual void aircraftOnScene()
 	{
 	}
 
+	/// <summary>
+	/// Marks the end of the start; no script of the game waits on it.
+	/// </summary>
 	public void confirmStarted()
 	{
-		aircraftStarted = true;
 	}
 }

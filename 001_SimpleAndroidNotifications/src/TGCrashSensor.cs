@@ -11,8 +11,7 @@ public class TGCrashSensor : MonoBehaviour
 	/// <summary>
 	/// A point within this height above the ground touches it.
 	/// </summary>
-	public float contactHeight = 0.1f;
-
+	private const float contactHeight = 0.1f;
 	private const int terrainMask = 256;
 	private const float castHeight = 10f;
 
