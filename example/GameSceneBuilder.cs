@@ -3,6 +3,8 @@ using EngineStandIn;
 using TGAircraftBuilder;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
@@ -226,12 +228,25 @@ public static class GameSceneBuilder
 		autoPilotPanel.valueText = BitmapText("Label", autoPilotPanel.gameObject);
 		autoPilotPanel.background = Ui("AutoPilotPanel", canvas);
 		GameObject tabs = Ui("Tabs", canvas);
-		for (int i = 0; i < 2; i++)
+		HUDButtonAba[] tabButtons = new HUDButtonAba[2];
+		for (int i = 0; i < tabButtons.Length; i++)
 		{
 			HUDButtonAba tab = NewButton("Tab" + i, tabs).gameObject.AddComponent<HUDButtonAba>();
 			tab.normal = Ui("Normal", tab.gameObject, typeof(Image)).GetComponent<Image>();
 			tab.pressed = Ui("Pressed", tab.gameObject, typeof(Image)).GetComponent<Image>();
 			tab.gaveta = Ui("Drawer", tab.gameObject).GetComponent<RectTransform>();
+			tab.gaveta.gameObject.SetActive(false);
+			tabButtons[i] = tab;
+		}
+		// A tab's click presses it and shows its drawer; the other tabs are released and their drawers hidden.
+		foreach (HUDButtonAba tab in tabButtons)
+		{
+			foreach (HUDButtonAba other in tabButtons)
+			{
+				bool same = other == tab;
+				tab.GetComponent<Button>().onClick.AddListener(() => other.changeState(same));
+				tab.GetComponent<Button>().onClick.AddListener(() => other.gaveta.gameObject.SetActive(same));
+			}
 		}
 		GameObject com = Ui("Com", canvas);
 		for (int i = 1; i <= 2; i++)
@@ -280,6 +295,8 @@ public static class GameSceneBuilder
 		GameObject clickArea = Ui("ClickArea", canvas);
 		HUDClickManager clickManager = clickArea.AddComponent<HUDClickManager>();
 		clickManager.hudVerde = clickArea.GetComponent<RectTransform>();
+		OnPointer(clickArea, EventTriggerType.PointerDown, clickManager.clicked);
+		OnPointer(clickArea, EventTriggerType.PointerUp, clickManager.parouClick);
 
 		// Readouts: debug, time scale, a resizable text; the HUD fades its buttons when untouched.
 		Ui("DebugHud", canvas, typeof(Text)).AddComponent<TGDebugHud>();
@@ -320,6 +337,12 @@ public static class GameSceneBuilder
 		hull.layer = LayerMask.NameToLayer("Wheel");
 		hull.AddComponent<BoxCollider>().size = new Vector3(tgAircraft.aircraftInfo.aircraftSizeWings, 2, tgAircraft.aircraftInfo.aircraftSize);
 		reviveButton.onClick.AddListener(tgAircraft.destroyAircraft.ReviveAirplane);
+		AddEngineStartPanel(canvas, tgAircraft.engineManager.engines.Length);
+		TGExtra extra = aircraft.GetComponent<TGExtra>();
+		if (extra != null)
+		{
+			NewButton("Extra", canvas).onClick.AddListener(extra.clicked);
+		}
 		tgAircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.orbit].AddComponent<CameraOrbit>();
 		AddLiveries(tgAircraft);
 
@@ -513,14 +536,58 @@ public static class GameSceneBuilder
 		stepper.IsIAS = ias;
 		stepper.IsAltitude = altitude;
 		stepper.textValue = Label("Value", stepperObject);
-		// The buttons' press starts the repeat and their release stops it; a tap is one step.
-		Button plus = NewButton("Plus", stepperObject);
-		plus.onClick.AddListener(stepper.plusStarted);
-		plus.onClick.AddListener(stepper.buttonRelease);
-		Button minus = NewButton("Minus", stepperObject);
-		minus.onClick.AddListener(stepper.minusStarted);
-		minus.onClick.AddListener(stepper.buttonRelease);
+		GameObject plus = NewButton("Plus", stepperObject).gameObject;
+		OnPointer(plus, EventTriggerType.PointerDown, stepper.plusStarted);
+		OnPointer(plus, EventTriggerType.PointerUp, stepper.buttonRelease);
+		GameObject minus = NewButton("Minus", stepperObject).gameObject;
+		OnPointer(minus, EventTriggerType.PointerDown, stepper.minusStarted);
+		OnPointer(minus, EventTriggerType.PointerUp, stepper.buttonRelease);
 		return stepper;
+	}
+
+	/// <summary>
+	/// The engine start panel: for each engine its gauge, the start button held to crank it and its
+	/// starter switch.
+	/// </summary>
+	static void AddEngineStartPanel(GameObject canvas, int engines)
+	{
+		GameObject panel = Ui("EngineStart", canvas);
+		TGEngineStarter starter = panel.AddComponent<TGEngineStarter>();
+		starter.imgRPM = new Image[engines];
+		starter.rpmValues = new TextMeshProUGUI[engines];
+		starter.buttonsStartEngine = new RectTransform[engines];
+		starter.manualStarter = new TGButtonSwitch[engines];
+		for (int i = 0; i < engines; i++)
+		{
+			int engine = i;
+			GameObject gauge = Ui("Gauge" + i, panel);
+			starter.imgRPM[i] = Ui("Fill", gauge, typeof(Image)).GetComponent<Image>();
+			starter.rpmValues[i] = Label("Rpm", gauge);
+			GameObject start = Ui("Start" + i, panel, typeof(Image));
+			OnPointer(start, EventTriggerType.PointerDown, () => starter.onClickStarted(engine));
+			OnPointer(start, EventTriggerType.PointerUp, starter.onClickEnded);
+			starter.buttonsStartEngine[i] = start.GetComponent<RectTransform>();
+			Button switchButton = NewButton("Switch" + i, panel);
+			TGButtonSwitch starterSwitch = switchButton.gameObject.AddComponent<TGButtonSwitch>();
+			starterSwitch.on = Ui("On", switchButton.gameObject, typeof(Image)).GetComponent<Image>();
+			starterSwitch.off = Ui("Off", switchButton.gameObject, typeof(Image)).GetComponent<Image>();
+			switchButton.onClick.AddListener(starterSwitch.onClick);
+			starter.manualStarter[i] = starterSwitch;
+		}
+	}
+
+	/// <summary>Binds a pointer event of the object to a method, as a scene's EventTrigger does.</summary>
+	static void OnPointer(GameObject go, EventTriggerType type, UnityAction action)
+	{
+		EventTrigger trigger = go.GetComponent<EventTrigger>();
+		if (trigger == null)
+		{
+			trigger = go.AddComponent<EventTrigger>();
+		}
+		EventTrigger.Entry entry = new EventTrigger.Entry();
+		entry.eventID = type;
+		entry.callback.AddListener(data => action());
+		trigger.triggers.Add(entry);
 	}
 
 	/// <summary>A scene root, inactive until the scene is complete.</summary>

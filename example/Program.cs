@@ -3,7 +3,6 @@ using System.Globalization;
 using EngineStandIn;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 /// <summary>
 /// The start: plays the engine's part. It opens the menu, presses the free-flight button, lets the
@@ -24,7 +23,7 @@ public static class Program
 		Host.StartScene("MenuScene");
 		Host.Run(1);
 
-		UnityEngine.Object.FindObjectOfType<FSFlyBtn>().Fly();
+		Press("FlyButton");
 		if (!Host.RunUntil(() => SceneManager.GetActiveScene().name == "GameScene" && TGAircraft.aircraft != null, 30))
 		{
 			Console.WriteLine("The game scene did not load.");
@@ -72,13 +71,13 @@ public static class Program
 				// Open the autopilot panel and hold the altitude and speed "+" buttons.
 				Press("AutoPilotPanelButton");
 				config = UnityEngine.Object.FindObjectOfType<HUDAutoPilotConfiguration>();
-				config.altitude.plusStarted();
-				config.speed.plusStarted();
+				Host.PressUi(Plus(config.altitude));
+				Host.PressUi(Plus(config.speed));
 			}
 			if (config != null && !autoPilot)
 			{
-				if (config.altitude.autoPilotValue >= TARGET_ALTITUDE) config.altitude.buttonRelease();
-				if (config.speed.autoPilotValue >= TARGET_SPEED) config.speed.buttonRelease();
+				if (config.altitude.autoPilotValue >= TARGET_ALTITUDE) Host.ReleaseUi(Plus(config.altitude));
+				if (config.speed.autoPilotValue >= TARGET_SPEED) Host.ReleaseUi(Plus(config.speed));
 				if (config.altitude.autoPilotValue >= TARGET_ALTITUDE && config.speed.autoPilotValue >= TARGET_SPEED)
 				{
 					Press("AutoPilotOnOff");
@@ -99,10 +98,17 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Taps the HUD button of that name.
+	/// Taps the button of that name.
 	/// </summary>
 	static void Press(string name)
 	{
-		GameObject.Find(name).GetComponent<Button>().onClick.Invoke();
+		GameObject button = GameObject.Find(name);
+		Host.PressUi(button);
+		Host.ReleaseUi(button);
+	}
+
+	static GameObject Plus(HUDAutoPilotButtom stepper)
+	{
+		return stepper.transform.Find("Plus").gameObject;
 	}
 }

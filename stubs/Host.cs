@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 namespace EngineStandIn
@@ -156,6 +157,35 @@ namespace EngineStandIn
 		{
 			get { return Input.acceleration; }
 			set { Input.acceleration = value; }
+		}
+
+		/// <summary>
+		/// A touch goes down on that UI object: pointer-down reaches the first object from it up to its root
+		/// that handles it, as the event system sends it. Several touches may be held at once.
+		/// </summary>
+		public static void PressUi(GameObject go)
+		{
+			SendPointer<IPointerDownHandler>(go, h => h.OnPointerDown(new PointerEventData()));
+		}
+
+		/// <summary>The touch on that object lifts: pointer-up, then a click, each to the first object from it that handles it.</summary>
+		public static void ReleaseUi(GameObject go)
+		{
+			SendPointer<IPointerUpHandler>(go, h => h.OnPointerUp(new PointerEventData()));
+			SendPointer<IPointerClickHandler>(go, h => h.OnPointerClick(new PointerEventData()));
+		}
+
+		static void SendPointer<T>(GameObject go, Action<T> send)
+		{
+			for (Transform t = go.transform; t != null; t = t.parent)
+			{
+				List<T> handlers = new List<T>();
+				t.gameObject.CollectComponents(typeof(T), handlers);
+				handlers.RemoveAll(h => !((Behaviour)(object)h).enabled || !t.gameObject.activeInHierarchy);
+				if (handlers.Count == 0) continue;
+				foreach (T handler in handlers) send(handler);
+				return;
+			}
 		}
 
 		// ---- resources ------------------------------------------------------------------------

@@ -14,16 +14,14 @@ public class AircraftCoreTests
 {
 	// ---------------------------------------------------------------- scenes
 
-	/// <summary>The game scene, with extra parts added by the caller before it starts.</summary>
-	static TGAircraft StartGame(Action addToScene = null)
+	/// <summary>The game scene, flying an aircraft of that type.</summary>
+	static TGAircraft StartGame(AircraftPadrao type = AircraftPadrao.Airplane)
 	{
 		Host.Reset();
 		Scenes.Setup();
-		if (addToScene != null)
-		{
-			Host.RegisterScene("GameScene", 2, () => { GameSceneBuilder.Build(); addToScene(); });
-		}
+		GameSceneBuilder.AircraftType = type;
 		Host.StartScene("GameScene");
+		GameSceneBuilder.AircraftType = AircraftPadrao.Airplane;
 		Host.Run(0.5f);
 		return TGAircraft.aircraft;
 	}
@@ -70,9 +68,12 @@ public class AircraftCoreTests
 		Host.Run(0.2f);
 	}
 
+	/// <summary>A tap on the HUD control of that name or path.</summary>
 	static void Click(string name)
 	{
-		GameObject.Find(name).GetComponent<Button>().onClick.Invoke();
+		GameObject control = GameObject.Find(name);
+		Host.PressUi(control);
+		Host.ReleaseUi(control);
 	}
 
 	static float Pitch(TGAircraft aircraft)
@@ -161,46 +162,15 @@ public class AircraftCoreTests
 		NoExceptions();
 	}
 
-	/// <summary>The engine start panel of the HUD: gauges, start buttons and starter switches.</summary>
-	static TGEngineStarter AddEngineStartPanel()
-	{
-		GameObject panel = new GameObject("EngineStart");
-		TGEngineStarter starter = panel.AddComponent<TGEngineStarter>();
-		starter.imgRPM = new Image[2];
-		starter.rpmValues = new TextMeshProUGUI[2];
-		starter.manualStarter = new TGButtonSwitch[2];
-		starter.buttonsStartEngine = new RectTransform[2];
-		for (int i = 0; i < 2; i++)
-		{
-			GameObject gauge = new GameObject("Gauge" + i);
-			gauge.transform.SetParent(panel.transform);
-			GameObject fill = new GameObject("Fill" + i);
-			fill.transform.SetParent(gauge.transform);
-			starter.imgRPM[i] = fill.AddComponent<Image>();
-			starter.rpmValues[i] = gauge.AddComponent<TextMeshProUGUI>();
-			GameObject button = new GameObject("Start" + i, typeof(RectTransform));
-			button.transform.SetParent(panel.transform);
-			starter.buttonsStartEngine[i] = button.GetComponent<RectTransform>();
-			GameObject sw = new GameObject("Switch" + i);
-			sw.transform.SetParent(panel.transform);
-			starter.manualStarter[i] = sw.AddComponent<TGButtonSwitch>();
-			starter.manualStarter[i].on = sw.AddComponent<Image>();
-			GameObject off = new GameObject("Off" + i);
-			off.transform.SetParent(sw.transform);
-			starter.manualStarter[i].off = off.AddComponent<Image>();
-		}
-		return starter;
-	}
-
 	[Fact]
 	public void Job03_EngineSwitchCutsAnEngineAndHoldingStartRestartsIt()
 	{
-		TGAircraft aircraft = StartGame(() => AddEngineStartPanel());
+		TGAircraft aircraft = StartGame();
 		TGEngineStarter starter = GameObject.FindObjectOfType<TGEngineStarter>();
 		TGTurbineManager engine = aircraft.engineManager.engines[1];
 		Assert.Equal(70, starter.rpms[1]);
 
-		starter.manualStarter[1].onClick();
+		Click("EngineStart/Switch1");
 		Host.Run(0.5f);
 		Assert.False(engine.isOn);
 		Assert.True(engine.getTurningOff().isPlaying);
@@ -208,11 +178,14 @@ public class AircraftCoreTests
 		Host.Run(6);
 		Assert.Equal(0.5f, TGAircraftFacade.getThrottle(), 3);
 
-		starter.manualStarter[1].onClick();
-		starter.onClickStarted(1);
+		Click("EngineStart/Switch1");
+		GameObject start = GameObject.Find("EngineStart/Start1");
+		Host.PressUi(start);
 		Assert.True(Host.RunUntil(() => engine.isOn, 5));
 		Assert.True(engine.getStarter().isPlaying);
-		starter.onClickEnded();
+		Host.ReleaseUi(start);
+		Host.Run(0.5f);
+		Assert.False(engine.getStarter().isPlaying);
 		Assert.Equal(Color.green, starter.imgRPM[1].color);
 		NoExceptions();
 	}
@@ -472,8 +445,7 @@ public class AircraftCoreTests
 		float free = aircraft.speed;
 		Host.Run(1);
 		float rolling = free - aircraft.speed;
-		HUDBrakes brakes = GameObject.FindObjectOfType<HUDBrakes>();
-		brakes.onClick();
+		Click("Brakes");
 		Assert.True(TGAircraftFacade.tiresBrake);
 		free = aircraft.speed;
 		Host.Run(1);
@@ -511,10 +483,8 @@ public class AircraftCoreTests
 	{
 		TGAircraft aircraft = StartGame();
 		Host.Run(1);
-		GameObject.FindObjectOfType<HUDAutoPilot>().onClick();
-		HUDAutoPilotOnOff onOff = GameObject.FindObjectOfType<HUDAutoPilotOnOff>();
-
-		onOff.onClick();
+		Click("AutoPilotPanelButton");
+		Click("AutoPilotOnOff");
 		Host.Run(0.5f);
 		Assert.False(aircraft.autoPilot.autoPilotOn);
 		Assert.StartsWith("Auto Pilot will turn On after", GameObject.FindObjectOfType<HUDTip>().text.text);
@@ -525,12 +495,17 @@ public class AircraftCoreTests
 		Assert.True(aircraft.autoPilot.autoPilotOn);
 		Assert.InRange(aircraft.autoPilot.autoSpeed, 340, 370);
 		Assert.InRange(aircraft.autoPilot.autoAltitude, 395, 405);
+		// A tap on the altitude's "+" is one step; holding it repeats the step every sixth frame.
 		HUDAutoPilotConfiguration config = GameObject.FindObjectOfType<HUDAutoPilotConfiguration>();
-		for (int i = 0; i < 3; i++)
-		{
-			config.altitude.plusStarted();
-			config.altitude.buttonRelease();
-		}
+		float altitude = config.altitude.autoPilotValue;
+		Click("AutoPilotPanel/Altitude/Plus");
+		Assert.Equal(altitude + config.altitude.step, config.altitude.autoPilotValue);
+		GameObject plus = GameObject.Find("AutoPilotPanel/Altitude/Plus");
+		Host.PressUi(plus);
+		Host.Run(0.2f);
+		Host.ReleaseUi(plus);
+		Host.Run(0.5f);
+		Assert.Equal(altitude + 3 * config.altitude.step, config.altitude.autoPilotValue);
 		Host.Run(60);
 
 		Assert.InRange(TGAircraftFacade.altimeterAltitude, 650, 760);
@@ -621,15 +596,22 @@ public class AircraftCoreTests
 		// A drag outside the HUD turns the orbit; spreading two fingers brings it closer.
 		HUDClickManager clickArea = GameObject.FindObjectOfType<HUDClickManager>();
 		Vector3 seen = gameCamera.transform.position - aircraft.transform.position;
-		clickArea.clicked();
+		Host.PressUi(clickArea.gameObject);
 		Host.MousePosition = new Vector3(Screen.width * 0.5f, Screen.height * 0.6f, 0);
 		Host.SetMouseButton(0, true);
 		Host.Step();
 		Host.MousePosition = new Vector3(Screen.width * 0.7f, Screen.height * 0.6f, 0);
 		Host.Run(0.5f);
 		Host.SetMouseButton(0, false);
-		clickArea.parouClick();
+		Host.ReleaseUi(clickArea.gameObject);
+		Host.Step();
 		Assert.True(Vector3.Angle(seen, gameCamera.transform.position - aircraft.transform.position) > 10, "the drag turns the orbit");
+		// The centre-view button shows after the drag and eases the orbit back behind the aircraft.
+		Assert.True(TGAircraftFacade.hudControls.CenterViewBtn.activeSelf);
+		Click("CenterViewButton");
+		Host.Run(4);
+		Assert.True(Vector3.Angle(seen, gameCamera.transform.position - aircraft.transform.position) < 2, "the view re-centres");
+		Assert.False(TGAircraftFacade.hudControls.CenterViewBtn.activeSelf);
 		Host.SetTouches(new Touch { position = new Vector2(300, 300), deltaPosition = new Vector2(-20, 0), phase = TouchPhase.Moved },
 			new Touch { position = new Vector2(700, 300), deltaPosition = new Vector2(20, 0), phase = TouchPhase.Moved });
 		Host.Run(0.2f);
@@ -658,12 +640,12 @@ public class AircraftCoreTests
 	[InlineData(AircraftPadrao.Fighter)]
 	public void Job14_ExtraClickedPlaysItsClipAndSwitchesOnAndOff(AircraftPadrao type)
 	{
-		TGAircraft aircraft = StartWith(type);
+		TGAircraft aircraft = StartGame(type);
 		Host.Run(1.5f);
 		TGExtra extra = aircraft.GetComponent<TGExtra>();
 		AnimationState clip = aircraft.GetComponent<Animation>()["extra"];
 
-		extra.clicked();
+		Click("Extra");
 		Assert.True(extra.isLocked && clip.enabled);
 		Assert.True(aircraft.gearManager.gearSound.isPlaying);
 		Assert.Equal(type == AircraftPadrao.Fighter, aircraft.spoilersOn);
@@ -671,7 +653,7 @@ public class AircraftCoreTests
 		Assert.False(extra.isLocked);
 		Assert.Equal(1, clip.normalizedTime, 3);
 
-		extra.clicked();
+		Click("Extra");
 		Host.Run(1);
 		Assert.Equal(0, clip.normalizedTime, 3);
 		Assert.False(aircraft.spoilersOn);
@@ -764,9 +746,9 @@ public class AircraftCoreTests
 	public void AutopilotEngagesOnlyAbove120(float height, bool engaged)
 	{
 		TGAircraft aircraft = StartGame();
-		GameObject.FindObjectOfType<HUDAutoPilot>().onClick();
+		Click("AutoPilotPanelButton");
 		Airborne(aircraft, height + AircraftBuilder.WHEEL_DROP, 90);
-		GameObject.FindObjectOfType<HUDAutoPilotOnOff>().onClick();
+		Click("AutoPilotOnOff");
 		Host.Run(0.1f);
 		Assert.Equal(engaged, aircraft.autoPilot.autoPilotOn);
 	}
@@ -775,14 +757,14 @@ public class AircraftCoreTests
 	public void AutopilotSteppersWrapAroundTheirRange()
 	{
 		StartGame();
-		GameObject.FindObjectOfType<HUDAutoPilot>().onClick();
+		Click("AutoPilotPanelButton");
 		HUDAutoPilotConfiguration config = GameObject.FindObjectOfType<HUDAutoPilotConfiguration>();
 		config.heading.autoPilotValue = 359;
-		config.heading.plus();
+		Click("AutoPilotPanel/Heading/Plus");
 		Assert.Equal(0, config.heading.autoPilotValue);
-		config.heading.minus();
+		Click("AutoPilotPanel/Heading/Minus");
 		Assert.Equal(359, config.heading.autoPilotValue);
-		config.speed.minus();
+		Click("AutoPilotPanel/Speed/Minus");
 		Assert.Equal(800, config.speed.autoPilotValue);
 		Assert.True(config.speed.isSet);
 	}

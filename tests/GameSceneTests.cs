@@ -74,9 +74,11 @@ public class GameSceneTests : IDisposable
 		return GameObject.Find(path).GetComponent<T>();
 	}
 
-	static void Click(Component button)
+	/// <summary>A tap on the HUD control.</summary>
+	static void Click(Component control)
 	{
-		button.GetComponent<Button>().onClick.Invoke();
+		Host.PressUi(control.gameObject);
+		Host.ReleaseUi(control.gameObject);
 	}
 
 	static void NoExceptions()
@@ -213,7 +215,13 @@ public class GameSceneTests : IDisposable
 		Click(brakes);
 		Assert.False(TGAircraftFacade.tiresBrake);
 
-		Assert.All(UnityEngine.Object.FindObjectsOfType<HUDButtonAba>(), tab => Assert.True(tab.normal.enabled && !tab.pressed.enabled));
+		// A tab shows its drawer and releases the other tab.
+		HUDButtonAba tab0 = Find<HUDButtonAba>("HUD/Tabs/Tab0"), tab1 = Find<HUDButtonAba>("HUD/Tabs/Tab1");
+		Assert.True(tab0.normal.enabled && !tab0.pressed.enabled && !tab0.gaveta.gameObject.activeSelf);
+		Click(tab0);
+		Click(tab1);
+		Assert.True(tab1.isButtonPressed && tab1.pressed.enabled && tab1.gaveta.gameObject.activeSelf);
+		Assert.True(!tab0.isButtonPressed && tab0.normal.enabled && !tab0.gaveta.gameObject.activeSelf);
 
 		HUDComSet com = Find<HUDComSet>("HUD/Com/Com1");
 		Click(com);

@@ -48,12 +48,14 @@ public class HUDControls : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Centre-view button: asks the orbit camera to re-centre and hides the button.
+	/// Centre-view button: asks the orbit and cockpit cameras to re-centre and hides the button.
 	/// </summary>
 	public void CenterViewClicked()
 	{
 		HUDClickSound.playClickSound();
 		CenterViewEventClicked = true;
 		CenterViewBtn.SetActive(false);
+		TGAircraft.aircraft.GetComponentInChildren<TGMouseOrbit>().centerView();
+		TGAircraft.aircraft.GetComponentInChildren<MouseLook>().centerView();
 	}
 }

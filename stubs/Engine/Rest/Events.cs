@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.Events (UnityAction, UnityEventBase, UnityEvent,
-// UnityEvent<T0>) and UnityEngine.EventSystems (UIBehaviour, event data, pointer click handler).
+// UnityEvent<T0>) and UnityEngine.EventSystems (UIBehaviour, event data, pointer handlers, EventTrigger).
 using System;
 using System.Collections.Generic;
 
@@ -98,6 +98,62 @@ namespace UnityEngine.EventSystems
 	public interface IPointerClickHandler : IEventSystemHandler
 	{
 		void OnPointerClick(PointerEventData eventData);
+	}
+
+	public interface IPointerDownHandler : IEventSystemHandler
+	{
+		void OnPointerDown(PointerEventData eventData);
+	}
+
+	public interface IPointerUpHandler : IEventSystemHandler
+	{
+		void OnPointerUp(PointerEventData eventData);
+	}
+
+	public enum EventTriggerType
+	{
+		PointerDown = 2,
+		PointerUp = 3
+	}
+
+	/// <summary>Calls the callbacks of its entries for the pointer events a scene binds on its object.</summary>
+	public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+	{
+		[Serializable]
+		public class TriggerEvent : UnityEngine.Events.UnityEvent<BaseEventData>
+		{
+		}
+
+		[Serializable]
+		public class Entry
+		{
+			public EventTriggerType eventID = EventTriggerType.PointerDown;
+			public TriggerEvent callback = new TriggerEvent();
+		}
+
+		private List<Entry> m_Delegates;
+
+		public List<Entry> triggers
+		{
+			get { return m_Delegates ?? (m_Delegates = new List<Entry>()); }
+			set { m_Delegates = value; }
+		}
+
+		private void Execute(EventTriggerType id, BaseEventData eventData)
+		{
+			foreach (Entry entry in triggers)
+				if (entry.eventID == id && entry.callback != null) entry.callback.Invoke(eventData);
+		}
+
+		public virtual void OnPointerDown(PointerEventData eventData)
+		{
+			Execute(EventTriggerType.PointerDown, eventData);
+		}
+
+		public virtual void OnPointerUp(PointerEventData eventData)
+		{
+			Execute(EventTriggerType.PointerUp, eventData);
+		}
 	}
 
 	public class BaseEventData
