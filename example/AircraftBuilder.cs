@@ -14,7 +14,7 @@ public static class AircraftBuilder
 	/// <summary>
 	/// Height of the aircraft's origin above the bottom of its wheels.
 	/// </summary>
-	public const float WHEEL_DROP = 3f;
+	public const float WHEEL_DROP = 2.5f;
 
 	/// <summary>
 	/// Clips of AirplaneController.animationNames: the surfaces, then the extra part's clip last.
@@ -325,6 +325,9 @@ public static class AircraftBuilder
 			case AircraftPadrao.Helicopter:
 				root.AddComponent<TGSomeHelicoptersRudder>();
 				break;
+			case AircraftPadrao.RemoteControl:
+				AddRcBreakUp(r, model.transform, destroy, size);
+				break;
 			default:
 				root.AddComponent<TGWingAnimated>();
 				break;
@@ -374,7 +377,7 @@ public static class AircraftBuilder
 	/// </summary>
 	static TGGearSusp Strut(Transform gear, string name, Vector3 at, bool front, int wheelLayer, TGAircraftCreator creator)
 	{
-		Vector3 top = at + new Vector3(0, -1.5f, 0);
+		Vector3 top = at + new Vector3(0, -1f, 0);
 		GameObject dummie = Child(gear, "dummie_" + name, top);
 		GameObject strut = Child(gear, "strut_" + name, top);
 		TGGearSusp susp = strut.AddComponent<TGGearSusp>();
@@ -431,12 +434,44 @@ public static class AircraftBuilder
 		return light;
 	}
 
+	/// <summary>
+	/// The RC aircraft's break-up: its wings as loose pieces, inactive until it breaks, each beside the
+	/// crash part of the same name; the dust and smoke of the wreck.
+	/// </summary>
+	static void AddRcBreakUp(Transform r, Transform model, TGDestroyAircraft destroy, float size)
+	{
+		TGDestroyRcManager rc = Child(r, "DestroyRc", Vector3.zero).AddComponent<TGDestroyRcManager>();
+		rc.prefabParticleDust = Host.NewPrefab("Dust");
+		rc.prefabParticleDust.AddComponent<ParticleSystem>();
+		rc.prefabParticleSmoke = Host.NewPrefab("Smoke");
+		rc.prefabParticleSmoke.AddComponent<ParticleSystem>();
+		string[] wings = { "wingLeft", "wingRight" };
+		rc.pieces = new Transform[wings.Length];
+		Transform[] parts = { destroy.colliders[0], null, null };
+		for (int i = 0; i < wings.Length; i++)
+		{
+			float side = i == 0 ? -1 : 1;
+			GameObject piece = Child(model, wings[i], new Vector3(side * size / 4, 0, 0));
+			piece.AddComponent<MeshRenderer>();
+			TGSolid solid = piece.AddComponent<TGSolid>();
+			solid.mass = 2;
+			solid.surface = TGSolid.Surface.Wing;
+			piece.SetActive(false);
+			rc.pieces[i] = piece.transform;
+			parts[i + 1] = Child(destroy.transform, wings[i], new Vector3(side * size / 2, 0, 0)).transform;
+		}
+		destroy.colliders = parts;
+	}
+
 	static GameObject RoadSmokePrefab()
 	{
 		GameObject prefab = Host.NewPrefab("RoadSmoke");
 		RoadSmokeManager smoke = prefab.AddComponent<RoadSmokeManager>();
 		smoke.MyParticle = prefab.AddComponent<ParticleSystem>();
+		ParticleSystem.MainModule main = smoke.MyParticle.main;
+		main.playOnAwake = false;
 		smoke.audioSource = prefab.AddComponent<AudioSource>();
+		smoke.audioSource.playOnAwake = false;
 		smoke.audioSource.clip = AudioClip.Create("roadSmoke", 44100, 1, 44100, false);
 		return prefab;
 	}

@@ -361,7 +361,10 @@ public static class GameSceneBuilder
 		GameObject ships = Child("Ships", traffic, Vector3.zero);
 		ships.AddComponent<SpawnManager>().barcos = new[] { ShipPrefab("Carrier"), ShipPrefab("Boat") };
 		GameObject mapLimit = Child("MapLimit", traffic, Vector3.zero);
-		mapLimit.AddComponent<Animator>();
+		// The fade clip's animation events: the aircraft is moved while the screen is dark, then released.
+		Animator fade = mapLimit.AddComponent<Animator>();
+		Host.AddAnimationEvent(fade, "fade", 0.5f, "ChangePos");
+		Host.AddAnimationEvent(fade, "fade", 1f, "ReleaseAircraft");
 		MapLimit limit = mapLimit.AddComponent<MapLimit>();
 		limit.borderOffset = 500;
 		limit.translateAmount = 9000;

@@ -188,6 +188,14 @@ namespace EngineStandIn
 			}
 		}
 
+		// ---- animation ------------------------------------------------------------------------
+
+		/// <summary>An animation event of the clip that trigger plays: at that time it calls the method on the animator's object.</summary>
+		public static void AddAnimationEvent(Animator animator, string trigger, float time, string functionName)
+		{
+			animator.AddEvent(trigger, time, functionName);
+		}
+
 		// ---- resources ------------------------------------------------------------------------
 
 		/// <summary>An object Resources.Load(path) returns (e.g. a prefab made with NewPrefab).</summary>

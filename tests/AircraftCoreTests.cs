@@ -346,6 +346,15 @@ public class AircraftCoreTests
 	{
 		TGAircraft aircraft = StartWith(AircraftPadrao.Helicopter, typeof(TGHelicopterSki));
 		Assert.True(aircraft.IsSkiHelicopter);
+		// Skis raise no road smoke on touchdown.
+		aircraft.transform.position += new Vector3(0, 5, 0);
+		aircraft.myBody.velocity = new Vector3(0, 0, 20);
+		Host.Run(0.5f);
+		Assert.True(Host.RunUntil(() => aircraft.wheelsManager.isGrounded(), 5));
+		Host.Run(0.5f);
+		RoadSmokeManager[] smoke = aircraft.GetComponentsInChildren<RoadSmokeManager>();
+		Assert.NotEmpty(smoke);
+		Assert.All(smoke, s => Assert.False(s.MyParticle.isPlaying || s.audioSource.isPlaying));
 
 		aircraft = StartWith(AircraftPadrao.Jato, typeof(TGConcorde));
 		Assert.Equal(38 * 1.4f, aircraft.aircraftInfo.aircraftSize, 3);
@@ -441,6 +450,11 @@ public class AircraftCoreTests
 		Host.Run(0.3f);
 		Assert.NotNull(aircraft.GetComponentInChildren<RoadSmokeManager>());
 		Assert.True(roll.volume > 0);
+		// Rolling on the runway, the wheels spin at the ground rate.
+		Transform wheel = aircraft.GetComponentInChildren<RotatingWheels>().transform;
+		Vector3 turned = wheel.localRotation * Vector3.forward;
+		Host.Step();
+		Assert.True(Vector3.Angle(turned, wheel.localRotation * Vector3.forward) > 10, "the wheels roll");
 
 		float free = aircraft.speed;
 		Host.Run(1);
@@ -490,6 +504,8 @@ public class AircraftCoreTests
 		Assert.StartsWith("Auto Pilot will turn On after", GameObject.FindObjectOfType<HUDTip>().text.text);
 
 		Airborne(aircraft, 400, 100);
+		// From the south end of the map, so that the minute's flight north stays inside it.
+		aircraft.transform.position += new Vector3(0, 0, -4000);
 		aircraft.gearManager.closeInstantly();
 		Host.Run(0.5f);
 		Assert.True(aircraft.autoPilot.autoPilotOn);
@@ -545,6 +561,12 @@ public class AircraftCoreTests
 		Assert.True(flareOn && flareOff, "the flare blinks");
 		Assert.Equal(10, aircraft.aircraftCreator.nightLight.GetComponent<Light>().range);
 		Assert.Equal(ShadowManager.altitudeShadow.y, landing.projectionTransform.position.y, 3);
+
+		// On the next flight the landing light drives the new aircraft's material.
+		Host.StartScene("GameScene");
+		Host.Run(1.5f);
+		TGAircraftFacade.changeLight(TGAircraftFacade.Lights.Landing, false);
+		Assert.Equal(0, TGAircraft.aircraft.aircraftCreator.airplane.GetComponent<SkinnedMeshRenderer>().material.GetFloat("_Lights"));
 		NoExceptions();
 	}
 

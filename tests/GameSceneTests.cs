@@ -362,6 +362,7 @@ public class GameSceneTests : IDisposable
 		Material opacity = Aircraft.aircraftCreator.opacity.GetComponent<Renderer>().sharedMaterial;
 		Assert.StartsWith("DIF_A320_DEFAULT_opacity", opacity.name);
 		Assert.Equal(0.15f, opacity.GetFloat("_ShadowIntensity"));
+		Assert.Equal("dif_a320_default", airplane.sharedMaterial.GetTexture("_MainTex").name);
 		NoExceptions();
 	}
 
@@ -437,32 +438,22 @@ public class GameSceneTests : IDisposable
 	[Fact]
 	public void RcBreakUp_DetachesThePieceAndStopsEnginesAndWings()
 	{
+		GameSceneBuilder.AircraftType = AircraftPadrao.RemoteControl;
 		StartGame();
-		GameObject rcObject = new GameObject("RcDestroy");
-		TGDestroyRcManager rc = rcObject.AddComponent<TGDestroyRcManager>();
-		rc.prefabParticleDust = Host.NewPrefab("Dust");
-		rc.prefabParticleSmoke = Host.NewPrefab("Smoke");
-		GameObject wing = new GameObject("wingLeft");
-		wing.transform.SetParent(Aircraft.aircraftCreator.model, false);
-		TGSolid wingSolid = wing.AddComponent<TGSolid>();
-		wingSolid.mass = 40;
-		wingSolid.surface = TGSolid.Surface.Wing;
-		TGSolid rudder = Aircraft.aircraftCreator.model.gameObject.AddComponent<TGSolid>();
-		rudder.surface = TGSolid.Surface.Rudder;
-		wing.SetActive(false);
-		rc.pieces = new[] { wing.transform };
-		Host.Step();
+		TGDestroyRcManager rc = Aircraft.GetComponentInChildren<TGDestroyRcManager>();
+		Transform wing = rc.pieces[0];
+		Assert.False(wing.gameObject.activeSelf);
 
-		rc.destruirPeca("wingLeft");
+		// Rolled onto its left wing over the runway: the wing scrapes and comes off.
+		Place(new Vector3(0, 30, 0), new Vector3(0, 0, 80), false);
+		Assert.True(Host.RunUntil(() => wing.parent == null, 10));
 		Assert.True(TGDestroyRcManager.iniciouDestruicao);
-		Assert.True(wing.activeSelf);
-		Assert.Null(wing.transform.parent);
-		Assert.Equal(40, wing.GetComponent<Rigidbody>().mass);
+		Assert.True(wing.gameObject.activeSelf);
+		Assert.Equal(wing.GetComponent<TGSolid>().mass, wing.GetComponent<Rigidbody>().mass);
 		Assert.False(Aircraft.enabled);
 		Assert.False(Aircraft.destroyAircraft.gameObject.activeSelf);
 		Assert.All(UnityEngine.Object.FindObjectsOfType<TGTurbineManager>(), t => Assert.False(t.enabled));
-		Assert.False(wingSolid.enabled);
-		Assert.True(rudder.enabled);
+		Assert.False(wing.GetComponent<TGSolid>().enabled);
 		Assert.Null(Aircraft.cameraManager.gameCamera.transform.parent);
 		Host.Run(0.5f);
 		NoExceptions();
@@ -568,6 +559,20 @@ public class GameSceneTests : IDisposable
 		NoExceptions();
 	}
 
+	[Fact]
+	public void SavedNight_TurnsTheAircraftsNightLightOn()
+	{
+		string prefix = HUDWeaterTime.prefixWeather;
+		PlayerPrefs.SetInt(prefix + "VIRGIN", 1);
+		PlayerPrefs.SetInt(prefix + "HOUR", 11);
+		PlayerPrefs.SetInt(prefix + "AMPM", 0);
+		StartGame();
+		Light nightLight = Aircraft.aircraftCreator.nightLight.GetComponent<Light>();
+		Host.Run(1.5f);
+		Assert.True(nightLight.enabled);
+		NoExceptions();
+	}
+
 	// ---- rules: traffic -----------------------------------------------------------------------------
 
 	[Theory]
@@ -581,27 +586,27 @@ public class GameSceneTests : IDisposable
 		Host.StartScene("GameScene");
 		Rigidbody body = Aircraft.GetComponent<Rigidbody>();
 		Aircraft.transform.position = new Vector3(x, 800, z);
+		Host.Step();
 		body.velocity = new Vector3(0, 0, 100);
-		Host.Step();
-		Host.Step();
-		Animator fade = UnityEngine.Object.FindObjectOfType<MapLimit>().GetComponent<Animator>();
-		if (dx == 0 && dz == 0)
-		{
-			Assert.Empty(fade.Triggers);
-			return;
-		}
-		Assert.Equal(new[] { "fade" }, fade.Triggers);
-
-		// The fade's animation events: the aircraft moves across, turned the way it moved, and keeps its speed.
-		MapLimit limit = fade.GetComponent<MapLimit>();
+		Host.Run(0.3f);
 		Vector3 before = Aircraft.transform.position;
 		float speed = body.velocity.magnitude;
-		limit.ChangePos();
-		Assert.Equal(before + new Vector3(dx, 0, dz), Aircraft.transform.position);
-		limit.ReleaseAircraft();
-		Assert.False(body.isKinematic);
+		Host.Run(0.4f);
+
+		// The fade's animation events: the aircraft moves across while the screen is dark, turned the way
+		// it moved, and keeps its speed once released.
+		Vector3 moved = Aircraft.transform.position - before;
+		Assert.InRange(moved.x - dx, -50, 50);
+		Assert.InRange(moved.z - dz, -50, 50);
+		if (dx == 0 && dz == 0)
+		{
+			return;
+		}
+		Assert.True(body.isKinematic);
 		Assert.Equal(0, Vector3.Angle(new Vector3(dx, 0, dz), Aircraft.transform.forward), 1);
-		Assert.Equal(speed, Vector3.Dot(body.velocity, Aircraft.transform.forward), 2);
+		Host.Run(0.5f);
+		Assert.False(body.isKinematic);
+		Assert.InRange(Vector3.Dot(body.velocity, Aircraft.transform.forward), speed * 0.95f, speed * 1.05f);
 		NoExceptions();
 	}
 

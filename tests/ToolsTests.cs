@@ -144,6 +144,9 @@ public class ToolsTests : IDisposable
 
 		creator.executar = true;
 		StepClean();
+		// A second export writes the same cells again.
+		creator.executar = true;
+		StepClean();
 
 		Assert.True(File.Exists(Path.Combine(dir, "Assets/Resources/bay/bay.bytes")));
 		Dictionary<string, List<WayInfo>> cells = new SaveFile().LoadDic("bay/bay");

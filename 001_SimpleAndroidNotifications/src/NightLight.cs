@@ -20,7 +20,7 @@ public class NightLight : TGAircraftDependency
 
         if (intensity <= 0.3)
         {
-            light.enabled = false;
+            light.enabled = true;
         }
         else
         {

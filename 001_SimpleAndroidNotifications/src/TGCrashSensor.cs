@@ -16,10 +16,12 @@ public class TGCrashSensor : MonoBehaviour
 	private const float castHeight = 10f;
 
 	private TGDestroyAircraft destroyAircraft;
+	private TGDestroyRcManager rcManager;
 
 	void Start()
 	{
 		destroyAircraft = GetComponent<TGDestroyAircraft>();
+		rcManager = transform.root.GetComponentInChildren<TGDestroyRcManager>();
 	}
 
 	void FixedUpdate()
@@ -45,6 +47,11 @@ public class TGCrashSensor : MonoBehaviour
 				{
 					destroyAircraft.updateSparkePosition(contact, hit.point, true);
 					WaterCollision.TestCollision(hit.point + Vector3.up);
+					// An RC aircraft breaks up: the piece named as the scraping part comes off.
+					if (rcManager != null)
+					{
+						rcManager.destruirPeca(parts[i].name);
+					}
 					contact++;
 				}
 			}

@@ -53,6 +53,7 @@ public class WaypointCreatorForMatrix : MonoBehaviour {
         if (executar) {
             // The flag is cleared first so each toggle runs the export once.
             executar = false;
+            dic.Clear();
 
             float distanceX = P0.position.x - P1.position.x;
             float distanceZ = P0.position.z - P1.position.z;
@@ -100,8 +101,7 @@ public class WaypointCreatorForMatrix : MonoBehaviour {
                     }
                 }
 
-                // Empty cells get no key. Keys are "row_column", so z 1 and x 2 give "1_2". dic is
-                // not cleared here, so a second run makes Add throw on a repeated key.
+                // Empty cells get no key. Keys are "row_column", so z 1 and x 2 give "1_2".
                 if (lst.Count > 0)
                     this.dic.Add(linhas[index] + "_" + colunas[index], lst);
             }

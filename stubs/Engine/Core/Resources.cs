@@ -134,22 +134,43 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Asset bundles: there are no real bundles, so a bundle from an existing file holds no assets.</summary>
+	/// <summary>
+	/// Asset bundles: a placeholder bundle file is plain text naming its assets, one a line; a texture
+	/// asset loads as a blank texture of that name.
+	/// </summary>
 	public class AssetBundle : Object
 	{
+		private readonly List<string> m_Assets = new List<string>();
+		private readonly List<Object> m_Loaded = new List<Object>();
+
 		/// <summary>Null when the file is missing.</summary>
 		public static AssetBundle LoadFromFile(string path)
 		{
 			if (path == null || !File.Exists(path)) return null;
 			AssetBundle b = new AssetBundle();
 			b.m_Name = Path.GetFileName(path);
+			foreach (string line in File.ReadAllLines(path))
+				if (line.Trim().Length > 0) b.m_Assets.Add(line.Trim());
 			return b;
 		}
 
-		public bool Contains(string name) { return false; }
+		public bool Contains(string name) { return m_Assets.Contains(name); }
 
-		public T LoadAsset<T>(string name) where T : Object { return null; }
+		public T LoadAsset<T>(string name) where T : Object
+		{
+			if (!Contains(name) || typeof(T) != typeof(Texture2D)) return null;
+			Texture2D texture = new Texture2D(1, 1);
+			texture.name = name;
+			m_Loaded.Add(texture);
+			return (T)(Object)texture;
+		}
 
-		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
+		/// <summary>Unload(true) also destroys the assets loaded from it.</summary>
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+			m_Destroyed = true;
+			if (unloadAllLoadedObjects)
+				foreach (Object o in m_Loaded) o.m_Destroyed = true;
+		}
 	}
 }

@@ -154,6 +154,7 @@ namespace UnityEngine.SceneManagement
 		static void Load(Entry e)
 		{
 			EngineLoop.DestroySceneObjects();
+			Renderer.UnloadUnusedInstances();
 			s_ActiveHandle = s_NextHandle++;
 			s_Active = new Scene { m_Handle = s_ActiveHandle, m_Name = e.Name };
 			if (e.Build != null) e.Build();

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: legacy Animation, AnimationState, AnimationClip, PlayMode and the
-// Animator (triggers recorded only). Clips carry a length; states keep time, nothing is posed.
+// Animator (a trigger's clip sends its animation events). Clips carry a length; states keep time, nothing is posed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -236,22 +236,48 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>The animator: triggers are recorded for the host to read.</summary>
+	/// <summary>
+	/// The animator: a trigger plays the clip the host gave it, whose animation events call their
+	/// methods on the object's scripts at their times.
+	/// </summary>
 	public class Animator : Behaviour
 	{
-		/// <summary>Every trigger set, in order (host hook).</summary>
-		public List<string> Triggers = new List<string>();
+		private Dictionary<string, List<KeyValuePair<float, string>>> m_ClipEvents = new Dictionary<string, List<KeyValuePair<float, string>>>();
+		private List<KeyValuePair<float, string>> m_Playing;
+		private float m_Time;
 
-		/// <summary>A copy starts with no recorded triggers.</summary>
 		internal override void OnInstantiated(Component source)
 		{
 			base.OnInstantiated(source);
-			Triggers = new List<string>();
+			m_ClipEvents = new Dictionary<string, List<KeyValuePair<float, string>>>(m_ClipEvents);
+			m_Playing = null;
+		}
+
+		internal void AddEvent(string trigger, float time, string functionName)
+		{
+			if (!m_ClipEvents.ContainsKey(trigger)) m_ClipEvents[trigger] = new List<KeyValuePair<float, string>>();
+			m_ClipEvents[trigger].Add(new KeyValuePair<float, string>(time, functionName));
 		}
 
 		public void SetTrigger(string name)
 		{
-			Triggers.Add(name);
+			if (!m_ClipEvents.TryGetValue(name, out m_Playing)) return;
+			m_Time = 0f;
+		}
+
+		internal override void EngineUpdate(float deltaTime)
+		{
+			if (m_Playing == null) return;
+			List<KeyValuePair<float, string>> playing = m_Playing;
+			float from = m_Time;
+			m_Time += deltaTime;
+			bool ended = true;
+			foreach (KeyValuePair<float, string> e in playing)
+			{
+				if (e.Key >= from && e.Key < m_Time) gameObject.SendMessage(e.Value, null, SendMessageOptions.RequireReceiver);
+				if (e.Key >= m_Time) ended = false;
+			}
+			if (ended && m_Playing == playing) m_Playing = null;
 		}
 	}
 }

@@ -210,6 +210,7 @@ namespace UnityEngine
 			internal MainModule(ParticleSystem ps) { m_PS = ps; }
 
 			public bool loop { get { return m_PS.m_Loop; } set { m_PS.m_Loop = value; } }
+			public bool playOnAwake { get { return m_PS.m_PlayOnAwake; } set { m_PS.m_PlayOnAwake = value; } }
 			public int maxParticles { get { return m_PS.m_MaxParticles; } set { m_PS.m_MaxParticles = value; } }
 			public MinMaxGradient startColor { get { return m_PS.m_StartColor; } set { m_PS.m_StartColor = value; } }
 			public MinMaxCurve startDelay { get { return m_PS.m_StartDelay; } set { m_PS.m_StartDelay = value; } }

@@ -97,13 +97,26 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Draws nothing. `material`/`materials` give the renderer its own copies of its shared
-	/// materials (named "… (Instance)") on first use; `shared…` give the assigned ones.
+	/// materials (named "… (Instance)") on first use; `shared…` give the assigned ones. A scene load
+	/// unloads the copies of destroyed renderers, as the engine unloads unused assets.
 	/// </summary>
 	public class Renderer : Component
 	{
+		private static readonly List<Renderer> s_WithInstances = new List<Renderer>();
 		private Material[] m_Materials = new Material[0];
 		private bool[] m_Owned = new bool[0];
 		private bool m_Enabled = true;
+
+		internal static void UnloadUnusedInstances()
+		{
+			foreach (Renderer renderer in s_WithInstances.ToArray())
+			{
+				if (!renderer.m_Destroyed) continue;
+				for (int i = 0; i < renderer.m_Materials.Length; i++)
+					if (renderer.m_Owned[i] && (object)renderer.m_Materials[i] != null) renderer.m_Materials[i].m_Destroyed = true;
+				s_WithInstances.Remove(renderer);
+			}
+		}
 
 		/// <summary>A copy shares its source's materials until it makes its own.</summary>
 		internal override void OnInstantiated(Component source)
@@ -175,6 +188,7 @@ namespace UnityEngine
 			copy.name = m_Materials[i].name + " (Instance)";
 			m_Materials[i] = copy;
 			m_Owned[i] = true;
+			if (!s_WithInstances.Contains(this)) s_WithInstances.Add(this);
 		}
 	}
 

@@ -11,6 +11,7 @@ namespace UnityEngine
 		/// <summary>Resets every static of this part: registries, render settings, physics settings, the sky.</summary>
 		internal static void Reset()
 		{
+			Renderer.UnloadUnusedInstances();
 			Registry<Collider>.Clear();
 			Registry<Rigidbody>.Clear();
 			Registry<Camera>.Clear();
