@@ -14,8 +14,23 @@ public static class MenuSceneBuilder
 	/// <summary>Missions shown in the mission list of a family.</summary>
 	public const int MissionsPerFamily = 5;
 
-	/// <summary>Points of the GPS map: ICAO code or fix name.</summary>
-	public static readonly string[] MapFixes = { "KJFK", "KLGA", "KEWR", "CAMRN", "DPK" };
+	/// <summary>The custom routes' family.</summary>
+	public const string CustomFamily = "customplayermission";
+
+	/// <summary>
+	/// Points of the GPS map, all in the city of the game scene: ICAO code or fix name, the name
+	/// shown, the kind and, for waypoints, the position (airports take theirs from Airports.txt).
+	/// </summary>
+	public static readonly GPSFixInfo[] MapFixes =
+	{
+		new GPSFixInfo { name = "KJFK", descriptiveName = "Kennedy", type = FixTypes.AirportHard },
+		new GPSFixInfo { name = "KLGA", descriptiveName = "LaGuardia", type = FixTypes.AirportHard },
+		new GPSFixInfo { name = "KEWR", descriptiveName = "Newark", type = FixTypes.AirportHard },
+		new GPSFixInfo { name = "CAMRN", descriptiveName = "Camrn", type = FixTypes.Waypoint, latitude = 40.0183f, longitude = -73.8609f },
+		new GPSFixInfo { name = "DPK", descriptiveName = "Deer Park", type = FixTypes.Waypoint, latitude = 40.7919f, longitude = -73.3031f },
+	};
+
+	public const string MapCity = "GameScene";
 
 	public static void BuildMenu()
 	{
@@ -69,8 +84,10 @@ public static class MenuSceneBuilder
 		missionScroll.scrollContent = Ui("Content", missionScroll.gameObject).GetComponent<RectTransform>();
 		for (int i = 1; i <= MissionsPerFamily; i++)
 		{
-			NewButton("Mission" + i, missionScroll.scrollContent.gameObject);
+			int position = i - 1;
+			NewButton("Mission" + i, missionScroll.scrollContent.gameObject).onClick.AddListener(() => missionManager.SelectMission(position));
 		}
+		NewButton("FlyMissionButton", missionScroll.gameObject).onClick.AddListener(missionManager.FlySelectedMission);
 
 		ButtonBackScript back = NewButton("BackButton", canvas).gameObject.AddComponent<ButtonBackScript>();
 		back.flightMissionManager = missionManager;
@@ -84,8 +101,9 @@ public static class MenuSceneBuilder
 		GameObject families = Ui("Families", canvas);
 		foreach (string family in Families)
 		{
-			NewButton(family, families);
+			NewButton(family, families).onClick.AddListener(() => missionScroll.ShowFamily(family));
 		}
+		NewButton(CustomFamily, canvas).onClick.AddListener(() => missionScroll.ShowFamily(CustomFamily));
 		UnlockAllMissions unlockAll = NewButton("UnlockAllMissionsButton", canvas).gameObject.AddComponent<UnlockAllMissions>();
 		unlockAll.missionScrollManager = missionScroll;
 		unlockAll.familyScrollContent = families.transform;
@@ -101,7 +119,7 @@ public static class MenuSceneBuilder
 		hours.txt = Label("Hours", hoursScreen);
 		hours.MessageScreen = pilotBox;
 
-		BuildGpsScreen(canvas);
+		missionManager.gpsMissionsManager = BuildGpsScreen(canvas);
 
 		// Platform: weekly notification and gameplay recording.
 		new GameObject("LocalNotification").AddComponent<TGLocalNotification>();
@@ -123,16 +141,20 @@ public static class MenuSceneBuilder
 	/// The GPS missions screen: the route being edited, the map's fixes, the message box, the
 	/// save/edit and delete buttons and the sort buttons.
 	/// </summary>
-	private static void BuildGpsScreen(GameObject canvas)
+	private static GPSMissionsManager BuildGpsScreen(GameObject canvas)
 	{
 		GameObject gps = Ui("GPSMissions", canvas);
 		GPSMissionsManager gpsManager = gps.AddComponent<GPSMissionsManager>();
 		gpsManager.routesContent = Ui("Route", gps).GetComponent<RectTransform>();
 
 		GameObject fixes = Ui("Fixes", Ui("Map", gps));
-		foreach (string fix in MapFixes)
+		foreach (GPSFixInfo fix in MapFixes)
 		{
-			Ui(fix, fixes);
+			Button fixButton = NewButton(fix.name, fixes);
+			RoutePartInfo fixInfo = fixButton.gameObject.AddComponent<RoutePartInfo>();
+			fixInfo.fixInfo = new GPSFixInfo { name = fix.name, descriptiveName = fix.descriptiveName, type = fix.type, latitude = fix.latitude, longitude = fix.longitude };
+			fixInfo.city = MapCity;
+			fixButton.onClick.AddListener(() => gpsManager.AddFixToRoute(fixInfo));
 		}
 
 		GameObject messageBoxObject = Ui("MessageBox", gps);
@@ -160,6 +182,7 @@ public static class MenuSceneBuilder
 			sort.manager = gpsManager;
 			sort.myImage = sortObject.GetComponent<Image>();
 		}
+		return gpsManager;
 	}
 
 	public static void BuildLoading()

@@ -9,6 +9,7 @@ using EngineStandIn;
 using TGAircraftBuilder;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -164,9 +165,14 @@ public class GameSceneTests : IDisposable
 	[Fact]
 	public void Job17_MissionRouteLeadsToTheDestinationAndUnlocksTheNextMission()
 	{
-		PlayerPrefs.SetString("SELECTED_MISSION_BUNDLE", "newyork");
-		PlayerPrefs.SetString("SELECTED_MISSION_FLIGHT_NUMBER", "3");
-		StartGame();
+		// In the menu: the family, its first mission, the list's fly button.
+		Host.StartScene("MenuScene");
+		Host.Step();
+		Click(GameObject.Find("newyork").transform);
+		Click(GameObject.Find("MissionsScroll/Content/Mission1").transform);
+		Click(GameObject.Find("MissionsScroll/FlyMissionButton").transform);
+		Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "GameScene", 3));
+		Host.Step();
 		Place(Aircraft.transform.position, Vector3.zero, true);
 		Host.Step();
 		List<GameObject> route = new List<GameObject>(TGGameManager.Instance.waypointsToPass);
@@ -193,7 +199,6 @@ public class GameSceneTests : IDisposable
 				Assert.Same(route[i + 1].transform, arrow.ToLook);
 			}
 		}
-		Assert.Equal(1, PlayerPrefs.GetInt("MISSION_UNLOCKED_newyork_4"));
 		Assert.True(Hud.HudCompletedMission.activeSelf);
 		string completed = Hud.missionStatusText.text;
 		Assert.Contains(completed, Messages(FSHUDTipMessages.MessageType.MissionComplete));
@@ -202,6 +207,14 @@ public class GameSceneTests : IDisposable
 		TGAircraftFacade.setMissionFailed();
 		Assert.Equal(completed, Hud.missionStatusText.text);
 		NoExceptions();
+
+		// Back in the menu the family's second mission is open.
+		Click(Hud.HudCompletedMission.transform.Find("MenuButton"));
+		Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "MenuScene", 3));
+		Host.Step();
+		Click(GameObject.Find("newyork").transform);
+		Assert.True(Find<Button>("MissionsScroll/Content/Mission2").interactable);
+		Assert.False(Find<Button>("MissionsScroll/Content/Mission3").interactable);
 	}
 
 	[Fact]

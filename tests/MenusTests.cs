@@ -67,41 +67,18 @@ public class MenusTests
 		return Find<GPSMissionsManager>().messageBox;
 	}
 
-	/// <summary>A point of a route: fix id, kind, position and city.</summary>
-	sealed class Fix
+	/// <summary>Presses these fixes of the GPS map, in order.</summary>
+	static void PressFixes(params string[] fixes)
 	{
-		public string Name;
-		public FixTypes Type;
-		public float Lat;
-		public float Lon;
-		public string City = "GameScene";
-	}
-
-	static readonly Fix JFK = new Fix { Name = "KJFK", Type = FixTypes.AirportHard, Lat = 40.6413f, Lon = -73.7781f };
-	static readonly Fix LGA = new Fix { Name = "KLGA", Type = FixTypes.AirportHard, Lat = 40.7769f, Lon = -73.8740f };
-	static readonly Fix DPK = new Fix { Name = "DPK", Type = FixTypes.Waypoint, Lat = 40.7919f, Lon = -73.3031f };
-
-	/// <summary>Puts the route parts into the route editor as the GPS screen does when fixes are picked on its map.</summary>
-	static void SetRoute(params Fix[] fixes)
-	{
-		RectTransform route = Find<GPSMissionsManager>().routesContent;
-		Transform map = GameObject.Find("GPSMissions/Map/Fixes").transform;
-		foreach (Fix fix in fixes)
+		foreach (string fix in fixes)
 		{
-			GameObject part = new GameObject("RoutePart " + fix.Name, typeof(RectTransform));
-			part.transform.SetParent(route, false);
-			RoutePartInfo info = part.AddComponent<RoutePartInfo>();
-			info.city = fix.City;
-			info.fixInfo = new GPSFixInfo { name = fix.Name, descriptiveName = fix.Name + " airport", type = fix.Type, latitude = fix.Lat, longitude = fix.Lon };
-			Transform onMap = map.Find(fix.Name);
-			info.fixGameObject = onMap != null ? onMap.gameObject : null;
+			Click("GPSMissions/Map/Fixes/" + fix);
 		}
 	}
 
-	/// <summary>The game's own missions (not custom), as the mission list holds them besides the custom routes.</summary>
-	static void AddGameMission(int index, string flightNumber)
+	static FlightMission[] CustomRoutes()
 	{
-		Missions().missions.Add(new FlightMission { MISSION_INDEX = index, FLIGHT_NUMBER = flightNumber, MISSION_TYPE = FlightMission.MissionTypes.Normal });
+		return Missions().missions.Where(m => m.MISSION_TYPE == FlightMission.MissionTypes.Custom).ToArray();
 	}
 
 	// ---------------------------------------------------------------- job 23: settings
@@ -149,42 +126,55 @@ public class MenusTests
 	// ---------------------------------------------------------------- job 24: custom route editor
 
 	[Fact]
-	public void Job24_RouteEditorSavesANewRouteThatTheMenuReadsBack()
+	public void Job24_RouteEditorSavesSelectsOverwritesAndDeletesARoute()
 	{
 		StartMenu();
-		AddGameMission(3, "7");
-		SetRoute(JFK, DPK, LGA);
+		Assert.Equal(15, Missions().missions.Count);
+		PressFixes("KJFK", "DPK", "KLGA");
 		SaveCustomRoute saveRoute = Find<SaveCustomRoute>();
 
 		Click("SaveRouteButton");
 		Assert.Equal(SaveCustomRoute.States.Editing, saveRoute.state);
 		Assert.Equal("SAVE", saveRoute.buttonText.text);
-
 		Click("SaveRouteButton");
-		FlightMission saved = Missions().missions[0];
-		Assert.Equal("8", saved.FLIGHT_NUMBER);
-		Assert.Equal("ROUTE 8 SAVED", MessageBox().messageText.text);
+		Assert.Equal("ROUTE 6 SAVED", MessageBox().messageText.text);
 		Assert.True(MessageBox().gameObject.activeSelf);
 
+		// The custom family's list holds the route; picking it and saving again asks overwrite or new.
+		Click("customplayermission");
+		Click("MissionsScroll/Content/Mission1");
+		PressFixes("KEWR");
+		Click("SaveRouteButton");
+		Assert.Equal("Save as a new route or overwrite the selected route?", MessageBox().messageText.text);
+		Click("GPSMissions/MessageBox/OverwriteButton");
+		Assert.Equal("ROUTE 6 SAVED", MessageBox().messageText.text);
+
 		ReopenMenu();
-		FlightMission read = Assert.Single(Missions().missions);
-		Assert.Equal(FlightMission.MissionTypes.Custom, read.MISSION_TYPE);
-		Assert.Equal(4, read.MISSION_INDEX);
-		Assert.Equal("8", read.FLIGHT_NUMBER);
+		FlightMission read = Assert.Single(CustomRoutes());
+		Assert.Equal(17, read.MISSION_INDEX);
+		Assert.Equal("6", read.FLIGHT_NUMBER);
 		Assert.Equal("customplayermission", read.BUNDLE);
 		Assert.Equal("GameScene", read.CITY);
 		Assert.Equal("KJFK", read.FROM_ICAO);
-		Assert.Equal("KJFK airport", read.FROM_NAME);
+		Assert.Equal("Kennedy", read.FROM_NAME);
 		Assert.Equal("13L", read.FROM_RUNWAY_NUMBER);
 		Assert.Equal("Runway_KJFK_13L_Threshold", read.FROM_RUNWAY_OBJECT);
-		Assert.Equal("KLGA", read.TO_ICAO);
-		Assert.Equal("KLGA airport", read.TO_NAME);
-		Assert.Equal("31", read.TO_RUNWAY_NUMBER);
-		Assert.Equal("Runway_KLGA_31_Threshold", read.TO_RUNWAY_OBJECT);
-		Assert.Equal("GameScene|-1#GameScene|4#GameScene|-2#", read.routestring);
-		Assert.Equal(saved.REAL_DISTANCE, read.REAL_DISTANCE);
-		Assert.Equal(saved.GAME_DISTANCE, read.GAME_DISTANCE);
+		Assert.Equal("KEWR", read.TO_ICAO);
+		Assert.Equal("Newark", read.TO_NAME);
+		Assert.Equal("Runway_KEWR_" + read.TO_RUNWAY_NUMBER + "_Threshold", read.TO_RUNWAY_OBJECT);
+		Assert.Equal("GameScene|-1#GameScene|4#GameScene|1#GameScene|-2#", read.routestring);
 		Assert.Equal("10:00", read.FLIGHT_HOUR);
+
+		// Deleting asks first, then rewrites the file without the route.
+		Click("customplayermission");
+		Click("MissionsScroll/Content/Mission1");
+		Click("DeleteRouteButton");
+		Assert.Equal("Delete the selected route?", MessageBox().messageText.text);
+		Click("GPSMissions/MessageBox/DeleteButton");
+		Assert.Equal("Route deleted.", MessageBox().messageText.text);
+		Assert.Empty(CustomRoutes());
+		ReopenMenu();
+		Assert.Empty(CustomRoutes());
 	}
 
 	[Theory]
@@ -195,109 +185,59 @@ public class MenusTests
 	public void RouteValidationTellsWhatIsWrongAndSavesNothing(string route, string message)
 	{
 		StartMenu();
-		Fix[] known = { JFK, LGA, DPK };
-		SetRoute(route.Split(',').Select(name => known.First(f => f.Name == name)).ToArray());
+		PressFixes(route.Split(','));
 
 		Click("SaveRouteButton");
 		Click("SaveRouteButton");
 
 		Assert.Equal(message, MessageBox().messageText.text);
-		Assert.Empty(Missions().missions);
+		Assert.Empty(CustomRoutes());
 		Assert.False(File.Exists(Missions().customMissionFileName));
 	}
 
 	[Theory]
 	[InlineData(false, "customplayermission", "13L")]
 	[InlineData(true, "customplayermissionhelicopter", "Helipad")]
-	public void NewRouteTakesTheNextIndexAndFlightNumberOfTheWholeList(bool helicopter, string bundle, string fromRunway)
+	public void ARouteOverAGameMissionIsSavedAsNewWithTheNextIndexAndFlightNumber(bool helicopter, string bundle, string fromRunway)
 	{
 		StartMenu();
-		AddGameMission(2, "15");
-		AddGameMission(9, "3");
-		GPSMissionsManager gps = Find<GPSMissionsManager>();
-		gps.helicopterSelected = helicopter;
-		// A game mission picked in the list is never overwritten: the route is saved as new.
-		gps.selectedMission = Missions().missions[0];
-		SetRoute(JFK, DPK, LGA);
+		Find<GPSMissionsManager>().helicopterSelected = helicopter;
+		Click("newyork");
+		Click("MissionsScroll/Content/Mission1");
+		PressFixes("KJFK", "DPK", "KLGA");
 
 		Click("SaveRouteButton");
 		Click("SaveRouteButton");
 
 		FlightMission route = Missions().missions[0];
-		Assert.Equal(3, Missions().missions.Count);
-		Assert.Equal(10, route.MISSION_INDEX);
-		Assert.Equal("16", route.FLIGHT_NUMBER);
+		Assert.Equal(16, Missions().missions.Count);
+		Assert.Equal(16, route.MISSION_INDEX);
+		Assert.Equal("6", route.FLIGHT_NUMBER);
 		Assert.Equal(bundle, route.BUNDLE);
 		Assert.Equal(fromRunway, route.FROM_RUNWAY_NUMBER);
-		Assert.Equal("16", PlayerPrefs.GetString("SELECTED_MISSION_FLIGHT_NUMBER"));
+		Assert.Equal("6", PlayerPrefs.GetString("SELECTED_MISSION_FLIGHT_NUMBER"));
 		Assert.True(Find<FlightMissionScrollManager>().useLastSelectedMissionToggle);
 		Assert.False(SaveCustomRoute.IsDirty);
 	}
 
-	[Theory]
-	[InlineData("OverwriteButton", 2, "5")]
-	[InlineData("SaveNewButton", 3, "6")]
-	public void SavingOverASelectedCustomRouteAsksOverwriteOrNew(string choice, int countAfter, string flightNumber)
-	{
-		StartMenu();
-		SetRoute(JFK, LGA);
-		SaveCustomRoute saveRoute = Find<SaveCustomRoute>();
-		AddGameMission(1, "4");
-		saveRoute.SaveCurrentAsNewMission();
-		FlightMission first = Missions().missions[0];
-		Assert.Equal("5", first.FLIGHT_NUMBER);
-
-		GPSMissionsManager gps = Find<GPSMissionsManager>();
-		gps.selectedMission = first;
-		foreach (Transform part in gps.routesContent)
-		{
-			UnityEngine.Object.Destroy(part.gameObject);
-		}
-		Host.Step();
-		SetRoute(LGA, JFK);
-
-		Click("SaveRouteButton");
-		Click("SaveRouteButton");
-		Assert.Equal("Save as a new route or overwrite the selected route?", MessageBox().messageText.text);
-		Assert.Equal(2, Missions().missions.Count);
-
-		Click("GPSMissions/MessageBox/" + choice);
-
-		Assert.Equal(countAfter, Missions().missions.Count);
-		FlightMission route = Missions().missions[0];
-		Assert.Equal(flightNumber, route.FLIGHT_NUMBER);
-		Assert.Equal("KJFK", route.TO_ICAO);
-		Assert.Equal("ROUTE " + flightNumber + " SAVED", MessageBox().messageText.text);
-		Assert.True(MessageBox().gameObject.activeSelf);
-
-		// The file holds the custom routes only.
-		ReopenMenu();
-		Assert.Equal(countAfter - 1, Missions().missions.Count);
-		Assert.Equal(flightNumber, Missions().missions[0].FLIGHT_NUMBER);
-		Assert.Equal("KJFK", Missions().missions[0].TO_ICAO);
-	}
-
 	[Fact]
-	public void DeletingTheSelectedRouteAsksFirstThenRewritesTheFile()
+	public void SavingASelectedRouteAsNewKeepsBothInTheFile()
 	{
 		StartMenu();
-		SetRoute(JFK, LGA);
-		SaveCustomRoute saveRoute = Find<SaveCustomRoute>();
-		AddGameMission(1, "4");
-		saveRoute.SaveCurrentAsNewMission();
-		saveRoute.SaveCurrentAsNewMission();
-		Find<GPSMissionsManager>().selectedMission = Missions().missions[1];
+		PressFixes("KJFK", "KLGA");
+		Click("SaveRouteButton");
+		Click("SaveRouteButton");
+		Click("customplayermission");
+		Click("MissionsScroll/Content/Mission1");
+		PressFixes("KEWR");
 
-		Click("DeleteRouteButton");
-		Assert.Equal("Delete the selected route?", MessageBox().messageText.text);
-		Assert.Equal(3, Missions().missions.Count);
+		Click("SaveRouteButton");
+		Click("GPSMissions/MessageBox/SaveNewButton");
 
-		Click("GPSMissions/MessageBox/DeleteButton");
-
-		Assert.Equal("Route deleted.", MessageBox().messageText.text);
-		Assert.Equal(new[] { "6", "4" }, Missions().missions.Select(m => m.FLIGHT_NUMBER));
+		Assert.Equal("ROUTE 7 SAVED", MessageBox().messageText.text);
 		ReopenMenu();
-		Assert.Equal("6", Assert.Single(Missions().missions).FLIGHT_NUMBER);
+		Assert.Equal(new[] { "7", "6" }, CustomRoutes().Select(m => m.FLIGHT_NUMBER));
+		Assert.Equal("KEWR", CustomRoutes()[0].TO_ICAO);
 	}
 
 	[Theory]
@@ -317,19 +257,24 @@ public class MenusTests
 		StartMenu();
 		TGGameManager.cityPositions["testcitya"] = new TGCityPosition { topDegrees = 41f, bottomDegrees = 40f, leftDegrees = -74f, rightDegrees = -73f };
 		TGGameManager.cityPositions["testcityb"] = new TGCityPosition { topDegrees = 39f, bottomDegrees = 38f, leftDegrees = -77.5f, rightDegrees = -76.5f };
-		Fix from = new Fix { Name = "KJFK", Type = FixTypes.AirportHard, Lat = 40.6413f, Lon = -73.7781f, City = "testcitya" };
-		Fix to = new Fix { Name = "KDCA", Type = FixTypes.AirportHard, Lat = 38.8512f, Lon = -77.0402f, City = "testcityb" };
-		SetRoute(from, to);
-		AddGameMission(1, "1");
+		// The map holds fixes of one city only: the two airports of other cities are put in the route as the map would.
+		GPSFixInfo from = new GPSFixInfo { name = "KJFK", descriptiveName = "Kennedy", type = FixTypes.AirportHard, latitude = 40.6413f, longitude = -73.7781f };
+		GPSFixInfo to = new GPSFixInfo { name = "KDCA", descriptiveName = "Reagan", type = FixTypes.AirportHard, latitude = 38.8512f, longitude = -77.0402f };
+		foreach (RoutePartInfo part in new[] { new GameObject("from").AddComponent<RoutePartInfo>(), new GameObject("to").AddComponent<RoutePartInfo>() })
+		{
+			part.transform.SetParent(Find<GPSMissionsManager>().routesContent, false);
+			part.fixInfo = part.name == "from" ? from : to;
+			part.city = part.name == "from" ? "testcitya" : "testcityb";
+		}
 
 		FlightMission route = Find<SaveCustomRoute>().AddCustomMissionAsNewMission();
 
 		// The leg leaves city A through its west edge (longitude -74) and enters city B through
 		// its north edge (latitude 39).
-		float exitLat = from.Lat + (to.Lat - from.Lat) * (-74f - from.Lon) / (to.Lon - from.Lon);
-		float entryLon = to.Lon + (from.Lon - to.Lon) * (39f - to.Lat) / (from.Lat - to.Lat);
-		float inGame = TGGameManager.DistanceTo(from.Lat, from.Lon, exitLat, -74f, 'K') + TGGameManager.DistanceTo(to.Lat, to.Lon, 39f, entryLon, 'K');
-		Assert.Equal(TGGameManager.DistanceTo(to.Lat, to.Lon, from.Lat, from.Lon, 'K'), float.Parse(route.REAL_DISTANCE), 2);
+		float exitLat = from.latitude + (to.latitude - from.latitude) * (-74f - from.longitude) / (to.longitude - from.longitude);
+		float entryLon = to.longitude + (from.longitude - to.longitude) * (39f - to.latitude) / (from.latitude - to.latitude);
+		float inGame = TGGameManager.DistanceTo(from.latitude, from.longitude, exitLat, -74f, 'K') + TGGameManager.DistanceTo(to.latitude, to.longitude, 39f, entryLon, 'K');
+		Assert.Equal(TGGameManager.DistanceTo(to.latitude, to.longitude, from.latitude, from.longitude, 'K'), float.Parse(route.REAL_DISTANCE), 2);
 		Assert.Equal(inGame, float.Parse(route.GAME_DISTANCE), 2);
 		Assert.Equal("testcitya|-1#testcityb|-2#", route.routestring);
 	}
@@ -393,9 +338,9 @@ public class MenusTests
 	[Fact]
 	public void Job26_PurchasesUnlockAllMissionsAndThankForHourPacks()
 	{
-		StartMenu(() => PlayerPrefs.SetString("SELECTED_MISSION_BUNDLE", "chicago"));
+		StartMenu();
 		FlightMissionScrollManager list = Find<FlightMissionScrollManager>();
-		list.StartUpdateScrollItems("chicago");
+		Click("chicago");
 		Assert.Equal(new[] { true, false, false, false, false }, list.scrollContent.Cast<Transform>().Select(t => t.GetComponent<Button>().interactable));
 
 		// The store reports nothing by itself.

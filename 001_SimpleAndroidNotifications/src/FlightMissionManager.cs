@@ -2,44 +2,37 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
-/// <summary>
-/// Holds the mission list. When the menu opens it reads the player's custom missions back from
-/// the custom missions file (written by SaveCustomRoute), in the file's order.
-/// </summary>
+// Holds the mission list: the game's own missions (Resources/Missions), then the player's custom
+// routes read back from the custom missions file that SaveCustomRoute writes.
 public class FlightMissionManager : MonoBehaviour
 {
 	public List<FlightMission> missions = new List<FlightMission>();
 
-	/// <summary>
-	/// Full path of the custom missions file, in the app's persistent data folder.
-	/// </summary>
+	public GPSMissionsManager gpsMissionsManager;
+
 	[HideInInspector]
 	public string customMissionFileName;
 
 	private void Awake()
 	{
 		customMissionFileName = Path.Combine(Application.persistentDataPath, "custommissions.txt");
-		ReadCustomMissionsFromFile();
+		ReadMissions(Resources.Load<TextAsset>("Missions").text.Split('\n'), FlightMission.MissionTypes.Normal);
+		if (File.Exists(customMissionFileName))
+		{
+			ReadMissions(File.ReadAllLines(customMissionFileName), FlightMission.MissionTypes.Custom);
+		}
 	}
 
-	/// <summary>
-	/// Each block starts with "--- MISSION ---" and holds KEY=VALUE lines; a missing file means
-	/// no custom missions yet.
-	/// </summary>
-	private void ReadCustomMissionsFromFile()
+	// Each block starts with "--- MISSION ---" and holds KEY=VALUE lines.
+	private void ReadMissions(string[] lines, FlightMission.MissionTypes type)
 	{
-		if (!File.Exists(customMissionFileName))
-		{
-			return;
-		}
-
 		FlightMission mission = null;
-		foreach (string line in File.ReadAllLines(customMissionFileName))
+		foreach (string line in lines)
 		{
 			if (line.Trim() == "--- MISSION ---")
 			{
 				mission = new FlightMission();
-				mission.MISSION_TYPE = FlightMission.MissionTypes.Custom;
+				mission.MISSION_TYPE = type;
 				missions.Add(mission);
 				continue;
 			}
@@ -71,5 +64,27 @@ public class FlightMissionManager : MonoBehaviour
 				case "FLIGHT_HOUR": mission.FLIGHT_HOUR = value; break;
 			}
 		}
+	}
+
+	// A mission button of the shown family, whose missions are shown in list order; a button past
+	// the family's last mission holds none.
+	public void SelectMission(int position)
+	{
+		string bundle = PlayerPrefs.GetString("SELECTED_MISSION_BUNDLE");
+		List<FlightMission> family = missions.FindAll(m => m.BUNDLE == bundle);
+		if (position >= family.Count)
+		{
+			return;
+		}
+		FlightMission mission = family[position];
+		TGGameManager.selectedMission = mission;
+		gpsMissionsManager.selectedMission = mission;
+		PlayerPrefs.SetString("SELECTED_MISSION_FLIGHT_NUMBER", mission.FLIGHT_NUMBER);
+	}
+
+	public void FlySelectedMission()
+	{
+		PlayerPrefs.SetInt("IsFSMission", 0);
+		TGTools.LoadScene("GameScene");
 	}
 }

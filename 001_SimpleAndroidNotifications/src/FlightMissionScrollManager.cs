@@ -1,26 +1,25 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// The mission list of the menu. Its content holds one button per mission of the shown family,
-/// in flight-number order (the first child is flight 1).
-/// </summary>
+// The mission list of the menu: one button per mission of the shown family, in flight-number
+// order (the first child is flight 1).
 public class FlightMissionScrollManager : MonoBehaviour
 {
-	/// <summary>
-	/// Set by SaveCustomRoute after a save, asking for the last selected mission
-	/// (SELECTED_MISSION_FLIGHT_NUMBER) to be shown. This list keeps no selection, so nothing reads
-	/// it here.
-	/// </summary>
+	// Set by SaveCustomRoute after a save; this list keeps no selection, so nothing reads it here.
 	[HideInInspector]
 	public bool useLastSelectedMissionToggle;
 
 	public RectTransform scrollContent;
 
-	/// <summary>
-	/// Refreshes the list for the family bundle: a mission's button can be pressed when its
-	/// MISSION_UNLOCKED_bundle_flight flag is set; the first flight of a family is always open.
-	/// </summary>
+	// A family button: the family becomes the selected one and its list is shown.
+	public void ShowFamily(string bundle)
+	{
+		PlayerPrefs.SetString("SELECTED_MISSION_BUNDLE", bundle);
+		StartUpdateScrollItems(bundle);
+	}
+
+	// A mission's button can be pressed when its MISSION_UNLOCKED_bundle_flight flag is set; the
+	// first flight of a family is always open.
 	public void StartUpdateScrollItems(string bundle)
 	{
 		for (int i = 0; i < scrollContent.childCount; i++)

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
-/// <summary>
-/// The GPS missions screen: the route being edited (one RoutePartInfo per child of
-/// routesContent), the mission picked in the list, the aircraft kind and the runways of the
-/// airports routes can use.
-/// </summary>
+// The GPS missions screen: the route being edited (one RoutePartInfo per child of routesContent),
+// the mission picked in the list, the aircraft kind and the runways of the airports.
 public class GPSMissionsManager : MonoBehaviour
 {
 	public RectTransform routesContent;
@@ -19,15 +17,11 @@ public class GPSMissionsManager : MonoBehaviour
 	[HideInInspector]
 	public bool helicopterSelected;
 
-	/// <summary>
-	/// Runways by airport ICAO code.
-	/// </summary>
+	// Runways by airport ICAO code.
 	public Dictionary<string, GPSAirportInfo> airportInfos = new Dictionary<string, GPSAirportInfo>();
 
-	/// <summary>
-	/// Reads the runway list from Resources/Airports: one runway end a line as
-	/// ICAO;number;full number;latitude;longitude (degrees with a '.' decimal point).
-	/// </summary>
+	// Resources/Airports: one runway end a line as ICAO;number;full number;latitude;longitude
+	// (degrees with a '.' decimal point).
 	private void Awake()
 	{
 		TextAsset airportsFile = Resources.Load<TextAsset>("Airports");
@@ -53,10 +47,27 @@ public class GPSMissionsManager : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Switches the route's save button (the SaveCustomRoute registered with the message box)
-	/// between editing the route and previewing it.
-	/// </summary>
+	// A fix pressed on the map joins the route as its last part. An airport lies in the middle of
+	// its runway ends.
+	public void AddFixToRoute(RoutePartInfo fix)
+	{
+		GPSAirportInfo airport;
+		if (airportInfos.TryGetValue(fix.fixInfo.name, out airport))
+		{
+			fix.fixInfo.latitude = airport.runways.Average(r => r.Latitude);
+			fix.fixInfo.longitude = airport.runways.Average(r => r.Longitude);
+		}
+
+		GameObject partObject = new GameObject(fix.name, typeof(RectTransform));
+		partObject.transform.SetParent(routesContent, false);
+		RoutePartInfo part = partObject.AddComponent<RoutePartInfo>();
+		part.fixInfo = fix.fixInfo;
+		part.fixGameObject = fix.gameObject;
+		part.city = fix.city;
+	}
+
+	// Switches the route's save button (the SaveCustomRoute registered with the message box)
+	// between editing the route and previewing it.
 	public void SetEditMode(bool edit)
 	{
 		SaveCustomRoute saveButton = messageBox.saveButton;
