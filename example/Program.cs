@@ -5,10 +5,12 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// The start: plays the engine's part. It opens the menu, presses the free-flight button, lets the
-/// loading scene load the game scene, and flies through the HUD as a player would: flaps down,
-/// throttle up on the HUD throttle, pulls the on-screen stick to take off, gear up, flaps up, then
-/// sets the autopilot to 1000 m and 300 km/h and turns it on. One line per simulated second; the argument is how many seconds (default 120).
+/// The start: plays the engine's part. It opens the menu, presses the flight school's Fly button,
+/// lets the loading scene load the game scene with the flight-school waypoint mission, and flies
+/// through the HUD as a player would: flaps down, throttle up on the HUD throttle, pulls the
+/// on-screen stick to take off, gear up, flaps up, then holds the autopilot's "+" buttons to
+/// 1000 m and 300 km/h and turns it on. One line per simulated second; the argument is how many
+/// seconds (default 120).
 /// </summary>
 public static class Program
 {

@@ -47,7 +47,7 @@ namespace EngineStandIn
 		/// <summary>
 		/// Destroys every object (scene objects, DontDestroyOnLoad ones, prefabs), forgets scenes, coroutines, invokes and
 		/// Resources registrations, time back to zero with timeScale 1, input cleared, PlayerPrefs forgotten in memory
-		/// (the file stays), screen/system/quality/platform back to defaults, records cleared, and the rest of the
+		/// (the file stays), screen/system/quality back to defaults, records cleared, and the rest of the
 		/// stand-in reset. Paths and ResourcesFolders are kept.
 		/// </summary>
 		public static void Reset()
@@ -64,7 +64,6 @@ namespace EngineStandIn
 			SystemInfo.s_GraphicsMemorySize = 1024;
 			SystemInfo.s_ProcessorCount = 4;
 			SystemInfo.s_SystemMemorySize = 4096;
-			Application.s_Platform = RuntimePlatform.LinuxPlayer;
 			StandInRest.Reset();
 			LayerMask.ResetLayers();
 			UnityEngine.Random.Reset();
@@ -239,13 +238,6 @@ namespace EngineStandIn
 		{
 			get { return Application.s_StreamingAssetsPath; }
 			set { Application.s_StreamingAssetsPath = value; }
-		}
-
-		/// <summary>The platform Application.platform reports (Reset: LinuxPlayer).</summary>
-		public static RuntimePlatform Platform
-		{
-			get { return Application.s_Platform; }
-			set { Application.s_Platform = value; }
 		}
 	}
 }

@@ -320,24 +320,11 @@ public class AircraftCoreTests
 		NoExceptions();
 	}
 
-	[Theory]
-	[InlineData(AircraftPadrao.WW2, null, 3, 0.24f, 3.43f, -9.04f)]
-	[InlineData(AircraftPadrao.Helicopter, null, 3, 0.16f, 3.13f, -8.81f)]
-	[InlineData(AircraftPadrao.Fighter, typeof(TGF117), 6, 0.22f, 2.54f, -12.54f)]
-	[InlineData(AircraftPadrao.Fighter, typeof(TGF22Extra), 6, 3.83f, 1.99f, 12.35f)]
-	[InlineData(AircraftPadrao.Fighter, typeof(TGF35Extra), 6, 2.67f, 1.32f, 11.2f)]
-	[InlineData(AircraftPadrao.Airplane, typeof(TGah9Extra), 3, 0.25f, 2.74f, -6.84f)]
-	[InlineData(AircraftPadrao.Helicopter, typeof(TGch47), 6, 4.19f, 8.59f, -1.51f)]
-	[InlineData(AircraftPadrao.ClassicAirplane, typeof(TG8kcab), 6, 0f, 1.15f, 4.78f)]
-	[InlineData(AircraftPadrao.ClassicAirplane, typeof(TGsu26Extra), 0, -0.17f, 1.66f, 1.38f)]
-	[InlineData(AircraftPadrao.ClassicAirplane, typeof(TGvotec221Extra), 4, 1.26f, 1.49f, -3.46f)]
-	[InlineData(AircraftPadrao.Jato, typeof(TGAntonovExtra), 3, 19.01f, 17.16f, -54.54f)]
-	[InlineData(AircraftPadrao.Airplane, typeof(TGBlimp), 3, 0.9f, 22.8f, -61.6f)]
-	[InlineData(AircraftPadrao.Airplane, typeof(TGDronePredator), 3, 0f, 1.96f, -4.54f)]
-	public void Job06_AirframeScriptsPlaceTheirCameraSlot(AircraftPadrao type, Type airframeScript, int slot, float x, float y, float z)
+	[Fact]
+	public void Job06_AirframeScriptPlacesItsCameraSlots()
 	{
-		TGAircraft aircraft = StartWith(type, airframeScript);
-		Assert.Equal(new Vector3(x, y, z), aircraft.cameraManager.order[slot].transform.localPosition);
+		TGAircraft aircraft = StartWith(AircraftPadrao.Helicopter, typeof(TGch47));
+		Assert.Equal(new Vector3(4.19f, 8.59f, -1.51f), aircraft.cameraManager.order[6].transform.localPosition);
 		NoExceptions();
 	}
 

@@ -279,7 +279,7 @@ public class MenusTests
 		Assert.Equal("testcitya|-1#testcityb|-2#", route.routestring);
 	}
 
-	// ---------------------------------------------------------------- job 25: free flight and scene loading
+	// ---------------------------------------------------------------- job 25: flight school and scene loading
 
 	[Fact]
 	public void Job25_FlyGoesThroughTheLoadingSceneToTheGameAndBackToTheMenu()

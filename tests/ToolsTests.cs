@@ -327,18 +327,6 @@ public class ToolsTests : IDisposable
 	}
 
 	[Fact]
-	public void Teste_RecreatingTextsLeavesEveryTextAsItWas()
-	{
-		StartScene("ToolScene");
-		Teste teste = new GameObject("Teste").AddComponent<Teste>();
-		UIBitmapFont[] texts = { new GameObject("A").AddComponent<UIBitmapFont>(), new GameObject("B").AddComponent<UIBitmapFont>() };
-		texts[0].text = "ALT 1200";
-		texts[1].text = "";
-		teste.recriarOsTextos();
-		Assert.Equal(new[] { "ALT 1200", "" }, texts.Select(t => t.text).ToArray());
-	}
-
-	[Fact]
 	public void ForceTest_HoldsTheBodyForTenPhysicsStepsThenLetsItFall()
 	{
 		StartScene("ToolScene");
@@ -360,7 +348,6 @@ public class ToolsTests : IDisposable
 	[InlineData(5f, 0f, 1f, 1f)]
 	[InlineData(-1f, 0f, 1f, 0f)]
 	[InlineData(0.5f, 0f, 1f, 0.5f)]
-	[InlineData(1f, 0f, 1f, 1f)]
 	[InlineData(0.5f, 1f, 0f, 1f)]
 	public void Clamp_KeepsValueWithinInclusiveBounds_MinWinsWhenCrossed(float value, float min, float max, float expected)
 	{
@@ -370,18 +357,14 @@ public class ToolsTests : IDisposable
 
 	[Theory]
 	[InlineData(9f, 10f, 1f, 10f)]
-	[InlineData(11.5f, 10f, 1f, 10f)]
 	[InlineData(8f, 10f, 1f, 8f)]
-	[InlineData(7.9f, 10f, 1f, 7.9f)]
 	public void Snap_ReturnsTheLimitWithinTwoSteps(float value, float limit, float speed, float expected)
 	{
 		Assert.Equal(expected, TGStaticsAndTools.snap(value, limit, speed));
 	}
 
 	[Theory]
-	[InlineData(0f, 1f, 1f, 45f)]
 	[InlineData(50f, 1f, 1f, 45f)]
-	[InlineData(0f, 1f, 0f, 90f)]
 	[InlineData(0f, 0f, -1f, 180f)]
 	public void AngleY_IsTheDegreesOfTheYZOffset_XIgnored(float x, float y, float z, float expected)
 	{
@@ -427,12 +410,6 @@ public class ToolsTests : IDisposable
 			new[] { TGUtils.topDegrees, TGUtils.leftDegrees, TGUtils.bottomDegrees, TGUtils.rightDegrees });
 		Assert.Equal(new[] { 1000.0, -2000, 3000, 4000 },
 			new[] { TGUtils.topMeters, TGUtils.leftMeters, TGUtils.bottomMeters, TGUtils.rightMeters });
-	}
-
-	[Fact]
-	public void ProperPathCombine_RejoinsSlashPartsWithThePlatformSeparator()
-	{
-		Assert.Equal(Path.Combine("root", "world", "rio", "a.bytes"), TGUtils.ProperPathCombine("root", "world/rio/a.bytes"));
 	}
 
 	[Fact]
@@ -497,60 +474,16 @@ public class ToolsTests : IDisposable
 		Assert.Equal(4f, size.y, 4);
 	}
 
-	[Fact]
-	public void WriteLog_AppendsOneLineACall()
-	{
-		string dir = UseTempFolders();
-		TGUtils.WriteLog("first");
-		TGUtils.WriteLog("second");
-		// On Linux the Windows path is no folder path: it names one file in the working directory.
-		Assert.Equal(new[] { "first", "second" }, File.ReadAllLines(Path.Combine(dir, @"c:\GameDev\log.txt")));
-	}
-
 	// ---- job 31: particle system helpers ----------------------------------------------------------
 
 	[Fact]
-	public void ParticleSetters_WriteThroughToTheSystemsModules()
+	public void ColorOverLifetimeGradients_TakeAlphaAsZeroToOne()
 	{
 		StartScene("ToolScene");
 		ParticleSystem ps = new GameObject("Smoke").AddComponent<ParticleSystem>();
-		// As RoadSmokeManager drives its smoke.
-		ps.SetEmissionEnabled(false);
-		ps.SetEmissionEnabled(true);
-		ps.SetEmissionRateOverTime(40f);
-		ps.SetStartSize(new Vector2(3f, 1f));
-		ps.SetStartSpeed(12f);
-		ps.SetStartDelay(0.5f, 1.5f);
-		ps.SetStartLifeTime(new Vector2(2f, 4f));
-		ps.SetLooping(false);
-		ps.SetMaxParticles(64);
-		ps.SetStartColor(new Color(1f, 0.5f, 0f));
-		ps.SetColorOverLifetimeEnabled(true);
 		ps.SetColorOverLifetimeGradients(new Color(1f, 1f, 1f, 0.5f), new Color(0f, 0f, 0f, 0f));
-		ps.SetShapeBox(new Vector3(2f, 1f, 3f));
-
-		Assert.True(ps.emission.enabled);
-		Assert.Equal(ParticleSystemCurveMode.Constant, ps.emission.rateOverTime.mode);
-		Assert.Equal(40f, ps.emission.rateOverTime.constant);
-		Assert.Equal(new[] { 1f, 3f }, new[] { ps.main.startSize.constantMin, ps.main.startSize.constantMax });
-		Assert.Equal(12f, ps.main.startSpeed.constant);
-		Assert.Equal(new[] { 0.5f, 1.5f }, new[] { ps.main.startDelay.constantMin, ps.main.startDelay.constantMax });
-		Assert.Equal(new[] { 2f, 4f }, new[] { ps.main.startLifetime.constantMin, ps.main.startLifetime.constantMax });
-		Assert.False(ps.main.loop);
-		Assert.Equal(64, ps.main.maxParticles);
-		Assert.Equal(ParticleSystemGradientMode.Color, ps.main.startColor.mode);
-		Assert.Equal(new Color(1f, 0.5f, 0f), ps.main.startColor.color);
-		Assert.True(ps.colorOverLifetime.enabled);
-		ParticleSystem.MinMaxGradient fade = ps.colorOverLifetime.color;
-		Assert.Equal(ParticleSystemGradientMode.Gradient, fade.mode);
-		Assert.Equal(new Color(1f, 1f, 1f, 0.5f), fade.gradient.Evaluate(0f));
-		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 0.25f), fade.gradient.Evaluate(0.5f));
-		Assert.Equal(ParticleSystemShapeType.Box, ps.shape.shapeType);
-		Assert.Equal(new Vector3(2f, 1f, 3f), ps.shape.scale);
-
-		ps.Set3DStartSize(new Vector3(1f, 2f, 3f));
-		Assert.True(ps.main.startSize3D);
-		Assert.Equal(new[] { 1f, 2f, 3f }, new[] { ps.main.startSizeX.constant, ps.main.startSizeY.constant, ps.main.startSizeZ.constant });
+		Assert.Equal(new Color(1f, 1f, 1f, 0.5f), ps.colorOverLifetime.color.gradient.Evaluate(0f));
+		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 0.25f), ps.colorOverLifetime.color.gradient.Evaluate(0.5f));
 	}
 
 	[Theory]

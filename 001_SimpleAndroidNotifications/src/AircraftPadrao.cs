@@ -1,8 +1,6 @@
 namespace TGAircraftBuilder
 {
-	/// <summary>
-	/// The kinds of aircraft: it chooses the handling, sounds, wheels and autopilot mode the scripts use.
-	/// </summary>
+	// Chooses the handling, sounds, wheels and autopilot mode the scripts use.
 	public enum AircraftPadrao
 	{
 		Default, Airplane, ClassicAirplane, Jato, Fighter, WW2, Helicopter, RemoteControl

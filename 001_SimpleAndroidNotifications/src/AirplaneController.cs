@@ -1,19 +1,14 @@
 using UnityEngine;
 
-/// <summary>
-/// The pilot's controls on the aircraft. The facade sets the inputs (-1..1, trims already added);
-/// each physics step the axes follow them, the flight model (TGAircraft) and the surface mixers read
-/// the axes, and the control-surface clips are posed from the axes plus the mixers' deflections.
-/// </summary>
+// The facade sets the inputs (-1..1, trims already added); the flight model (TGAircraft) and the
+// surface mixers read the axes.
 public class AirplaneController : MonoBehaviour
 {
 	public float inputAileron;
 	public float inputElevator;
 	public float inputRudder;
 
-	/// <summary>
-	/// The inputs smoothed over about a tenth of a second.
-	/// </summary>
+	// The inputs smoothed over about a tenth of a second.
 	[HideInInspector]
 	public float axisAileron;
 	[HideInInspector]
@@ -23,26 +18,18 @@ public class AirplaneController : MonoBehaviour
 	public float hudElevatorTrim;
 	public float hudRudderAxisTrim;
 
-	/// <summary>
-	/// Extra deflection of one surface, added by the aircraft's mixers (for example aileron into
-	/// the elevators).
-	/// </summary>
+	// Added by the aircraft's mixers (for example aileron into the elevators).
 	[HideInInspector]
 	public float elevatorLeftPlusDeflection, elevatorRightPlusDeflection;
 	[HideInInspector]
 	public float rudderLeftPlusDeflection, rudderRightPlusDeflection;
 
-	/// <summary>
-	/// The spoilers as the flight model reads them (TGAircraft.spoilersOn).
-	/// </summary>
+	// Read by the flight model (TGAircraft.spoilersOn); spoilersShown only poses the panels.
 	public bool spoilersON;
 	private bool spoilersShown;
 
-	/// <summary>
-	/// Clips on the aircraft's Animation: aileron, left elevator, right elevator, left rudder, right
-	/// rudder, spoilers; the last entry is the clip of the aircraft's extra part (TGExtra). A clip
-	/// is posed by its normalized time: 0.5 is neutral, 0 and 1 the full deflections.
-	/// </summary>
+	// Aileron, left/right elevator, left/right rudder, spoilers, then the clip of TGExtra's part.
+	// A clip's normalized time 0.5 is neutral, 0 and 1 the full deflections.
 	public string[] animationNames;
 
 	private Animation animAircraft;
@@ -67,10 +54,7 @@ public class AirplaneController : MonoBehaviour
 		poseSurface(5, spoilersShown ? 1 : -1);
 	}
 
-	/// <summary>
-	/// Entries that the array does not hold, or clips the Animation does not have, are left alone;
-	/// the last entry is never a surface.
-	/// </summary>
+	// The last entry is TGExtra's clip, never a surface.
 	private void poseSurface(int index, float deflection)
 	{
 		if (animAircraft == null || index >= animationNames.Length - 1)
@@ -84,18 +68,12 @@ public class AirplaneController : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Deploys or stows the spoilers: the flag the flight model reads and the panels shown.
-	/// </summary>
 	public void setSpoilerOn(bool on)
 	{
 		spoilersON = on;
 		setSpoilerHud(on);
 	}
 
-	/// <summary>
-	/// Shows the spoiler panels deployed or stowed, leaving the flag alone.
-	/// </summary>
 	public void setSpoilerHud(bool on)
 	{
 		spoilersShown = on;

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The bar of aircraft types in the menu.
-/// </summary>
 public class AirplanesTypesScrollManager : MonoBehaviour
 {
 	public GameObject airplanesTypeBar;

@@ -1,9 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The menu's back button; it holds the menu's mission list and mission scroll list for the
-/// screens that need them.
-/// </summary>
+// Also holds the menu's mission lists for the screens that need them.
 public class ButtonBackScript : MonoBehaviour
 {
 	public FlightMissionManager flightMissionManager;

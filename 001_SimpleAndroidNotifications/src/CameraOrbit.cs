@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Marks the orbit camera object, the one that carries TGMouseOrbit.
-/// </summary>
+// Marks the orbit camera object, the one that carries TGMouseOrbit.
 public class CameraOrbit : MonoBehaviour
 {
 }

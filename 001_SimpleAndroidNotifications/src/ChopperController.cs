@@ -1,9 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Rotor speed of a helicopter (or of the UFO): PropellerRPM follows the throttle, 0 to 100 at
-/// full throttle, spooling up or down by spoolRate per second.
-/// </summary>
+// Rotor speed of a helicopter (or of the UFO): 0 to 100 at full throttle.
 public class ChopperController : MonoBehaviour
 {
 	[HideInInspector]

@@ -1,8 +1,6 @@
 namespace TGAircraftBuilder
 {
-	/// <summary>
-	/// The kinds of engine: propellers turn their turbine object, jet turbines do not.
-	/// </summary>
+	// Propellers turn their turbine object, jet turbines do not.
 	public enum EngineType
 	{
 		Helice, TurbinaJato

@@ -1,9 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Added to a revived aircraft: on its first physics step it gives the aircraft forward speed
-/// (half its maximum airspeed) so it flies again, then removes itself.
-/// </summary>
+// Added to a revived aircraft, so that it flies again.
 public class FSAccelerateAirplane : MonoBehaviour
 {
 	void FixedUpdate()

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A flight-school mission: its objectives are the waypoints to fly through in order (the
-/// FSTriggerController children) or the targets to take down (FSWayPointFollow). Each objective
-/// done advances CountOfObjectives; the last one completes the mission.
-/// </summary>
+// Objectives are the waypoints to pass in order (FSTriggerController children) or the targets to
+// take down (FSWayPointFollow).
 public class FSMissionController : MonoBehaviour
 {
 	public enum FSMissionType
@@ -19,9 +16,6 @@ public class FSMissionController : MonoBehaviour
 	public string missionTitle;
 	public string missionDescription;
 
-	/// <summary>
-	/// Targets to take down (target missions) and waypoints to pass in order (waypoint missions).
-	/// </summary>
 	public List<Transform> Targets = new List<Transform>();
 	public List<Transform> WayPoint = new List<Transform>();
 
@@ -73,10 +67,7 @@ public class FSMissionController : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Called by a trigger child when the aircraft enters it; a waypoint counts only when it is
-	/// the next one.
-	/// </summary>
+	// Called by a trigger child when the aircraft enters it.
 	public void TriggerReached(FSTriggerController trigger)
 	{
 		if (completed || Targets.Count > 0 || CountOfObjectives >= WayPoint.Count)
@@ -112,9 +103,6 @@ public class FSMissionController : MonoBehaviour
 		showObjective();
 	}
 
-	/// <summary>
-	/// Puts the objective marker on the next waypoint of a waypoint mission.
-	/// </summary>
 	private void showObjective()
 	{
 		if (Targets.Count > 0 || CountOfObjectives >= WayPoint.Count)

@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Trigger volume of a flight-school objective. A waypoint reports the aircraft's passage to the
-/// mission; a target (with FSWayPointFollow) is taken down when the aircraft reaches it.
-/// </summary>
 public class FSTriggerController : MonoBehaviour
 {
 	void OnTriggerEnter(Collider other)

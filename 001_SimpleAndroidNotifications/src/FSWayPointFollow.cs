@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A flight-school target. A flying target follows its path of waypoints round and round at speed
-/// units per second; a ground target has no path. Once taken down it stops and hides its meshes.
-/// </summary>
+// Flight-school target: a flying one loops its path, a ground one has none.
 public class FSWayPointFollow : MonoBehaviour
 {
 	public List<Transform> path = new List<Transform>();

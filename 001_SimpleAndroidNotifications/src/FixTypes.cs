@@ -1,7 +1,4 @@
-/// <summary>
-/// Kind of a GPS fix. A route must start and end at an airport (hard or other surface) or a
-/// heliport; waypoints only lie between.
-/// </summary>
+// A route must start and end at an airport or a heliport; waypoints only lie between.
 public enum FixTypes
 {
 	AirportHard,

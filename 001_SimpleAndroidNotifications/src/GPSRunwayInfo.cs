@@ -1,7 +1,4 @@
-/// <summary>
-/// One runway end: its number (heading / 10, e.g. 4 for 04L), its full name ("04L") and the
-/// position of its threshold in degrees.
-/// </summary>
+// One runway end: Number is the heading / 10 (4 for "04L"); the threshold position is in degrees.
 public class GPSRunwayInfo
 {
 	public int Number;

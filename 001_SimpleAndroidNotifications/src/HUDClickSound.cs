@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Button click sound at the master and effects volumes. Without one in the scene the call does
-/// nothing.
-/// </summary>
 public class HUDClickSound : MonoBehaviour
 {
 	public AudioSource clickSound;

@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Pause button and panel. GamePaused is set through TGTools.PauseGame; a game scene starts
-/// unpaused.
-/// </summary>
 public class HUDPause : MonoBehaviour
 {
 	public static bool GamePaused;
@@ -16,9 +12,6 @@ public class HUDPause : MonoBehaviour
 		pausePanel.SetActive(false);
 	}
 
-	/// <summary>
-	/// Pauses or resumes the game and shows the pause panel while paused.
-	/// </summary>
 	public void onClick()
 	{
 		HUDClickSound.playClickSound();

@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Simulation-rate widget: time is the multiplier applied to the game's time scale and shown as
-/// "&lt;time&gt; x". While the game is paused the time scale is left at zero.
-/// </summary>
 public class HUDSimulationRate : MonoBehaviour
 {
 	public float time = 1f;
@@ -11,6 +7,7 @@ public class HUDSimulationRate : MonoBehaviour
 
 	void Update()
 	{
+		// While the game is paused the time scale is left at zero.
 		if (HUDPause.GamePaused)
 		{
 			return;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// The HUD throttle slider: moving it sets the aircraft's throttle.
-/// </summary>
 public class HUDThrottle : MonoBehaviour
 {
 	public Slider slider;

@@ -1,10 +1,6 @@
 using TMPro;
 using UnityEngine;
 
-/// <summary>
-/// Short HUD messages: setText shows a tip for showTime seconds. Without a tip widget in the scene
-/// the call does nothing.
-/// </summary>
 public class HUDTip : MonoBehaviour
 {
 	public GameObject panel;

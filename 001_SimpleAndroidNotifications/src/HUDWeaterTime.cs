@@ -1,19 +1,14 @@
 using TMPro;
 using UnityEngine;
 
-/// <summary>
-/// Clock of the weather and time panel; the PlayerPrefs keys of the weather settings all start
-/// with prefixWeather.
-/// </summary>
 public class HUDWeaterTime : MonoBehaviour
 {
+	// Prefix of the PlayerPrefs keys of the weather settings.
 	public static string prefixWeather = "WEATHER_";
 
 	public TextMeshProUGUI textTime;
 
-	/// <summary>
-	/// 12-hour clock: hour 1 to 12, amPm 1 for AM and -1 for PM.
-	/// </summary>
+	// 12-hour clock: hour 1 to 12, amPm 1 for AM and -1 for PM.
 	[HideInInspector]
 	public int hour;
 	[HideInInspector]
@@ -21,9 +16,6 @@ public class HUDWeaterTime : MonoBehaviour
 	[HideInInspector]
 	public int amPm;
 
-	/// <summary>
-	/// Shows the clock, e.g. "1:05 PM".
-	/// </summary>
 	public void updateScreen()
 	{
 		textTime.text = hour + ":" + (minute < 10 ? "0" + minute : "" + minute) + (amPm == 1 ? " AM" : " PM");

@@ -1,25 +1,15 @@
 using UnityEngine;
 
-/// <summary>
-/// The on-screen stick. While the touch screen steers, a press that starts inside area moves the
-/// stick: its offset from the area's centre sets aileron and elevator (pulling below the centre
-/// raises the nose), and releasing centres it. While the accelerometer steers, the stick is off
-/// the screen and TGInputsManager feeds the tilt instead.
-/// </summary>
+// A press that starts inside area moves the stick; pulling below the centre raises the nose.
+// While the accelerometer steers, the stick is off the screen and TGInputsManager feeds the tilt.
 public class JoystickManche : MonoBehaviour
 {
-	/// <summary>
-	/// The stick's area in fractions of the screen, from the lower-left corner.
-	/// </summary>
+	// In fractions of the screen, from the lower-left corner.
 	public Rect area = new Rect(0, 0, 0.3f, 0.5f);
 
 	private bool onScreen = true;
 	private bool holding;
 
-	/// <summary>
-	/// Takes the facade's accelerometer choice: the stick is on the screen unless the accelerometer
-	/// steers.
-	/// </summary>
 	public void setJoystickOnScreen(bool acelerometer)
 	{
 		onScreen = !acelerometer;

@@ -3,11 +3,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-/// <summary>
-/// Message panel of the GPS route editor. Plain messages have only the OK button; the
-/// save-new-or-overwrite and delete questions add their choice buttons, which call back the
-/// registered route save button (saveButton).
-/// </summary>
+// Message panel of the GPS route editor.
 public class MessageBox : MonoBehaviour
 {
 	public enum MessageType
@@ -23,9 +19,7 @@ public class MessageBox : MonoBehaviour
 
 	public TextMeshProUGUI messageText;
 
-	/// <summary>
-	/// Closes the panel; on a question it answers no.
-	/// </summary>
+	// Closes the panel; on a question it answers no.
 	public Button okButton;
 	public Button saveNewButton;
 	public Button overwriteButton;
@@ -65,9 +59,6 @@ public class MessageBox : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Tells that a route was saved, e.g. "ROUTE 12 SAVED".
-	/// </summary>
 	public void ShowRouteSavedMessage(string text)
 	{
 		Show(text + " SAVED");
@@ -84,9 +75,7 @@ public class MessageBox : MonoBehaviour
 		gameObject.SetActive(true);
 	}
 
-	/// <summary>
-	/// The panel closes before the choice runs, so a message the choice shows stays open.
-	/// </summary>
+	// The panel closes before the choice runs, so a message the choice shows stays open.
 	private void ShowChoice(Button button, UnityAction choice)
 	{
 		button.onClick.RemoveAllListeners();

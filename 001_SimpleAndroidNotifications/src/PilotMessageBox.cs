@@ -1,9 +1,7 @@
 using UnityEngine;
 using TMPro;
 
-/// <summary>
-/// Panel that shows a short message to the player; its OK button hides it again.
-/// </summary>
+// Its OK button hides it again.
 public class PilotMessageBox : MonoBehaviour
 {
 	public TextMeshProUGUI messageText;

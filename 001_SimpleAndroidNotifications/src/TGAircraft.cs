@@ -1,26 +1,16 @@
 using UnityEngine;
 using TGAircraftBuilder;
 
-/// <summary>
-/// The aircraft: it holds the references to its parts, starts the flight once it is in the game
-/// scene, and flies. Each physics step it turns the throttle, the control axes, flaps, spoilers,
-/// wheel brakes and wind into forces and torques on its Rigidbody, and publishes the airspeed and
-/// the altitude the HUD and the autopilot read. Speeds: IAS and verticalSpeed in km/h, speed and
-/// magnitudeRigidbody in m/s.
-/// </summary>
+// Publishes the airspeed and the altitude the HUD and the autopilot read. Speeds: IAS and
+// verticalSpeed in km/h, speed and magnitudeRigidbody in m/s.
 public class TGAircraft : MonoBehaviour
 {
 	public static TGAircraft aircraft;
 	public static Transform aircraftTransform;
 
-	/// <summary>
-	/// Height of the ground under the aircraft.
-	/// </summary>
+	// Height of the ground under the aircraft.
 	public static float altimeterCorrection;
 
-	/// <summary>
-	/// Shadow prefab that aircraftCreator.install places under the aircraft.
-	/// </summary>
 	public GameObject shadowPrefab;
 
 	public TGAircraftCreator aircraftCreator;
@@ -40,45 +30,28 @@ public class TGAircraft : MonoBehaviour
 	[HideInInspector]
 	public Light directionalLight;
 
-	/// <summary>
-	/// Engine power, as the airspeed (m/s) full throttle holds in level, clean flight: the thrust
-	/// matches the drag at that speed.
-	/// </summary>
+	// The airspeed (m/s) full throttle holds in level, clean flight: thrust matches drag there.
 	public float m_MaxEnginePower = 245;
-	/// <summary>
-	/// Pitch and roll accelerations (rad/s²) at full deflection and CONTROL_SPEED; the Rigidbody's
-	/// angularDrag damps them into turn rates.
-	/// </summary>
+	// Pitch and roll, rad/s² at full deflection and CONTROL_SPEED (angularDrag damps them).
 	public float m_PitchEffect = 1.2f;
 	public float m_RollEffect = 2;
-	/// <summary>
-	/// Yaw that a bank adds, turning the aircraft toward the lower wing.
-	/// </summary>
+	// Yaw a bank adds, toward the lower wing.
 	public float m_BankedTurnEffect = 0.3f;
 
 	public bool gearDown = true;
 	public bool IsSkiHelicopter;
 
-	/// <summary>
-	/// Level speed at full throttle, km/h.
-	/// </summary>
+	// Level speed at full throttle, km/h.
 	[HideInInspector]
 	public float maxIAS;
-	/// <summary>
-	/// Ground speed along the nose, m/s.
-	/// </summary>
+	// Ground speed along the nose, m/s.
 	[HideInInspector]
 	public float speed;
-	/// <summary>
-	/// Physics steps flown.
-	/// </summary>
+	// Physics steps flown.
 	[HideInInspector]
 	public int ctd;
 
-	/// <summary>
-	/// Values held once, under the facade's name (the flight model writes them there) or the
-	/// controller's.
-	/// </summary>
+	// Held once, under the facade's name (the flight model writes them there) or the controller's.
 	public Rigidbody myBody { get { return TGAircraftFacade.aircraftRigidBody; } }
 	public int IAS { get { return (int)TGAircraftFacade.IAS; } }
 	public float verticalSpeed { get { return TGAircraftFacade.verticalSpeed; } }
@@ -86,27 +59,17 @@ public class TGAircraft : MonoBehaviour
 	public bool spoilersOn { get { return airplaneController.spoilersON; } }
 
 	private const float G = 9.81f;
-	/// <summary>
-	/// Lift per (m/s)² of airspeed and unit of lift coefficient, in m/s².
-	/// </summary>
+	// Lift per (m/s)² of airspeed and unit of lift coefficient, in m/s².
 	private const float LIFT = 0.0032f;
-	/// <summary>
-	/// Drag per (m/s)² of airspeed (clean airplane) and per lift coefficient squared (induced).
-	/// </summary>
+	// Drag per (m/s)² of airspeed (clean airplane) and per lift coefficient squared (induced).
 	private const float DRAG = 0.00005f;
 	private const float INDUCED_DRAG = 0.045f;
-	/// <summary>
-	/// Lift coefficient of the wing at zero angle of attack, and its rise per radian.
-	/// </summary>
+	// Lift coefficient at zero angle of attack, and its rise per radian.
 	private const float LIFT_ZERO = 0.25f;
 	private const float LIFT_SLOPE = 5.5f;
-	/// <summary>
-	/// Angle of attack (rad) where the wing stalls; the lift it adds is gone at twice this angle.
-	/// </summary>
+	// Angle of attack (rad) where the wing stalls; the lift it adds is gone at twice this angle.
 	private const float STALL = 0.3f;
-	/// <summary>
-	/// Airspeed (m/s) at which the controls have their full effect.
-	/// </summary>
+	// Airspeed (m/s) at which the controls have their full effect.
 	private const float CONTROL_SPEED = 60;
 	private const float PITCH_STABILITY = 4;
 	private const float YAW_STABILITY = 3;
@@ -125,10 +88,7 @@ public class TGAircraft : MonoBehaviour
 		TGAircraftFacade.aircraftRigidBody = GetComponent<Rigidbody>();
 	}
 
-	/// <summary>
-	/// In a scene with the facade (the game scene) this starts the flight once: sounds, autopilot
-	/// and shadow, the wheels' suspension, then the facade, which tells every TGAircraftDependency.
-	/// </summary>
+	// Only a scene with the facade (the game scene) starts the flight.
 	void Start()
 	{
 		foreach (Light light in FindObjectsOfType<Light>())
@@ -242,7 +202,6 @@ public class TGAircraft : MonoBehaviour
 			(bank - airplaneController.axisAileron) * m_RollEffect);
 		body.AddRelativeTorque(torque * authority * mass);
 
-		// What the aircraft publishes.
 		RaycastHit hit;
 		if (Physics.Raycast(t.position, Vector3.down, out hit, 100000f, groundMask, QueryTriggerInteraction.Ignore))
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using UnityEngine.Rendering;
 using System.IO;
 
 public class TGAircraftCreator : MonoBehaviour {

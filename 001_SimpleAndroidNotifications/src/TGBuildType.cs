@@ -1,7 +1,4 @@
-/// <summary>
-/// Kind of build. Only DEMO_MC_PREMIUM is the premium build, which drops the ads and the buttons
-/// that sell their removal.
-/// </summary>
+// DEMO_MC_PREMIUM is the premium build: no ads and no buttons that sell their removal.
 public enum TGBuildType
 {
 	DEMO_MC,

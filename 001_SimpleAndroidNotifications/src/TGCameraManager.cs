@@ -1,18 +1,12 @@
 using UnityEngine;
 
-/// <summary>
-/// Switches the game camera between the aircraft's camera mounts. order holds one mount per
-/// TGAircraftFacade.Cameras value; the game camera is moved onto the chosen mount.
-/// </summary>
 public class TGCameraManager : MonoBehaviour
 {
+	// One camera mount per TGAircraftFacade.Cameras value.
 	public GameObject[] order;
 	public Camera gameCamera;
 
-	/// <summary>
-	/// The last camera the player chose; the game returns to it after a camera it chose itself
-	/// (for example the crash cinematics).
-	/// </summary>
+	// Player's last choice; the game returns to it after one it made itself (e.g. crash cinematics).
 	[HideInInspector]
 	public int previousCamera = (int)TGAircraftFacade.Cameras.orbit;
 
@@ -23,10 +17,6 @@ public class TGCameraManager : MonoBehaviour
 		TGAircraftFacade.changeCamera(TGAircraftFacade.Cameras.orbit, true);
 	}
 
-	/// <summary>
-	/// The cockpit mount shows the cabin camera (TGGameCamera.setCameraCabine) and marks the
-	/// cockpit view for the sounds; the wing mount is the passenger's view.
-	/// </summary>
 	public void setMainCameraToCameraIndex(int index, bool playerChoice)
 	{
 		Transform cam = gameCamera.transform;
@@ -40,6 +30,7 @@ public class TGCameraManager : MonoBehaviour
 			cabine = cockpit;
 			gameCamera.GetComponent<TGGameCamera>().setCameraCabine(cockpit);
 		}
+		// The sounds read these flags.
 		TGGameCamera.isCameraCockpit = cockpit;
 		TGGameCamera.isCameraPassanger = index == (int)TGAircraftFacade.Cameras.wing;
 		TGAircraftFacade.isCockpitCamera = cockpit;

@@ -1,10 +1,6 @@
 using System.IO;
 using UnityEngine;
 
-/// <summary>
-/// Bounds of one city in degrees, read from the city's "_position.bytes" file in the format that
-/// TGUtils.LoadCityPositions reads.
-/// </summary>
 public class TGCityPosition
 {
 	public float topDegrees;
@@ -12,10 +8,7 @@ public class TGCityPosition
 	public float leftDegrees;
 	public float rightDegrees;
 
-	/// <summary>
-	/// Lines are lowercased; "degrees" and "meters" lines switch the unit of the top/left/bottom/right
-	/// lines after them, starting in degrees. Only the degree values are kept.
-	/// </summary>
+	// Same format TGUtils.LoadCityPositions reads; only the values given in degrees are kept.
 	public static TGCityPosition Load(string city)
 	{
 		TGCityPosition position = new TGCityPosition();

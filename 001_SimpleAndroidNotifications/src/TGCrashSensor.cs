@@ -1,16 +1,12 @@
 using UnityEngine;
 
-/// <summary>
-/// Ground contact of the aircraft's crash meshes (TGDestroyAircraft.colliders): each physics step
-/// every vertex of those meshes (or the part's origin when it has no mesh) that touches or has gone
-/// below the terrain (layer 8) scrapes. A scrape shows a spark and counts toward destruction, and
-/// its spot is tested for water.
-/// </summary>
+// Ground contact of the aircraft's crash meshes (TGDestroyAircraft.colliders): each physics step
+// every vertex of those meshes (or the part's origin when it has no mesh) that touches or has gone
+// below the terrain (layer 8) scrapes. A scrape shows a spark and counts toward destruction, and
+// its spot is tested for water.
 public class TGCrashSensor : MonoBehaviour
 {
-	/// <summary>
-	/// A point within this height above the ground touches it.
-	/// </summary>
+	// A point within this height above the ground touches it.
 	private const float contactHeight = 0.1f;
 	private const int terrainMask = 256;
 	private const float castHeight = 10f;

@@ -1,9 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Cloud overlay shown in front of the game camera while the aircraft is inside a cloud. It gives
-/// itself to every TGCloud of the scene when it wakes.
-/// </summary>
+// Overlay shown in front of the game camera while the aircraft is inside a cloud.
 public class TGEffectCloudOnCamera : MonoBehaviour
 {
 	void Awake()

@@ -3,40 +3,21 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
-/// <summary>
-/// Manager of the game scene: the world root and its shift, the city flown over, the mission's
-/// waypoints and the settings the HUD scripts read through the type name.
-/// </summary>
 public class TGGameManager : MonoBehaviour
 {
-	/// <summary>
-	/// The manager of the open game scene; null outside it.
-	/// </summary>
 	public static TGGameManager Instance;
 
-	/// <summary>
-	/// Root of the world (ground, airports, traffic targets).
-	/// </summary>
+	// Ground, airports and traffic targets.
 	public Transform worldTransform;
 
-	/// <summary>
-	/// How far the world has been shifted; added to scene positions to get map positions. Zero
-	/// until the world is shifted.
-	/// </summary>
+	// Added to scene positions to get map positions.
 	[HideInInspector]
 	public Vector3 worldOffset = Vector3.zero;
 
-	/// <summary>
-	/// The city flown over, from the scene name (TGUtils.GetCityName): "GameScene" gives "GameScene".
-	/// </summary>
 	public static string cityName;
 
 	private static Dictionary<string, TGCityPosition> positions;
 
-	/// <summary>
-	/// Bounds of every city that has a world/&lt;city&gt;/rawassets/&lt;city&gt;_position.bytes file,
-	/// by city name; read on first use.
-	/// </summary>
 	public static Dictionary<string, TGCityPosition> cityPositions
 	{
 		get
@@ -57,36 +38,22 @@ public class TGGameManager : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// The mission's waypoints in flying order; each is removed once the aircraft passes it, and
-	/// passing the last completes the mission.
-	/// </summary>
 	public List<GameObject> waypointsToPass = new List<GameObject>();
 
-	/// <summary>
-	/// A flight-school mission ("IsFSMission" set by the flight-school Fly button).
-	/// </summary>
+	// "IsFSMission" is set by the flight-school Fly button.
 	public static bool isFsMission;
 	public static bool isTutorial;
 
-	/// <summary>
-	/// Set once a game scene has been played; the menu then may show an interstitial.
-	/// </summary>
+	// The menu may show an interstitial once a game scene has been played.
 	public static bool RecentPlayedGame;
 
 	public static FlightMission selectedMission;
 
-	/// <summary>
-	/// Title and description of the flight-school mission, shown on the pause screen.
-	/// </summary>
+	// Shown on the pause screen.
 	public static string FSMissionTitle = string.Empty;
 	public static string FSMissionDescription = string.Empty;
 
-	/// <summary>
-	/// Display units: speeds are multiplied by VelocityValueMultiplier (knots 1, km/h 1.852) and
-	/// heights by DistanceValueMultiplier (feet 3.2808, metres 1). The saved unit choice 0 means
-	/// knots and feet.
-	/// </summary>
+	// Display units: knots 1 or km/h 1.852, feet 3.2808 or metres 1.
 	public static float VelocityValueMultiplier = 1f;
 	public static string VelocityAbbreviation = "kts";
 	public static float DistanceValueMultiplier = 3.2808f;
@@ -94,9 +61,6 @@ public class TGGameManager : MonoBehaviour
 
 	public TGMinimapController MinimapController;
 
-	/// <summary>
-	/// A waypoint counts as passed within this distance of the aircraft.
-	/// </summary>
 	private const float waypointReachedDistance = 300f;
 
 	private HUDAirport destinationMarker;
@@ -166,7 +130,6 @@ public class TGGameManager : MonoBehaviour
 
 		if (destinationMarker != null)
 		{
-			// Arrow on the marker while the destination is behind: left or right of the nose.
 			Vector3 toDestination = waypointsToPass[waypointsToPass.Count - 1].transform.position - aircraftTransform.position;
 			bool isBehind = Vector3.Dot(aircraftTransform.forward, toDestination) < 0;
 			bool left = Vector3.Dot(aircraftTransform.right, toDestination) < 0;
@@ -189,9 +152,7 @@ public class TGGameManager : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Points the HUD objective arrow (and through it the minimap line) at the next waypoint.
-	/// </summary>
+	// The HUD objective arrow also points the minimap line.
 	private void pointToNextWaypoint()
 	{
 		SetaPointToMission arrow = FindObjectOfType<SetaPointToMission>();
@@ -201,10 +162,7 @@ public class TGGameManager : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Great-circle distance between two points given in degrees: 'K' kilometres, 'N' nautical
-	/// miles, any other unit statute miles.
-	/// </summary>
+	// Great-circle distance between points in degrees: 'K' km, 'N' nautical miles, else statute miles.
 	public static float DistanceTo(float lat1, float lon1, float lat2, float lon2, char unit)
 	{
 		double earthRadiusKm = 6371.0;
@@ -221,9 +179,7 @@ public class TGGameManager : MonoBehaviour
 		return (float)(km / 1.609344);
 	}
 
-	/// <summary>
-	/// Lighter rendering for phones: the renderer neither casts nor receives shadows.
-	/// </summary>
+	// Lighter rendering for phones.
 	public static void SetupRendererSimple(MeshRenderer renderer)
 	{
 		renderer.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;

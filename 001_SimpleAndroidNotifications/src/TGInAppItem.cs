@@ -1,8 +1,6 @@
-/// <summary>
-/// One item sold in the store: its store bundle id and, for hour packs, the flight hours it adds.
-/// </summary>
 public class TGInAppItem
 {
 	public string bundle;
+	// Flight hours an hour pack adds.
 	public int currencyPurchaseAmount;
 }

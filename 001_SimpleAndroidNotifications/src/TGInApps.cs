@@ -1,6 +1,3 @@
-/// <summary>
-/// The items sold in the store.
-/// </summary>
 public static class TGInApps
 {
 	public static readonly TGInAppItem[] INAPPS =

@@ -1,26 +1,14 @@
 using UnityEngine;
 
-/// <summary>
-/// Turns the keyboard (the keys TGDebugHud lists) and the device tilt into aircraft commands, each
-/// frame. The tilt steers only while the accelerometer is chosen (TGAircraftFacade.setUsingAcelerometer)
-/// and the autopilot is off.
-/// </summary>
+// The keys are the ones TGDebugHud lists.
 public class TGInputsManager : MonoBehaviour
 {
-	/// <summary>
-	/// Device tilt, as the facade's setters scale it for the aircraft type.
-	/// </summary>
+	// Device tilt, as the facade's setters scale it for the aircraft type.
 	public static float horizontalTilt;
 	public static float verticalTilt;
 
-	/// <summary>
-	/// Multiplies the tilt into the control inputs.
-	/// </summary>
 	public static float sensivityJoystick = 1;
 
-	/// <summary>
-	/// Highest simulation rate the + key reaches.
-	/// </summary>
 	private const float MAX_SIMULATION_RATE = 4;
 
 	void Update()
@@ -85,9 +73,7 @@ public class TGInputsManager : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Moves the HUD throttle slider when there is one, so it shows the new throttle.
-	/// </summary>
+	// Moves the HUD slider too, so it shows the new throttle.
 	private void setThrottle(float value)
 	{
 		HUDThrottle hud = FindObjectOfType<HUDThrottle>();
@@ -98,10 +84,6 @@ public class TGInputsManager : MonoBehaviour
 		TGAircraftFacade.changeThrottle(value);
 	}
 
-	/// <summary>
-	/// Steps the simulation rate by one between 1 and MAX_SIMULATION_RATE, on the HUD's rate
-	/// widget when there is one.
-	/// </summary>
 	private void changeSimulationRate(float step)
 	{
 		HUDSimulationRate rate = FindObjectOfType<HUDSimulationRate>();

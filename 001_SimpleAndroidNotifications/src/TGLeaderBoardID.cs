@@ -1,6 +1,4 @@
-/// <summary>
-/// Leaderboards a social score belongs to. This build has none.
-/// </summary>
+// Leaderboards a social score belongs to; this build has none.
 public enum TGLeaderBoardID
 {
 }

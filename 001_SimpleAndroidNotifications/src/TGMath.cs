@@ -1,16 +1,9 @@
 using UnityEngine;
 
-/// <summary>
-/// Geometry helpers.
-/// </summary>
 public static class TGMath
 {
-	/// <summary>
-	/// Checks whether segment a1-a2 crosses segment b1-b2 in the x/z plane (y is ignored). On a
-	/// crossing it returns true with the crossing point (y = 0); otherwise false with
-	/// Vector3.zero. Each segment is taken as reaching tolerance (in plane units) past both of its
-	/// ends, so a crossing just beyond an end still counts. Parallel segments never cross.
-	/// </summary>
+	// In the x/z plane (y is ignored, the crossing gets y = 0). Each segment is taken as reaching
+	// tolerance (in plane units) past both of its ends; parallel segments never cross.
 	public static bool CheckSegmentsCrossnew(Vector3 a1, Vector3 a2, Vector3 b1, Vector3 b2, out Vector3 crossing, float tolerance)
 	{
 		crossing = Vector3.zero;

@@ -1,17 +1,11 @@
 using UnityEngine;
 
-/// <summary>
-/// The minimap: once a destination is given it draws the line from the aircraft to it every frame
-/// (MinimapLines.DrawLine).
-/// </summary>
 public class TGMinimapController : MonoBehaviour
 {
 	private Vector3 destination;
 	private bool hasDestination;
 
-	/// <summary>
-	/// Map position of the destination (scene position plus the world offset).
-	/// </summary>
+	// Map position: scene position plus the world offset.
 	public Vector3 destinationAirport
 	{
 		get { return destination; }

@@ -1,6 +1,4 @@
-/// <summary>
-/// Store the build is made for; it picks the publisher page of the more-games link.
-/// </summary>
+// Also picks the publisher page of the more-games link.
 public enum TGPlatformTarget
 {
 	Android_GooglePlay,

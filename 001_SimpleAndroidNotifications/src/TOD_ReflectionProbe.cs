@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Sky reflection probe of the main menu or of the game scene. RefreshProbe renders the probes of
-/// that kind again at the sky's current hour (renderedHour).
-/// </summary>
 public class TOD_ReflectionProbe : MonoBehaviour
 {
 	public bool isMainMenu;

@@ -1,8 +1,6 @@
 using System;
 
-/// <summary>
-/// One terrain entry of a city's WorldInfo; kept in the inspector array WorldInfo.terrains.
-/// </summary>
+// Entry of the inspector array WorldInfo.terrains.
 [Serializable]
 public class TerrainInfo
 {

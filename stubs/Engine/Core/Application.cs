@@ -38,14 +38,13 @@ namespace UnityEngine
 		ForceEnable = 2
 	}
 
-	/// <summary>Facts about the running application; paths and platform are set by the host.</summary>
+	/// <summary>Facts about the running application; paths are set by the host, the platform is LinuxPlayer.</summary>
 	public static class Application
 	{
 		static readonly string s_Base = Path.Combine(Path.GetTempPath(), "engine-standin");
 		internal static string s_DataPath = Path.Combine(s_Base, "Data");
 		internal static string s_PersistentDataPath = Path.Combine(s_Base, "Persistent");
 		internal static string s_StreamingAssetsPath = Path.Combine(s_Base, "Data", "StreamingAssets");
-		internal static RuntimePlatform s_Platform = RuntimePlatform.LinuxPlayer;
 
 		public static string dataPath { get { return s_DataPath; } }
 
@@ -53,7 +52,7 @@ namespace UnityEngine
 
 		public static string streamingAssetsPath { get { return s_StreamingAssetsPath; } }
 
-		public static RuntimePlatform platform { get { return s_Platform; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
 		public static bool isPlaying { get { return true; } }
 
@@ -112,12 +111,6 @@ namespace UnityEngine
 
 		public static float shadowDistance { get; set; } = 150f;
 
-		public static int pixelLightCount { get; set; } = 4;
-
-		public static int vSyncCount { get; set; } = 1;
-
-		public static float lodBias { get; set; } = 1f;
-
 		internal static void Reset()
 		{
 			s_Level = DefaultLevel;
@@ -125,9 +118,6 @@ namespace UnityEngine
 			antiAliasing = 0;
 			masterTextureLimit = 0;
 			shadowDistance = 150f;
-			pixelLightCount = 4;
-			vSyncCount = 1;
-			lodBias = 1f;
 		}
 	}
 }

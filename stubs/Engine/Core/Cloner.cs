@@ -81,7 +81,6 @@ namespace UnityEngine
 			copy.m_ActiveSelf = src.m_ActiveSelf;
 			copy.layer = src.layer;
 			copy.tag = src.tag;
-			copy.isStatic = src.isStatic;
 			copy.m_ActiveApplied = false;
 			map[src] = copy;
 			map[src.m_Transform] = copy.m_Transform;

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: GameObject (scene graph node holding components).
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -24,11 +23,8 @@ namespace UnityEngine
 		internal bool m_Constructing;
 		internal bool m_Destroying;
 		internal bool m_DontDestroyOnLoad;
-		internal int m_SceneHandle;
 		int m_Layer;
 		string m_Tag = "Untagged";
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -61,7 +57,6 @@ namespace UnityEngine
 			t.m_GameObject = this;
 			m_Transform = t;
 			m_Components.Add(t);
-			m_SceneHandle = SceneManager.s_ActiveHandle;
 			EngineLoop.RegisterGameObject(this);
 			m_ActiveApplied = ComputeActiveInHierarchy();
 		}
@@ -81,8 +76,6 @@ namespace UnityEngine
 		}
 
 		public bool CompareTag(string tag) { return m_Tag == tag; }
-
-		public bool isStatic { get; set; }
 
 		public bool activeSelf { get { return m_ActiveSelf; } }
 
@@ -138,10 +131,9 @@ namespace UnityEngine
 			}
 			foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				RequireComponent rc = (RequireComponent)a;
-				foreach (Type req in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (req != null && req != componentType && GetComponent(req) == null && !req.IsAbstract)
-						AddComponent(req);
+				Type req = ((RequireComponent)a).m_Type0;
+				if (req != null && req != componentType && GetComponent(req) == null && !req.IsAbstract)
+					AddComponent(req);
 			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			AttachComponent(c);

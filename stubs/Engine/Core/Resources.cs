@@ -12,8 +12,6 @@ namespace UnityEngine
 		internal byte[] m_Bytes;
 		string m_Text;
 
-		public TextAsset() : this("") { }
-
 		public TextAsset(string text)
 		{
 			m_Text = text ?? "";

@@ -14,16 +14,10 @@ namespace UnityEngine
 
 		public float progress { get { return m_Progress; } }
 
-		/// <summary>While false a scene load stops at progress 0.9.</summary>
-		public bool allowSceneActivation { get; set; } = true;
-
-		public event Action<AsyncOperation> completed;
-
 		internal void Complete()
 		{
 			m_Progress = 1f;
 			m_IsDone = true;
-			if (completed != null) completed(this);
 		}
 	}
 }
@@ -95,8 +89,6 @@ namespace UnityEngine.SceneManagement
 
 		public static Scene GetActiveScene() { return s_Active; }
 
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 
 		/// <summary>Loads at the end of the current frame.</summary>
@@ -119,7 +111,7 @@ namespace UnityEngine.SceneManagement
 			return op;
 		}
 
-		/// <summary>End of frame: loads advance (0.3 per frame up to 0.9), then the scene is switched when activation is allowed.</summary>
+		/// <summary>End of frame: loads advance (0.3 per frame up to 0.9), then the scene is switched.</summary>
 		internal static void EndOfFrame()
 		{
 			foreach (Pending p in s_Pending.ToArray())
@@ -131,7 +123,6 @@ namespace UnityEngine.SceneManagement
 					op.m_Progress = Math.Min(0.9f, op.m_Progress + 0.3f);
 					continue;
 				}
-				if (!op.allowSceneActivation) continue;
 				s_Pending.Remove(p);
 				Load(p.Scene);
 				op.Complete();
@@ -158,7 +149,6 @@ namespace UnityEngine.SceneManagement
 			s_ActiveHandle = s_NextHandle++;
 			s_Active = new Scene { m_Handle = s_ActiveHandle, m_Name = e.Name };
 			if (e.Build != null) e.Build();
-			if (sceneLoaded != null) sceneLoaded(s_Active, LoadSceneMode.Single);
 		}
 
 		internal static void Reset()
@@ -167,7 +157,6 @@ namespace UnityEngine.SceneManagement
 			s_Pending.Clear();
 			s_ActiveHandle = 0;
 			s_Active = new Scene();
-			sceneLoaded = null;
 		}
 	}
 }

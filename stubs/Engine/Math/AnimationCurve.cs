@@ -7,8 +7,7 @@ namespace UnityEngine
 	/// <summary>
 	/// A float curve over time made of keys kept sorted by time. Between two keys the value follows a cubic
 	/// Hermite segment set by the out-tangent of the first key and the in-tangent of the second; an infinite
-	/// tangent makes the segment hold the first key's value. Outside the keys preWrapMode/postWrapMode apply
-	/// (Clamp: hold the end value; Loop; PingPong).
+	/// tangent makes the segment hold the first key's value. Outside the keys the end values hold.
 	/// </summary>
 	[Serializable]
 	public class AnimationCurve
@@ -23,9 +22,6 @@ namespace UnityEngine
 			get { return (Keyframe[])m_Keys.Clone(); }
 			set { m_Keys = SortKeys(value ?? new Keyframe[0]); }
 		}
-
-		public WrapMode preWrapMode { get; set; } = WrapMode.ClampForever;
-		public WrapMode postWrapMode { get; set; } = WrapMode.ClampForever;
 
 		private static Keyframe[] SortKeys(Keyframe[] keys)
 		{
@@ -113,11 +109,8 @@ namespace UnityEngine
 				return 0f;
 			if (count == 1)
 				return m_Keys[0].value;
-			float start = m_Keys[0].time, end = m_Keys[count - 1].time, span = end - start;
-			if (time < start)
-				time = WrapTime(time, start, span, preWrapMode);
-			else if (time > end)
-				time = WrapTime(time, start, span, postWrapMode);
+			float start = m_Keys[0].time, end = m_Keys[count - 1].time;
+			time = Mathf.Clamp(time, start, end);
 			if (time <= start)
 				return m_Keys[0].value;
 			if (time >= end)
@@ -125,21 +118,6 @@ namespace UnityEngine
 			int i = 0;
 			while (i < count - 2 && time >= m_Keys[i + 1].time) i++;
 			return EvaluateSegment(m_Keys[i], m_Keys[i + 1], time);
-		}
-
-		private static float WrapTime(float time, float start, float span, WrapMode mode)
-		{
-			if (span <= 0f)
-				return start;
-			switch (mode)
-			{
-				case WrapMode.Loop:
-					return start + Mathf.Repeat(time - start, span);
-				case WrapMode.PingPong:
-					return start + Mathf.PingPong(time - start, span);
-				default:
-					return Mathf.Clamp(time, start, start + span);
-			}
 		}
 
 		private static float EvaluateSegment(Keyframe k0, Keyframe k1, float time)

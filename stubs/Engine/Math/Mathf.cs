@@ -87,13 +87,6 @@ namespace UnityEngine
 			return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
 		}
 
-		/// <summary>Moves t back and forth between 0 and length.</summary>
-		public static float PingPong(float t, float length)
-		{
-			t = Repeat(t, length * 2f);
-			return length - Math.Abs(t - length);
-		}
-
 		/// <summary>Engine rule: |a-b| below 1e-6 times the larger magnitude, or below 8 x Epsilon.</summary>
 		public static bool Approximately(float a, float b)
 		{

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	/// <summary>An animation clip: name, length, frame rate and wrap mode; it holds no curves.</summary>
+	/// <summary>An animation clip: name, length and frame rate; it holds no curves.</summary>
 	public sealed class AnimationClip : Object
 	{
 		private float m_Length;
@@ -18,10 +18,6 @@ namespace UnityEngine
 		}
 
 		public float frameRate { get; set; } = 30f;
-
-		public WrapMode wrapMode { get; set; } = WrapMode.Default;
-
-		public bool legacy { get; set; } = true;
 
 		/// <summary>Host hook: the engine reads the length from the clip's curves; here it is set.</summary>
 		public void SetLength(float seconds)
@@ -45,11 +41,10 @@ namespace UnityEngine
 	{
 		private float m_Time;
 
-		internal AnimationState(string name, AnimationClip clip, WrapMode wrapMode)
+		internal AnimationState(string name, AnimationClip clip)
 		{
 			this.name = name;
 			this.clip = clip;
-			this.wrapMode = wrapMode;
 		}
 
 		public string name { get; set; }
@@ -90,9 +85,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				WrapMode w = wrapMode;
-				if (w == WrapMode.Default && clip != null) w = clip.wrapMode;
-				return w == WrapMode.Default ? WrapMode.Once : w;
+				return wrapMode == WrapMode.Default ? WrapMode.Once : wrapMode;
 			}
 		}
 
@@ -128,8 +121,6 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		private List<AnimationState> m_States = new List<AnimationState>();
-		private bool m_Controlled;
-		private bool m_Awoken;
 
 		/// <summary>A copy gets its own states.</summary>
 		internal override void OnInstantiated(Component source)
@@ -138,16 +129,7 @@ namespace UnityEngine
 			List<AnimationState> states = new List<AnimationState>();
 			foreach (AnimationState st in m_States) states.Add(st.Clone());
 			m_States = states;
-			m_Controlled = false;
-			m_Awoken = false;
 		}
-
-		/// <summary>The default clip, played by Play() and at the first frame when playAutomatically.</summary>
-		public AnimationClip clip { get; set; }
-
-		public bool playAutomatically { get; set; } = true;
-
-		public WrapMode wrapMode { get; set; } = WrapMode.Default;
 
 		public AnimationState this[string name]
 		{
@@ -163,14 +145,14 @@ namespace UnityEngine
 		{
 			if (clip == null) return;
 			RemoveState(newName);
-			m_States.Add(new AnimationState(newName, clip, clip.wrapMode == WrapMode.Default ? wrapMode : clip.wrapMode));
+			m_States.Add(new AnimationState(newName, clip));
 		}
 
 		/// <summary>Adds the frames firstFrame..lastFrame of the clip as a new clip named newName.</summary>
 		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame = false)
 		{
 			if (clip == null) return;
-			AnimationClip part = new AnimationClip { name = newName, frameRate = clip.frameRate, wrapMode = clip.wrapMode, legacy = clip.legacy };
+			AnimationClip part = new AnimationClip { name = newName, frameRate = clip.frameRate };
 			float rate = clip.frameRate > 0f ? clip.frameRate : 30f;
 			part.SetLength((lastFrame - firstFrame + (addLoopFrame ? 1 : 0)) / rate);
 			AddClip(part, newName);
@@ -181,21 +163,12 @@ namespace UnityEngine
 			m_States.RemoveAll(s => s.name == name);
 		}
 
-		/// <summary>Plays the default clip.</summary>
-		public bool Play(PlayMode mode = PlayMode.StopSameLayer)
-		{
-			if (clip == null) return false;
-			if (this[clip.name] == null) AddClip(clip, clip.name);
-			return Play(clip.name, mode);
-		}
-
 		/// <summary>
 		/// Plays the named state from its current time (stopping the others of its layer). A state
 		/// that ran to its end forwards starts again from the beginning, as the engine rewinds it.
 		/// </summary>
 		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
 		{
-			m_Controlled = true;
 			AnimationState state = this[animation];
 			if (state == null) return false;
 			foreach (AnimationState s in m_States)
@@ -213,7 +186,6 @@ namespace UnityEngine
 		/// <summary>Stops the named state and rewinds it.</summary>
 		public void Stop(string name)
 		{
-			m_Controlled = true;
 			AnimationState s = this[name];
 			if (s == null) return;
 			s.enabled = false;
@@ -227,11 +199,6 @@ namespace UnityEngine
 
 		internal override void EngineUpdate(float deltaTime)
 		{
-			if (!m_Awoken)
-			{
-				m_Awoken = true;
-				if (playAutomatically && !m_Controlled && clip != null) Play();
-			}
 			foreach (AnimationState s in m_States) s.Advance(deltaTime);
 		}
 	}

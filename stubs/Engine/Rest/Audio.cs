@@ -23,8 +23,6 @@ namespace UnityEngine
 
 		public int samples { get; private set; }
 
-		public int channels { get; private set; }
-
 		public int frequency { get; private set; }
 
 		/// <summary>Makes a clip of lengthSamples samples per channel at frequency samples per second.</summary>
@@ -33,24 +31,14 @@ namespace UnityEngine
 			AudioClip clip = new AudioClip();
 			clip.name = name;
 			clip.samples = lengthSamples;
-			clip.channels = channels;
 			clip.frequency = frequency;
 			return clip;
 		}
 	}
 
-	/// <summary>The listener; only the global volume and pause are kept.</summary>
+	/// <summary>The listener; it keeps nothing.</summary>
 	public class AudioListener : Behaviour
 	{
-		private static float s_Volume = 1f;
-
-		public static float volume
-		{
-			get { return s_Volume; }
-			set { s_Volume = value; }
-		}
-
-		public static bool pause { get; set; }
 	}
 
 	/// <summary>

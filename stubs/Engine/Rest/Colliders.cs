@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		private static int nextId;
 		internal int standInId;
-		private bool m_Enabled = true;
 
 		public Collider()
 		{
@@ -22,13 +21,6 @@ namespace UnityEngine
 			base.OnInstantiated(source);
 			standInId = ++nextId;
 			Registry<Collider>.Add(this);
-		}
-
-		/// <summary>Disabled colliders are not hit by rays and do not touch triggers.</summary>
-		public bool enabled
-		{
-			get { return m_Enabled; }
-			set { m_Enabled = value; }
 		}
 
 		public bool isTrigger { get; set; }
@@ -62,21 +54,19 @@ namespace UnityEngine
 	/// <summary>An axis-aligned box in the object's local space.</summary>
 	public class BoxCollider : Collider
 	{
-		private Vector3 m_Center = new Vector3(0f, 0f, 0f);
 		private Vector3 m_Size = new Vector3(1f, 1f, 1f);
 
 		public Vector3 size { get { return m_Size; } set { m_Size = value; } }
 
 		internal override Bounds ComputeBounds()
 		{
-			return StandInRest.WorldBox(transform, m_Center, m_Size);
+			return StandInRest.WorldBox(transform, m_Size);
 		}
 	}
 
 	/// <summary>A sphere in the object's local space; the radius scales with the largest axis.</summary>
 	public class SphereCollider : Collider
 	{
-		private Vector3 m_Center = new Vector3(0f, 0f, 0f);
 		private float m_Radius = 0.5f;
 
 		public float radius { get { return m_Radius; } set { m_Radius = value; } }
@@ -85,7 +75,7 @@ namespace UnityEngine
 		{
 			Vector3 s = StandInRest.LossyScale(transform);
 			float r = m_Radius * MathF.Max(MathF.Abs(s.x), MathF.Max(MathF.Abs(s.y), MathF.Abs(s.z)));
-			return new Bounds(transform.TransformPoint(m_Center), new Vector3(2f * r, 2f * r, 2f * r));
+			return new Bounds(transform.position, new Vector3(2f * r, 2f * r, 2f * r));
 		}
 	}
 }

@@ -14,9 +14,6 @@ namespace UnityEngine.Events
 	{
 		internal abstract void ClearListeners();
 
-		/// <summary>A copy of the event with the same listeners (for instantiated components).</summary>
-		internal abstract UnityEventBase CloneWithListeners();
-
 		public void RemoveAllListeners()
 		{
 			ClearListeners();
@@ -46,7 +43,8 @@ namespace UnityEngine.Events
 			m_Calls.Clear();
 		}
 
-		internal override UnityEventBase CloneWithListeners()
+		/// <summary>A copy of the event with the same listeners (for instantiated components).</summary>
+		internal UnityEventBase CloneWithListeners()
 		{
 			UnityEvent copy = (UnityEvent)MemberwiseClone();
 			copy.m_Calls = new List<UnityAction>(m_Calls);
@@ -75,7 +73,8 @@ namespace UnityEngine.Events
 			m_Calls.Clear();
 		}
 
-		internal override UnityEventBase CloneWithListeners()
+		/// <summary>A copy of the event with the same listeners (for instantiated components).</summary>
+		internal UnityEventBase CloneWithListeners()
 		{
 			UnityEvent<T0> copy = (UnityEvent<T0>)MemberwiseClone();
 			copy.m_Calls = new List<UnityAction<T0>>(m_Calls);
@@ -163,13 +162,5 @@ namespace UnityEngine.EventSystems
 	/// <summary>A pointer (mouse or touch) event.</summary>
 	public class PointerEventData : BaseEventData
 	{
-		public enum InputButton
-		{
-			Left = 0,
-			Right = 1,
-			Middle = 2
-		}
-
-		public InputButton button { get; set; }
 	}
 }

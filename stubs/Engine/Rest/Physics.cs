@@ -20,9 +20,6 @@ namespace UnityEngine
 
 		public Vector3 point { get; set; }
 
-		/// <summary>Normal of the face of the collider's bounds the ray entered.</summary>
-		public Vector3 normal { get; set; }
-
 		public float distance { get; set; }
 
 		/// <summary>Position of the hit across the collider's bounds in x and z, each 0..1.</summary>
@@ -47,7 +44,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Ray casts against the world bounds of enabled colliders of active objects, and the fixed
+	/// Ray casts against the world bounds of colliders of active objects, and the fixed
 	/// step: bodies, wheels that hold their body on the ground, trigger messages. There are no
 	/// collisions between bodies.
 	/// </summary>
@@ -106,14 +103,13 @@ namespace UnityEngine
 			float best = maxDistance;
 			foreach (Collider c in Registry<Collider>.Live())
 			{
-				if (!c.enabled || c is WheelCollider) continue;
+				if (c is WheelCollider) continue;
 				if (c.isTrigger && !hitTriggers) continue;
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				if (skipBody != null && c.attachedRigidbody == skipBody) continue;
 				Bounds b = c.bounds;
 				float t;
-				Vector3 n;
-				if (!IntersectBox(origin, dir, b.min, b.max, out t, out n)) continue;
+				if (!IntersectBox(origin, dir, b.min, b.max, out t)) continue;
 				if (t > best || (found && t == best)) continue;
 				best = t;
 				found = true;
@@ -123,7 +119,6 @@ namespace UnityEngine
 				{
 					collider = c,
 					point = p,
-					normal = n,
 					distance = t,
 					textureCoord = new Vector2(
 						size.x > 0f ? Clamp01((p.x - b.min.x) / size.x) : 0f,
@@ -135,14 +130,12 @@ namespace UnityEngine
 
 		private static float Clamp01(float v) { return v < 0f ? 0f : (v > 1f ? 1f : v); }
 
-		/// <summary>Slab test; the entry distance and the normal of the entry face. False when the origin is inside.</summary>
-		private static bool IntersectBox(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float tEnter, out Vector3 normal)
+		/// <summary>Slab test; the entry distance. False when the origin is inside.</summary>
+		private static bool IntersectBox(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float tEnter)
 		{
 			tEnter = 0f;
-			normal = new Vector3(0f, 0f, 0f);
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
 			int axis = -1;
-			float sign = 0f;
 			for (int i = 0; i < 3; i++)
 			{
 				float oi = i == 0 ? o.x : (i == 1 ? o.y : o.z);
@@ -155,15 +148,13 @@ namespace UnityEngine
 					continue;
 				}
 				float t1 = (lo - oi) / di, t2 = (hi - oi) / di;
-				float s = -1f;
-				if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; s = 1f; }
-				if (t1 > tmin) { tmin = t1; axis = i; sign = s; }
+				if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; }
+				if (t1 > tmin) { tmin = t1; axis = i; }
 				if (t2 < tmax) tmax = t2;
 				if (tmin > tmax) return false;
 			}
 			if (axis < 0 || tmin < 0f || tmax < 0f) return false;
 			tEnter = tmin;
-			normal = axis == 0 ? new Vector3(sign, 0f, 0f) : (axis == 1 ? new Vector3(0f, sign, 0f) : new Vector3(0f, 0f, sign));
 			return true;
 		}
 
@@ -182,10 +173,10 @@ namespace UnityEngine
 			{
 				WheelCollider wheel = c as WheelCollider;
 				if (wheel == null) continue;
-				Rigidbody body = wheel.enabled ? wheel.attachedRigidbody : null;
+				Rigidbody body = wheel.attachedRigidbody;
 				if (body == null)
 				{
-					if (wheel.enabled) wheel.ProbeGround(null, 0f); else wheel.SetUngrounded();
+					wheel.ProbeGround(null, 0f);
 					continue;
 				}
 				List<WheelCollider> list;
@@ -209,7 +200,7 @@ namespace UnityEngine
 			List<Collider> solids = new List<Collider>();
 			foreach (Collider c in colliders)
 			{
-				if (!c.enabled || c is WheelCollider) continue;
+				if (c is WheelCollider) continue;
 				if (c.isTrigger) triggers.Add(c);
 				solids.Add(c);
 			}

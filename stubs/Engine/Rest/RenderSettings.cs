@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: RenderSettings (fog, ambient light, skybox), FogMode and
+// Stand-in for the Unity engine: RenderSettings (fog), FogMode and
 // Gizmos (drawing calls that draw nothing).
 namespace UnityEngine
 {
@@ -16,17 +16,9 @@ namespace UnityEngine
 
 		public static FogMode fogMode { get; set; }
 
-		public static Color fogColor { get; set; }
-
-		public static float fogDensity { get; set; }
-
 		public static float fogStartDistance { get; set; }
 
 		public static float fogEndDistance { get; set; }
-
-		public static Color ambientLight { get; set; }
-
-		public static Material skybox { get; set; }
 
 		static RenderSettings()
 		{
@@ -37,12 +29,8 @@ namespace UnityEngine
 		{
 			fog = false;
 			fogMode = FogMode.ExponentialSquared;
-			fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
-			fogDensity = 0.01f;
 			fogStartDistance = 0f;
 			fogEndDistance = 300f;
-			ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
-			skybox = null;
 		}
 	}
 

@@ -57,6 +57,8 @@ namespace UnityEngine
 		private Vector3 m_CenterOfMass = new Vector3(0f, 0f, 0f);
 		private Vector3 m_Force = new Vector3(0f, 0f, 0f);
 		private Vector3 m_Torque = new Vector3(0f, 0f, 0f);
+		/// <summary>Limit of the angular speed in radians per second (the engine's default).</summary>
+		private const float MaxAngularVelocity = 7f;
 
 		public Rigidbody()
 		{
@@ -79,8 +81,6 @@ namespace UnityEngine
 
 		public float angularDrag { get; set; } = 0.05f;
 
-		public bool useGravity { get; set; } = true;
-
 		public bool isKinematic { get; set; }
 
 		public RigidbodyConstraints constraints { get; set; } = RigidbodyConstraints.None;
@@ -88,9 +88,6 @@ namespace UnityEngine
 		public RigidbodyInterpolation interpolation { get; set; } = RigidbodyInterpolation.None;
 
 		public CollisionDetectionMode collisionDetectionMode { get; set; } = CollisionDetectionMode.Discrete;
-
-		/// <summary>Limit of the angular speed in radians per second.</summary>
-		public float maxAngularVelocity { get; set; } = 7f;
 
 		/// <summary>World velocity of the centre of mass.</summary>
 		public Vector3 velocity
@@ -169,11 +166,11 @@ namespace UnityEngine
 				return;
 			}
 
-			if (wheels != null) AddWheelForces(wheels, dt);
+			if (wheels != null) AddWheelForces(wheels);
 
 			// Linear and angular acceleration (inertia = mass on each axis).
 			Vector3 acc = m_Force / m_Mass;
-			if (useGravity) acc += Physics.gravity;
+			acc += Physics.gravity;
 			m_Velocity += acc * dt;
 			m_AngularVelocity += (m_Torque / m_Mass) * dt;
 			ClearAccumulators();
@@ -181,7 +178,7 @@ namespace UnityEngine
 			m_Velocity *= 1f / (1f + drag * dt);
 			m_AngularVelocity *= 1f / (1f + angularDrag * dt);
 			float w = m_AngularVelocity.magnitude;
-			if (w > maxAngularVelocity && w > 0f) m_AngularVelocity *= maxAngularVelocity / w;
+			if (w > MaxAngularVelocity) m_AngularVelocity *= MaxAngularVelocity / w;
 			ApplyConstraints();
 
 			// Move the centre of mass, turn about it.
@@ -223,25 +220,13 @@ namespace UnityEngine
 			if ((c & RigidbodyConstraints.FreezeRotationZ) != 0) m_AngularVelocity.z = 0f;
 		}
 
-		/// <summary>Motor torque pushes, brake torque holds, along each wheel grounded at the last step.</summary>
-		private void AddWheelForces(List<WheelCollider> wheels, float dt)
+		/// <summary>Motor torque pushes along each wheel grounded at the last step.</summary>
+		private void AddWheelForces(List<WheelCollider> wheels)
 		{
-			int braking = 0;
-			foreach (WheelCollider w in wheels)
-				if (w.isGrounded && w.brakeTorque > 0f) braking++;
 			foreach (WheelCollider w in wheels)
 			{
 				if (!w.isGrounded || w.radius <= 0f) continue;
-				Vector3 dir = w.RollDirection;
-				if (w.motorTorque != 0f) m_Force += dir * (w.motorTorque / w.radius);
-				if (w.brakeTorque > 0f)
-				{
-					float along = StandInRest.Dot(m_Velocity + m_Force / m_Mass * dt, dir);
-					// No more than what stops the body along the wheel within this step.
-					float stop = m_Mass * MathF.Abs(along) / dt / braking;
-					float f = MathF.Min(w.brakeTorque / w.radius, stop);
-					m_Force -= dir * (MathF.Sign(along) * f);
-				}
+				if (w.motorTorque != 0f) m_Force += w.RollDirection * (w.motorTorque / w.radius);
 			}
 		}
 

@@ -18,8 +18,6 @@ namespace UnityEngine
 			Physics.ResetState();
 			RenderSettings.ResetState();
 			Gizmos.color = new Color(1f, 1f, 1f, 1f);
-			AudioListener.volume = 1f;
-			AudioListener.pause = false;
 			Shader.ResetState();
 			TOD_Sky.Instance = null;
 		}
@@ -73,8 +71,8 @@ namespace UnityEngine
 			return s;
 		}
 
-		/// <summary>World AABB of a local box given by centre and size on the transform.</summary>
-		internal static Bounds WorldBox(Transform t, Vector3 center, Vector3 size)
+		/// <summary>World AABB of a local box of that size centred on the transform.</summary>
+		internal static Bounds WorldBox(Transform t, Vector3 size)
 		{
 			Vector3 h = size * 0.5f;
 			Vector3 min = new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity);
@@ -82,9 +80,9 @@ namespace UnityEngine
 			for (int i = 0; i < 8; i++)
 			{
 				Vector3 corner = new Vector3(
-					center.x + ((i & 1) == 0 ? -h.x : h.x),
-					center.y + ((i & 2) == 0 ? -h.y : h.y),
-					center.z + ((i & 4) == 0 ? -h.z : h.z));
+					(i & 1) == 0 ? -h.x : h.x,
+					(i & 2) == 0 ? -h.y : h.y,
+					(i & 4) == 0 ? -h.z : h.z);
 				Vector3 w = t.TransformPoint(corner);
 				min = new Vector3(MathF.Min(min.x, w.x), MathF.Min(min.y, w.y), MathF.Min(min.z, w.z));
 				max = new Vector3(MathF.Max(max.x, w.x), MathF.Max(max.y, w.y), MathF.Max(max.z, w.z));

@@ -101,10 +101,9 @@ namespace UnityEngine.UI
 			set { m_OnClick = value; }
 		}
 
-		/// <summary>A left click on an interactable button invokes onClick.</summary>
+		/// <summary>A click on an interactable button invokes onClick.</summary>
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (eventData != null && eventData.button != PointerEventData.InputButton.Left) return;
 			if (!IsInteractable()) return;
 			m_OnClick.Invoke();
 		}

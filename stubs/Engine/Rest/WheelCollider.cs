@@ -13,8 +13,8 @@ namespace UnityEngine
 	/// <summary>
 	/// A wheel: grounded when a ray straight down from its world centre meets a solid collider
 	/// (not of its own body) within radius + suspensionDistance. Physics.Simulate keeps the body of
-	/// a grounded wheel from sinking below that ground and turns motor and brake torque into
-	/// forces along the wheel.
+	/// a grounded wheel from sinking below that ground and turns motor torque into a force along
+	/// the wheel.
 	/// </summary>
 	public class WheelCollider : Collider
 	{
@@ -38,11 +38,6 @@ namespace UnityEngine
 
 		public float motorTorque { get; set; }
 
-		public float brakeTorque { get; set; }
-
-		/// <summary>Steering angle in degrees about the wheel's up axis.</summary>
-		public float steerAngle { get; set; }
-
 		public bool isGrounded { get { return m_Grounded; } }
 
 		/// <summary>World position of the wheel centre.</summary>
@@ -51,12 +46,12 @@ namespace UnityEngine
 			get { return transform.TransformPoint(m_Center); }
 		}
 
-		/// <summary>Direction the wheel rolls towards: its forward turned by steerAngle, kept level.</summary>
+		/// <summary>Direction the wheel rolls towards: its forward, kept level.</summary>
 		internal Vector3 RollDirection
 		{
 			get
 			{
-				Vector3 fwd = Quaternion.AngleAxis(steerAngle, transform.up) * transform.forward;
+				Vector3 fwd = transform.forward;
 				fwd = new Vector3(fwd.x, 0f, fwd.z);
 				return StandInRest.Normalized(fwd);
 			}
@@ -86,11 +81,6 @@ namespace UnityEngine
 			float distance = hit.distance - up;
 			m_Grounded = distance <= reach;
 			return distance;
-		}
-
-		internal void SetUngrounded()
-		{
-			m_Grounded = false;
 		}
 	}
 }
