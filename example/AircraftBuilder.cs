@@ -447,7 +447,8 @@ public static class AircraftBuilder
 		rc.prefabParticleSmoke.AddComponent<ParticleSystem>();
 		string[] wings = { "wingLeft", "wingRight" };
 		rc.pieces = new Transform[wings.Length];
-		Transform[] parts = { destroy.colliders[0], null, null };
+		Transform[] parts = new Transform[wings.Length + 1];
+		parts[0] = destroy.colliders[0];
 		for (int i = 0; i < wings.Length; i++)
 		{
 			float side = i == 0 ? -1 : 1;

@@ -76,6 +76,13 @@ public class MenusTests
 		}
 	}
 
+	/// <summary>The custom routes' family, then its first button: the newest route.</summary>
+	static void PickNewestCustomRoute()
+	{
+		Click("customplayermission");
+		Click("MissionsScroll/Content/Mission1");
+	}
+
 	static FlightMission[] CustomRoutes()
 	{
 		return Missions().missions.Where(m => m.MISSION_TYPE == FlightMission.MissionTypes.Custom).ToArray();
@@ -141,8 +148,7 @@ public class MenusTests
 		Assert.True(MessageBox().gameObject.activeSelf);
 
 		// The custom family's list holds the route; picking it and saving again asks overwrite or new.
-		Click("customplayermission");
-		Click("MissionsScroll/Content/Mission1");
+		PickNewestCustomRoute();
 		PressFixes("KEWR");
 		Click("SaveRouteButton");
 		Assert.Equal("Save as a new route or overwrite the selected route?", MessageBox().messageText.text);
@@ -166,8 +172,7 @@ public class MenusTests
 		Assert.Equal("10:00", read.FLIGHT_HOUR);
 
 		// Deleting asks first, then rewrites the file without the route.
-		Click("customplayermission");
-		Click("MissionsScroll/Content/Mission1");
+		PickNewestCustomRoute();
 		Click("DeleteRouteButton");
 		Assert.Equal("Delete the selected route?", MessageBox().messageText.text);
 		Click("GPSMissions/MessageBox/DeleteButton");
@@ -227,8 +232,7 @@ public class MenusTests
 		PressFixes("KJFK", "KLGA");
 		Click("SaveRouteButton");
 		Click("SaveRouteButton");
-		Click("customplayermission");
-		Click("MissionsScroll/Content/Mission1");
+		PickNewestCustomRoute();
 		PressFixes("KEWR");
 
 		Click("SaveRouteButton");
