@@ -370,6 +370,13 @@ public class AircraftCoreTests
 		Assert.Equal(15f / 40, aircraft.flapManager.getFlapAngle0To1(), 3);
 		Assert.False(aircraft.flapManager.flapSoundLoop.isPlaying);
 		Assert.Equal(leverUp + 20, lever.localEulerAngles.x, 1);
+
+		// A facade input past the last flap is taken as the last flap.
+		TGAircraftFacade.setFlap(7);
+		Assert.Equal(4, aircraft.flapManager.flapToBe);
+		Host.Run(6);
+		Assert.False(aircraft.flapManager.flapSoundLoop.isPlaying);
+		Assert.Equal(leverUp + 40, lever.localEulerAngles.x, 1);
 		NoExceptions();
 	}
 

@@ -124,9 +124,8 @@ public class FlapManager : MonoBehaviour {
 
     public void setFlap(int newFlap)
     {
-        // Not clamped. An out-of-range value is still approached one step at a time, within the
-        // list.
-        flapToBe =  newFlap;
+        // Clamped to the flap list's indices.
+        flapToBe = Mathf.Clamp(newFlap, 0, flaps.Length - 1);
     }
 
 
