@@ -212,9 +212,9 @@ public class GameSceneTests : IDisposable
 		Click(Hud.HudCompletedMission.transform.Find("MenuButton"));
 		Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "MenuScene", 3));
 		Host.Step();
-		Click(GameObject.Find("newyork").transform);
 		Assert.True(Find<Button>("MissionsScroll/Content/Mission2").interactable);
 		Assert.False(Find<Button>("MissionsScroll/Content/Mission3").interactable);
+
 	}
 
 	[Fact]

@@ -11,6 +11,11 @@ public class FlightMissionScrollManager : MonoBehaviour
 
 	public RectTransform scrollContent;
 
+	private void Start()
+	{
+		StartUpdateScrollItems(PlayerPrefs.GetString("SELECTED_MISSION_BUNDLE"));
+	}
+
 	// A family button: the family becomes the selected one and its list is shown.
 	public void ShowFamily(string bundle)
 	{
