@@ -215,6 +215,12 @@ public class GameSceneTests : IDisposable
 		Assert.True(Find<Button>("MissionsScroll/Content/Mission2").interactable);
 		Assert.False(Find<Button>("MissionsScroll/Content/Mission3").interactable);
 
+		// The fly button flies no mission of another family than the one shown.
+		Click(GameObject.Find("MissionsScroll/Content/Mission2").transform);
+		Click(GameObject.Find("chicago").transform);
+		Click(GameObject.Find("MissionsScroll/FlyMissionButton").transform);
+		Host.Run(1);
+		Assert.Equal("MenuScene", SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]

@@ -82,8 +82,13 @@ public class FlightMissionManager : MonoBehaviour
 		PlayerPrefs.SetString("SELECTED_MISSION_FLIGHT_NUMBER", mission.FLIGHT_NUMBER);
 	}
 
+	// Only a mission selected from the family now shown is flown.
 	public void FlySelectedMission()
 	{
+		if (TGGameManager.selectedMission == null || TGGameManager.selectedMission.BUNDLE != PlayerPrefs.GetString("SELECTED_MISSION_BUNDLE"))
+		{
+			return;
+		}
 		PlayerPrefs.SetInt("IsFSMission", 0);
 		TGTools.LoadScene("GameScene");
 	}
