@@ -163,6 +163,19 @@ public class AircraftCoreTests
 	}
 
 	[Fact]
+	public void Job02_RcEngineSoundFollowsTheMasterVolume()
+	{
+		float master = AudioSettings.masterVolumeValue;
+		AudioSettings.masterVolumeValue = 0;
+		TGAircraft aircraft = StartWith(AircraftPadrao.RemoteControl);
+		TGAircraftFacade.changeThrottle(1);
+		Host.Run(1);
+		AudioSettings.masterVolumeValue = master;
+		Assert.Equal(0, aircraft.aircraftCreator.soundStage1.GetComponent<AudioSource>().volume);
+		NoExceptions();
+	}
+
+	[Fact]
 	public void Job03_EngineSwitchCutsAnEngineAndHoldingStartRestartsIt()
 	{
 		TGAircraft aircraft = StartGame();
@@ -236,6 +249,10 @@ public class AircraftCoreTests
 		Assert.Equal(0.75f, anim["elevatorLeft"].normalizedTime, 2);
 		Assert.Equal(0.65f, anim["rudderLeft"].normalizedTime, 2);
 		Assert.Equal(0.5f, anim["rudderRight"].normalizedTime, 2);
+		// Rolling the other way, the roll's share leaves the first side.
+		TGAircraftFacade.setAileronInput(-0.5f);
+		Host.Run(1);
+		Assert.Equal(0.75f, anim["elevatorRight"].normalizedTime, 3);
 
 		aircraft = StartWith(AircraftPadrao.Jato, typeof(TGConcorde));
 		anim = aircraft.GetComponent<Animation>();
@@ -243,6 +260,9 @@ public class AircraftCoreTests
 		Host.Run(1);
 		Assert.Equal(0.75f, anim["elevatorLeft"].normalizedTime, 2);
 		Assert.Equal(0.5f, anim["elevatorRight"].normalizedTime, 2);
+		TGAircraftFacade.setAileronInput(0.5f);
+		Host.Run(1);
+		Assert.Equal(0.5f, anim["elevatorLeft"].normalizedTime, 3);
 		NoExceptions();
 	}
 
@@ -423,6 +443,12 @@ public class AircraftCoreTests
 		Assert.Equal(GearManager.GEAR_DOWN, aircraft.gearManager.GEAR_STATE);
 		aircraft.gearManager.closeInstantly();
 		Assert.False(mainWheels.gameObject.activeSelf);
+		// Retracted at once, the gear stays up; the next press lowers it.
+		Host.Run(0.5f);
+		Assert.Equal(1, aircraft.GetComponent<Animation>()["gear"].normalizedTime, 2);
+		Click("Gear");
+		Host.Run(0.2f);
+		Assert.Equal(GearManager.GEAR_UP_TO_DOWN, aircraft.gearManager.GEAR_STATE);
 		NoExceptions();
 	}
 
@@ -521,6 +547,12 @@ public class AircraftCoreTests
 		Assert.InRange(TGAircraftFacade.altimeterAltitude, 650, 760);
 		Assert.InRange(aircraft.IAS, 300, 420);
 		Assert.InRange(Mathf.DeltaAngle(0, aircraft.transform.eulerAngles.y), -3, 3);
+
+		// A little faster than the target, the autopilot draws a low throttle further back.
+		aircraft.autoPilot.updateAutoSpeed(aircraft.IAS - 2);
+		TGAircraftFacade.changeThrottle(0.25f);
+		Host.Run(0.5f);
+		Assert.InRange(TGAircraftFacade.getThrottle(), 0, 0.15f);
 		NoExceptions();
 	}
 

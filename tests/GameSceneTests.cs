@@ -273,6 +273,12 @@ public class GameSceneTests : IDisposable
 		Host.SetTouches(new Touch { phase = TouchPhase.Began });
 		Host.Run(1.2f);
 		Assert.True(brakesImage.color.a > 0.95f);
+		// At twice the simulation rate each frame takes longer than the fade's old 0.05 band.
+		Host.SetTouches();
+		rate.time = 2;
+		Host.Run(6.5f);
+		Assert.True(brakesImage.color.a < 0.05f);
+		rate.time = 1;
 		NoExceptions();
 	}
 
@@ -366,6 +372,11 @@ public class GameSceneTests : IDisposable
 		RotorScript blade = rotor.GetComponentInChildren<RotorScript>();
 		Assert.Equal(0.5f, blade.fast.materials[0].GetColor("_Color").a, 3);
 		Assert.Equal(0f, blade.slow.materials[0].GetColor("_Color").a, 3);
+
+		// A helicopter without a third sound stage mixes its two loops.
+		Host.StartScene("GameScene");
+		UnityEngine.Object.FindObjectOfType<TGAircraftCreator>().soundStage3 = null;
+		Host.Run(1);
 		NoExceptions();
 	}
 
@@ -431,6 +442,19 @@ public class GameSceneTests : IDisposable
 		Assert.True(destroy.isAirplaneDead);
 		Assert.False(destroy.AlreadyDestroyedByWater);
 		Assert.Equal(2, Splashes());
+		// Revived after a crash with no scraping, it flies on.
+		Click(Hud.HudCompletedMission.transform.Find("ReviveButton"));
+		Host.Run(0.5f);
+		NoExceptions();
+
+		// A pause while the wheels stand on the water leaves their water check running.
+		StartGame();
+		destroy = Aircraft.destroyAircraft;
+		Place(onSea, Vector3.zero, false);
+		TGTools.PauseGame(true);
+		Host.Step();
+		TGTools.PauseGame(false);
+		Assert.True(Host.RunUntil(() => destroy.AlreadyDestroyedByWater, 3));
 
 		// On land the same test finds no water.
 		StartGame();
@@ -518,6 +542,11 @@ public class GameSceneTests : IDisposable
 		Assert.False(tipPanel.activeSelf);
 		Assert.Equal((int)Vector3.Distance(mission.WayPoint[0].position, mission.WayPoint[1].position) / 1000, TGAircraftFacade.getDistanceToAirport());
 		Assert.Equal(mission.WayPoint[1].position, marker.targetPosition);
+		// Behind the camera and to its right, the marker keeps to the right of the screen.
+		Transform eye = Camera.main.transform;
+		marker.SetTargetPosition(eye.position - eye.forward * 100 + eye.right * 100);
+		Host.Step();
+		Assert.True(marker.transform.localPosition.x > 0);
 
 		Click(Find<HUDPause>("HUD/PauseButton"));
 		Host.Step();
@@ -669,6 +698,17 @@ public class GameSceneTests : IDisposable
 		Assert.True(Host.RunUntil(() => beam.localScale == Vector3.zero, 10));
 		Assert.True(cow.localPosition.y > 3);
 		Assert.Equal(Aircraft.transform.Find("target_camera").position, orbit.target.position);
+
+		// Without a throttle lever or the cow's clip the cow rises at once; without a cow the camera keeps its target.
+		Host.StartScene("GameScene");
+		UnityEngine.Object.DestroyImmediate(UnityEngine.Object.FindObjectOfType<LEVERThrottle>());
+		UnityEngine.Object.DestroyImmediate(UnityEngine.Object.FindObjectOfType<TGUfo>().GetComponent<AirplaneController>());
+		Host.Run(1);
+		Assert.True(GameObject.Find("[BONECOW]001").transform.localPosition.y > -1.5f);
+		Host.StartScene("GameScene");
+		GameObject.Find("[BONECOW]001").name = "Grass";
+		Host.Run(1);
+		Assert.Equal(Aircraft.transform.Find("target_camera").position, UnityEngine.Object.FindObjectOfType<TGMouseOrbit>().target.position);
 		NoExceptions();
 	}
 

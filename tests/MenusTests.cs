@@ -154,6 +154,7 @@ public class MenusTests
 		Assert.Equal("Save as a new route or overwrite the selected route?", MessageBox().messageText.text);
 		Click("GPSMissions/MessageBox/OverwriteButton");
 		Assert.Equal("ROUTE 6 SAVED", MessageBox().messageText.text);
+		Assert.Equal("6", PlayerPrefs.GetString("SELECTED_MISSION_FLIGHT_NUMBER"));
 
 		ReopenMenu();
 		FlightMission read = Assert.Single(CustomRoutes());

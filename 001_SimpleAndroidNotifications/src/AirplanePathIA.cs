@@ -39,9 +39,6 @@ public class AirplanePathIA : MonoBehaviour {
 		TargetObj = new GameObject ("TargetObjectAirplane");
 		targetTransform = TargetObj.GetComponent<Transform>();
 		targetTransform.SetParent(TGGameManager.Instance.worldTransform);
-		// random spawn
-
-		RespawnAirplane();
 
 		// Height in metres added per step when the flight line hits terrain; cities not listed get
 		// 0, so their paths never climb.
@@ -58,10 +55,13 @@ public class AirplanePathIA : MonoBehaviour {
 			case "washington": MinHeightByCity = 100; break;
 			default: MinHeightByCity = 0; break;
 		}
+
+		// random spawn
+		RespawnAirplane();
 	}
 
 	/// <summary>
-	/// Runs from Start before MinHeightByCity is set, so the first spawn climbs by 0.
+	/// Runs from Start once MinHeightByCity is set, so the first spawn climbs too.
 	/// </summary>
 	private void RespawnAirplane()
 	{

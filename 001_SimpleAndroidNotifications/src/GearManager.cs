@@ -53,9 +53,11 @@ public class GearManager : TGAircraftDependency
     public void closeInstantly()
     {
         TGAircraft.aircraft.gearDown = true;
-        // Jumps the animation to its end and plays it backward at normal speed.
+        // The local toggle now says up, so the next press lowers the gear.
+        gearDown = true;
+        // Plays the clip forward from its end at 100 times speed, so it holds the retracted pose.
         animAircraft[animationName].normalizedTime = 1.0f;
-        animAircraft[animationName].speed = -speed;
+        animAircraft[animationName].speed = speed * 100;
         animAircraft.Play(animationName);
         GEAR_STATE = GEAR_UP;
         TGAircraft.aircraft.wheelsManager.setGearState(false);

@@ -76,9 +76,9 @@ public class HUDAutoHide : MonoBehaviour
                 {
                     color = imageList[i].color;
                     currentOpacity = color.a;
-                    // Only elements whose alpha already tracks the shared fade within 0.05 are
-                    // dimmed, so elements at a lower alpha wait until the fade reaches them.
-                    if (Mathf.Abs(currentOpacity - opacity) <= 0.05f)
+                    // Elements at or above the shared fade are dimmed to it, so elements at a
+                    // lower alpha wait until the fade reaches them.
+                    if (currentOpacity >= opacity)
                     {
                         imageList[i].color = new Color(color.r, color.g, color.b, opacity);
                     }
@@ -87,7 +87,7 @@ public class HUDAutoHide : MonoBehaviour
                 {
                     color = textList[i].color;
                     currentOpacity = color.a;
-                    if (Mathf.Abs(currentOpacity - opacity) <= 0.05f)
+                    if (currentOpacity >= opacity)
                     {
                         textList[i].color = new Color(color.r, color.g, color.b, opacity);
                     }

@@ -22,6 +22,9 @@ public class MapLimit : MonoBehaviour
     /// </summary>
     private void CheckPosition()
     {
+        if (TGAircraft.aircraft == null)
+            return;
+
         aircraftPosition = TGGameManager.Instance.worldOffset + TGAircraft.aircraft.transform.position;
         totalTranslate = Vector3.zero;
 

@@ -72,13 +72,13 @@ public class MouseLook : MonoBehaviour {
 
     /// <summary>
     /// Records the click state for this frame. The switch acts on the state left by the previous
-    /// frame.
+    /// frame: 1000 frames without a press centre the view.
     /// </summary>
     void changeClickState(int state)
     {
         switch (stateClick)
         {
-            case (0):
+            case (2):
                 ctdClick++;
                 if (ctdClick == 1000)
                     canCenterView = true;

@@ -29,9 +29,11 @@ public class ObjectiveMarker : MonoBehaviour
         Vector3 distance = MainCameraGame.WorldToScreenPoint(targetPosition);
 
 
-        // Multiplying by the sign of z mirrors a point behind the camera, so the arrow points
+        // A point behind the camera is mirrored about the screen centre, so the arrow points
         // toward the target instead of away from it.
-        rectTransform.position = distance * Mathf.Sign(distance.z);  
+        if (distance.z < 0)
+            distance = new Vector3(Screen.width - distance.x, Screen.height - distance.y, -distance.z);
+        rectTransform.position = distance;  
         distance = rectTransform.localPosition;
         // Keeps the arrow 50 units inside each side edge; the top margin is 100 and the bottom has
         // none.

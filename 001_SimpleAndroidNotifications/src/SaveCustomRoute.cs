@@ -154,6 +154,8 @@ public class SaveCustomRoute : MonoBehaviour
         // The replacement keeps the old flight number, so the route keeps its label and the saved
         // selection key still matches it.
         item.FLIGHT_NUMBER = manager.missions[manager.missions.IndexOf(missionsManager.selectedMission)].FLIGHT_NUMBER;
+        PlayerPrefs.SetString("SELECTED_MISSION_FLIGHT_NUMBER", item.FLIGHT_NUMBER);
+        PlayerPrefs.Save();
         manager.missions[manager.missions.IndexOf(missionsManager.selectedMission)] = item;
         WriteCustomMissionsToFile();
 

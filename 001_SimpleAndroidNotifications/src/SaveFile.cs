@@ -29,11 +29,10 @@ public class SaveFile {
 
         Directory.CreateDirectory(path + "/" + cityName);
 
-        FileStream file =
-            File.Create(path + "/" + cityName + "/" + fileName);
-
-        bf.Serialize(file, lst);
-        file.Close();
+        using (FileStream file =
+            File.Create(path + "/" + cityName + "/" + fileName)) {
+            bf.Serialize(file, lst);
+        }
 
         Debug.Log("File saved!");
     }
@@ -46,11 +45,10 @@ public class SaveFile {
 
         Directory.CreateDirectory(path + "/" + cityName);
 
-        FileStream file =
-            File.Create(path + "/" + cityName + "/" + fileName);
-
-        bf.Serialize(file, dic);
-        file.Close();
+        using (FileStream file =
+            File.Create(path + "/" + cityName + "/" + fileName)) {
+            bf.Serialize(file, dic);
+        }
 
         Debug.Log("File dic saved!");
     }
@@ -65,11 +63,10 @@ public class SaveFile {
         BinaryFormatter bf = new BinaryFormatter();
 
 
-        FileStream file =
-            File.Create(path + "/" + cityName + "/" + fileName);
-
-        bf.Serialize(file, mapInfo);
-        file.Close();
+        using (FileStream file =
+            File.Create(path + "/" + cityName + "/" + fileName)) {
+            bf.Serialize(file, mapInfo);
+        }
 
         Debug.Log("File saved2!");
     }

@@ -93,13 +93,12 @@ public class TGAutoPilot : MonoBehaviour
             float speedDiff = autoSpeed - TGAircraft.aircraft.IAS;
             if(Mathf.Abs(speedDiff) > 20) speedDiff = 20 * Mathf.Sign(speedDiff);
             speedDiff /= 20;
-            // Too fast maps to 1 minus the excess share, e.g. 10 too fast gives 0.5; too slow up
-            // to 20 gives 0..1 directly.
-            if (speedDiff < 0) speedDiff = 1 + speedDiff;
+            // Too fast maps to 0; too slow up to 20 gives 0..1 directly.
+            if (speedDiff < 0) speedDiff = 0;
             float valueThrottle = Mathf.Lerp(TGAircraftFacade.getThrottle(), speedDiff, lerpMultiplier);
-            // Throttle changes only when it moves over 0.1, which keeps tiny steps from reaching
-            // the aircraft.
-            if(Mathf.Abs(valueThrottle - TGAircraftFacade.getThrottle()) > 0.1f)
+            // Throttle changes only while its target is over 0.1 away, which keeps tiny differences
+            // from reaching the aircraft.
+            if(Mathf.Abs(speedDiff - TGAircraftFacade.getThrottle()) > 0.1f)
             {
                 TGAircraftFacade.changeThrottle(valueThrottle);
             }

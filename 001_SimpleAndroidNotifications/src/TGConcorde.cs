@@ -21,11 +21,13 @@ public class TGConcorde : MonoBehaviour {
 
     /// <summary>
     /// Adds aileron input to one elevator side only. Positive input feeds the right side and
-    /// negative input feeds the left side as a positive value. When the input returns to zero, the
-    /// last value is left in place.
+    /// negative input feeds the left side as a positive value. Both sides start from zero each
+    /// step, so the other side, and both at zero input, return to zero.
     /// </summary>
     void FixedUpdate()
     {
+        TGAircraft.aircraft.airplaneController.elevatorRightPlusDeflection = 0;
+        TGAircraft.aircraft.airplaneController.elevatorLeftPlusDeflection = 0;
         if (TGAircraft.aircraft.airplaneController.axisAileron != 0)
         {
             if (TGAircraft.aircraft.airplaneController.axisAileron > 0)

@@ -102,7 +102,7 @@ public class TGDestroyAircraft : MonoBehaviour {
 
         // Below 5 units per second forward the splash is placed right at the aircraft and no wake
         // trails are spawned.
-        if (TGAircraft.aircraft.myBody.velocity.z < 5)
+        if (Vector3.Dot(TGAircraft.aircraft.myBody.velocity, TGAircraft.aircraftTransform.forward) < 5)
         {
             offset = 1f;
         } else
@@ -318,11 +318,13 @@ public class TGDestroyAircraft : MonoBehaviour {
         CancelInvoke("createExplosions");
 
         // Both repeating calls are cancelled before being restarted so they are not scheduled
-        // twice.
-        CancelInvoke("updateSparkeVisibility");
-        CancelInvoke("checkAircraftDestroyed");
-        InvokeRepeating("updateSparkeVisibility", 0.1f, 0.1f);
-        InvokeRepeating("checkAircraftDestroyed", 1f, 1f);
+        // twice; without a spark pool createSparke schedules them on the first scrape.
+        if (sparkeTransform != null) {
+            CancelInvoke("updateSparkeVisibility");
+            CancelInvoke("checkAircraftDestroyed");
+            InvokeRepeating("updateSparkeVisibility", 0.1f, 0.1f);
+            InvokeRepeating("checkAircraftDestroyed", 1f, 1f);
+        }
 
         TGAircraftFacade.hudControls.HudCompletedMission.SetActive(false);
 

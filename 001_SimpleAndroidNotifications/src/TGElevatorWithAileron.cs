@@ -8,7 +8,9 @@ public class TGElevatorWithAileron : MonoBehaviour {
 
 	void FixedUpdate()
     {
-        // At zero input nothing is written, so each side keeps its last deflection.
+        // Both sides start from zero each step, so only the side of the current roll deflects.
+        TGAircraft.aircraft.airplaneController.elevatorRightPlusDeflection = 0;
+        TGAircraft.aircraft.airplaneController.elevatorLeftPlusDeflection = 0;
         if (TGAircraft.aircraft.airplaneController.axisAileron != 0)
         {
             if (TGAircraft.aircraft.airplaneController.axisAileron > 0)

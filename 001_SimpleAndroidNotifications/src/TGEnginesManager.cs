@@ -230,8 +230,8 @@ public class TGEnginesManager : MonoBehaviour {
             volumeRcDecai += 0.05f;
         }
 
-        audioState1.volume = volume1;
-        audioState2.volume = volume2;
+        audioState1.volume = volume1 * AudioSettings.masterVolumeValue;
+        audioState2.volume = volume2 * AudioSettings.masterVolumeValue;
 
 
 
@@ -320,15 +320,18 @@ public class TGEnginesManager : MonoBehaviour {
         // after it moves beyond 0.15; the burst then fades 0.01 per frame.
         if (Mathf.Abs(proporcaoDeVisibilidade) < 0.05f && !tocouStage3) {
             tocouStage3 = true;
-            // audioState3 is used here without a null check; it exists only when soundStage3 is
-            // set.
-            audioState3.volume = (0.5f * rateStage2);
+            // audioState3 exists only when soundStage3 is set.
+            if (audioState3 != null) {
+                audioState3.volume = (0.5f * rateStage2);
+            }
         }
         if (Mathf.Abs(proporcaoDeVisibilidade) > 0.15f) {
             tocouStage3 = false;
         }
 
-        audioState3.volume = Mathf.Clamp(audioState3.volume - 0.01f, 0, 1) * engineOnMultiplier;
+        if (audioState3 != null) {
+            audioState3.volume = Mathf.Clamp(audioState3.volume - 0.01f, 0, 1) * engineOnMultiplier;
+        }
 
         audioState1.volume = volume1*AudioSettings.masterVolumeValue;
         audioState2.volume = volume2 * AudioSettings.masterVolumeValue;

@@ -189,12 +189,12 @@ public class TGMouseOrbit : MonoBehaviour
 
         if (canCenterView && TGAircraftFacade.hudControls.CenterViewEventClicked)
         {
-            // Each frame removes 5% of the angle until both angles are at most 1. Then the angles
+            // Each frame removes 5% of the angle until both angles are within 1. Then the angles
             // are zeroed and the start position restored.
             CameraAngleX = CameraAngleX * 0.95f;
             CameraAngleY = CameraAngleY * 0.95f;
 
-            if (CameraAngleX <= 1 && CameraAngleY <= 1)
+            if (Mathf.Abs(CameraAngleX) <= 1 && Mathf.Abs(CameraAngleY) <= 1)
             {
                 canCenterView = false;
                 TGAircraftFacade.hudControls.CenterViewEventClicked = false;

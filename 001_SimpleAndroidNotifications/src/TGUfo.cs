@@ -39,8 +39,8 @@ public class TGUfo : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        // The cow clip is created only when both components exist. Otherwise animationCow may be
-        // null later in Update.
+        // The cow clip is created only when both components exist. Otherwise Update lifts the cow
+        // without waiting for a clip.
         airplaneController = GetComponent<AirplaneController>();
 
         animationCow = GetComponentInChildren<Animation>();
@@ -71,12 +71,15 @@ public class TGUfo : MonoBehaviour {
         // The first orbit distance grows by half the current distance.
         mouseOrbit.sumFirstDistance += mouseOrbit.distance / 2;
 
-        oldTarget = mouseOrbit.target;
-        // vacaTransform may be null here if no cow was found.
-        mouseOrbit.target = vacaTransform;
+        // Without a cow the camera keeps its target.
+        if (vacaTransform != null)
+        {
+            oldTarget = mouseOrbit.target;
+            mouseOrbit.target = vacaTransform;
 
-        // Gives the cow a random yaw from 0 to 180 degrees.
-        vacaTransform.eulerAngles = new Vector3(vacaTransform.eulerAngles.x, Random.Range(0, 180), vacaTransform.eulerAngles.z);
+            // Gives the cow a random yaw from 0 to 180 degrees.
+            vacaTransform.eulerAngles = new Vector3(vacaTransform.eulerAngles.x, Random.Range(0, 180), vacaTransform.eulerAngles.z);
+        }
 
         bool isOnMenu = SceneManager.GetActiveScene().name.ToLower().Contains("menuscene");
         if (!isOnMenu)
@@ -178,7 +181,8 @@ public class TGUfo : MonoBehaviour {
 
     void Update()
     {
-        UpdateThrottleLever();
+        if (leverTransform != null)
+            UpdateThrottleLever();
         // The lever and the spin update even after the sequence ends.
         UpdateRoll();
 
@@ -190,7 +194,7 @@ public class TGUfo : MonoBehaviour {
 
         // With PingPong wrap, normalizedTime keeps growing, so this stays true once the first pass
         // ends.
-        if (animationCow["cowAnim"].normalizedTime >= 1)
+        if (animationCow == null || animationCow["cowAnim"] == null || animationCow["cowAnim"].normalizedTime >= 1)
         {
             mouseOrbit.alturaCamera = 0.1f;
 

@@ -49,7 +49,7 @@ public class TGUtils
 		// without '_' is used whole.
 		string cityName = SceneManager.GetActiveScene().name.Split('_')[0];
 
-		StreamReader reader = new StreamReader(Application.dataPath + "/world/" + cityName + "/rawassets/" + cityName + "_position.bytes");
+		using StreamReader reader = new StreamReader(Application.dataPath + "/world/" + cityName + "/rawassets/" + cityName + "_position.bytes");
 		bool isDegrees = true;
 
 		while (reader.Peek() != -1)
@@ -98,8 +98,6 @@ public class TGUtils
 					rightMeters = value;
 			}
 		}
-
-		reader.Close();
 	}
 	/// <summary>
 	/// If min is greater than max, values below min still return min.

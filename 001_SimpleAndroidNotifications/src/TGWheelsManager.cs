@@ -127,9 +127,9 @@ public class TGWheelsManager : MonoBehaviour
 
             if (anyHitsGround())
             {
-                // Dividing by timeScale counts unscaled time, so the water check stays about every
-                // two real seconds at any simulation speed.
-                TimeToCheckWater += Time.deltaTime / Time.timeScale;
+                // Unscaled time keeps the water check about every two real seconds at any
+                // simulation speed, paused included.
+                TimeToCheckWater += Time.unscaledDeltaTime;
                 if (TimeToCheckWater > DelayCheckWater)
                 {
                     // lastGroundedWheel may point at a wheel that touched on an earlier frame,

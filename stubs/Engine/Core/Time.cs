@@ -8,6 +8,7 @@ namespace UnityEngine
 		internal static double s_FixedTime;
 		internal static double s_RealTime;
 		internal static float s_DeltaTime;
+		static float s_UnscaledDeltaTime;
 		internal static bool s_InFixedStep;
 		static float s_TimeScale = 1f;
 		static float s_FixedDeltaTime = 0.02f;
@@ -15,6 +16,9 @@ namespace UnityEngine
 
 		/// <summary>Seconds the current frame took in scaled time (the fixed step inside FixedUpdate).</summary>
 		public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
+
+		/// <summary>Seconds the current frame took in real time, whatever the timeScale.</summary>
+		public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
 
 		public static float fixedDeltaTime
 		{
@@ -37,6 +41,7 @@ namespace UnityEngine
 		{
 			s_FrameCount++;
 			s_DeltaTime = frameTime * s_TimeScale;
+			s_UnscaledDeltaTime = frameTime;
 			s_Time += s_DeltaTime;
 			s_RealTime += frameTime;
 		}
@@ -44,7 +49,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			s_Time = s_FixedTime = s_RealTime = 0;
-			s_DeltaTime = 0f;
+			s_DeltaTime = s_UnscaledDeltaTime = 0f;
 			s_InFixedStep = false;
 			s_TimeScale = 1f;
 			s_FixedDeltaTime = 0.02f;
