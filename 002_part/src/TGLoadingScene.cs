@@ -132,7 +132,7 @@ public class TGLoadingScene : MonoBehaviour {
 			Application.platform == RuntimePlatform.IPhonePlayer ||
 			Application.platform == RuntimePlatform.WSAPlayerX64 ||
 			Application.platform == RuntimePlatform.WSAPlayerX86 ||
-			Application.platform == RuntimePlatform.WSAPlayerX86
+			Application.platform == RuntimePlatform.WSAPlayerARM
 		) {
 			QualitySettings.antiAliasing = 0;
 		}

@@ -21,15 +21,16 @@ public class TGRecGamePlayButton : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The button is marked unsupported first and only re-evaluated once social information
-	/// arrives; without Social nothing changes.
+	/// The button follows whether recording is available, and is re-evaluated once social
+	/// information arrives; without Social nothing changes.
 	/// </summary>
 	void OnEnable() 
 	{
 		if (TGTools.Social != null) 
 		{  
-			UpdateButtonState(false);
+			// Subscribed first, so that the OnDisable of an unsupported button unsubscribes it.
 			TGTools.Social.onUpdatedSocialInformation += onUpdatedSocialInformation;
+			UpdateButtonState(TGTools.RecordGameplay.RecordingAvailable ());
 		}
 	}
 
@@ -43,8 +44,9 @@ public class TGRecGamePlayButton : MonoBehaviour
 		var button = GetComponent<Button> ();
 		if (recordingAvailable) 
 		{			
-			// Each social update adds another listener, so repeated updates make one click start
-			// recording several times.
+			// The listener replaces the one of an earlier social update, so one click starts
+			// recording once.
+			button.onClick.RemoveAllListeners ();
 			button.onClick.AddListener (() => 
 			{
 				StartRecording();
