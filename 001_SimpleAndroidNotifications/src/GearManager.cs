@@ -118,6 +118,8 @@ public class GearManager : TGAircraftDependency
 
     public void ForceGearDown()
     {
+        // A pending Unblock of an interrupted animation would end the next one early.
+        CancelInvoke("Unblock");
         // Plays the clip backward at 100 times speed to snap it to the down pose almost at once.
         animAircraft[animationName].speed = -speed * 100;
         animAircraft.Play(animationName);

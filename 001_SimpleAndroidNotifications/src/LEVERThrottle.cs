@@ -82,7 +82,7 @@ public class LEVERThrottle : TGAircraftDependency
         desloc = initialConfiguration;
         // The button slides along its own down axis by 0.03 per unit of throttle. A negative
         // throttle moves it up.
-        desloc += -transform.up * estagio * sizeToSum;
+        desloc += -(transform.localRotation * Vector3.up) * estagio * sizeToSum;
         transform.localPosition = desloc;
     }
 }

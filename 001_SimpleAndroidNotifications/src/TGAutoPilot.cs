@@ -154,7 +154,7 @@ public class TGAutoPilot : MonoBehaviour
             }
             else
             {
-                anglePitch = Mathf.Lerp(lastAngle, 0, (diffSpeed / 10) * lerpMultiplier);
+                anglePitch = Mathf.Lerp(lastAngle, 0, (-diffSpeed / 10) * lerpMultiplier);
             }
         }
         else

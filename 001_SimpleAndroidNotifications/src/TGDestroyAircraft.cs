@@ -188,9 +188,8 @@ public class TGDestroyAircraft : MonoBehaviour {
             explose.volume = 1f;
             explose.Play();
             flame = TGStaticsAndTools.InstantiateAtZero(flamePrefab, transform);
-            // Random.Range with int bounds excludes the maximum, so the flame goes on a turbine
-            // picked from all but the last entry.
-            flame.transform.position = TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor[Random.Range(0, TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor.Length - 1)].transform.position;
+            // Random.Range with int bounds excludes the maximum, so the flame goes on any turbine.
+            flame.transform.position = TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor[Random.Range(0, TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor.Length)].transform.position;
             flame.transform.localEulerAngles = new Vector3(0f, -180f, 0f);
             if (TGAircraft.aircraft.aircraftInfo.aircraftType == TGAircraftBuilder.AircraftPadrao.Helicopter) {
                 ParticleSystem p = flame.GetComponent<ParticleSystem>();
