@@ -31,7 +31,7 @@ public class TGLocalNotification : MonoBehaviour {
 		if (notificationManager != null){
 			// The delay goes over in milliseconds, and the colour is packed as 0xRRGGBB with alpha
 			// dropped, so ff,44,44 gives 16729156.
-			notificationManager.CallStatic("SetNotification", id, unityClass, seconds * 1000, Application.productName, message, message, vibrate ? 1 : 0, sound ? 1 : 0, lights ? 1 : 0, largeIcon, "notify_icon_small", (int)smallIconColor.r * 65536 + (int)smallIconColor.g * 256 + (int)smallIconColor.b);
+			notificationManager.CallStatic("SetNotification", id, unityClass, seconds * 1000, Application.productName, message, message, vibrate ? 1 : 0, sound ? 1 : 0, lights ? 1 : 0, largeIcon, "notify_icon_small", smallIconColor.r * 65536 + smallIconColor.g * 256 + smallIconColor.b);
 		}
 	}
 

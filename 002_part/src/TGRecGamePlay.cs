@@ -49,8 +49,7 @@ public class TGRecGamePlay : MonoBehaviour
 
 	public bool RecordingAvailable() 
 	{       
-		bool recordingAvail = false;
-		return recordingAvail;
+		return false;
 	}
 
 	private void StartRecording() 
