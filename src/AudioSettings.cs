@@ -61,11 +61,11 @@ public class AudioSettings: MonoBehaviour {
         // Unit sliders keep their scene value when no choice has been saved yet.
         if (PlayerPrefs.HasKey("DISTANCE_UNITS"))
         {
-            distanceValueSlider.value = (float)PlayerPrefs.GetInt("DISTANCE_UNITS");
+            distanceValueSlider.value = PlayerPrefs.GetInt("DISTANCE_UNITS");
         }
 
         if (PlayerPrefs.HasKey("SPEED_UNITS")) {
-            speedValueSlider.value = (float)PlayerPrefs.GetInt("SPEED_UNITS");
+            speedValueSlider.value = PlayerPrefs.GetInt("SPEED_UNITS");
         }
 
         masterVolumeSlider.value = masterVolumeValue;

@@ -11,7 +11,7 @@ public class ElementsRaycast : MonoBehaviour
 		{
 			waypointCreatorForMatrix = base.transform.root.GetComponent<WaypointCreatorForMatrix>();
 		}
-		if ((bool)waypointCreatorForMatrix && waypointCreatorForMatrix.castRaycast)
+		if (waypointCreatorForMatrix && waypointCreatorForMatrix.castRaycast)
 		{
 			Gizmos.color = Color.red;
 			// Draws a red line straight down to y = -1000 under this object.

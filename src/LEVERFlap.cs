@@ -38,7 +38,7 @@ public class LEVERFlap : TGAircraftDependency
 
         float estagio = TGAircraft.aircraft.flapManager.flapToBe;
         
-        float toDivide = ((float)TGAircraft.aircraft.flapManager.flaps.Length - 1);
+        float toDivide = TGAircraft.aircraft.flapManager.flaps.Length - 1;
 
         // The flap stage is normalised to 0..1. For example, with 4 flap settings, stage 2 gives
         // 0.667.

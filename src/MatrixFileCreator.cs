@@ -32,8 +32,8 @@ public class MatrixFileCreator : MonoBehaviour
 				}
 				Vector2 textureCoord = raycastHit.textureCoord;
 				// UV scaled to pixels, e.g. 0.5 on a 1024 texture reads pixel 512.
-				textureCoord.x *= (float)texture2D.width;
-				textureCoord.y *= (float)texture2D.height;
+				textureCoord.x *= texture2D.width;
+				textureCoord.y *= texture2D.height;
 				Color pixel = texture2D.GetPixel((int)textureCoord.x, (int)textureCoord.y);
 				// Water is near-cyan in the mask; its hit height is stored in static positionY.
 				if (pixel.r < 0.1f && pixel.g > 0.99f && pixel.b > 0.99f)

@@ -162,7 +162,7 @@ public class TGAircraftFacade : MonoBehaviour
     /// <returns>Returns the current throttle</returns>
     public static float getThrottle()
     {
-        return throttle * ((float)qtdeEnginesTurnedOn / (float)qtdeEngines);
+        return throttle * ((float)qtdeEnginesTurnedOn / qtdeEngines);
     }
 
     /// <summary>
@@ -284,8 +284,7 @@ public class TGAircraftFacade : MonoBehaviour
     /// <returns>The value restricted between the min and max values</returns>
 	public static float clamp(float value, float min, float max)
     {
-        value = value <= min ? min : (value >= max ? max : value);
-        return value;
+        return value <= min ? min : (value >= max ? max : value);
     }
 
     /// <summary>
@@ -682,7 +681,6 @@ public class TGAircraftFacade : MonoBehaviour
         int hours = (int)time;
         int minutes = (int)((time - (int)time) * 60);
 
-        string ETAvar = hours > 23 ? "---" : hours + ":" +  (minutes < 10 ? ("0" + minutes) : ("" + minutes));
-        return ETAvar;
+        return hours > 23 ? "---" : hours + ":" +  (minutes < 10 ? ("0" + minutes) : ("" + minutes));
     }
 }

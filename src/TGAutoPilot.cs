@@ -252,13 +252,12 @@ public class TGAutoPilot : MonoBehaviour
                 throttleValue = curThrottle;
             }
         }
-        float throttle_value = throttleValue;
 
         //set values to the aircraft
         TGAircraftFacade.setAileronInput(aileronValue);
         TGAircraftFacade.setRudderInput(aileronValue);
         TGAircraftFacade.setElevatorInput(elevatorValue);
-        TGAircraftFacade.changeThrottle(throttle_value);
+        TGAircraftFacade.changeThrottle(throttleValue);
     }
 
     public void updateAircraftPilot (float speed, float altitude, float heading, float verticalSpeed)

@@ -64,7 +64,7 @@ public class TGDestroyAircraft : MonoBehaviour {
             // Aircraft under size 20 get sparks shrunk to 0.01 whatever the clamp gave.
             escala = TGAircraft.aircraft.aircraftInfo.aircraftSize < 20 ? 0.01f : escala;
             for (int i = 0; i < qtde; i++) {
-                GameObject sparkleParticle = Instantiate(sparclePrefab) as GameObject;
+                GameObject sparkleParticle = Instantiate(sparclePrefab);
                 sparkeTransform[i] = sparkleParticle.transform;
                 sparcles[i] = sparkleParticle.GetComponent<TGSparkle>();
                 sparcles[i].sparklePoint.SetStartSpeed(sparcles[i].sparklePoint.main.startSpeed.constant * escala);

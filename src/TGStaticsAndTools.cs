@@ -185,7 +185,7 @@ public class TGStaticsAndTools : MonoBehaviour
     public static float angleYBeweenTwoPoints(Vector3 p1, Vector3 p2)
     {
         // Gives the angle in degrees in the y-z plane only; x is ignored.
-        float angle = Mathf.Atan2(p1.y - p2.y, p1.z - p2.z) * (float)(180 / Mathf.PI);
+        float angle = Mathf.Atan2(p1.y - p2.y, p1.z - p2.z) * (180 / Mathf.PI);
 
         return angle;
         

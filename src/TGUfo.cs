@@ -151,10 +151,9 @@ public class TGUfo : MonoBehaviour {
 
         float angle = Mathf.Lerp(-70, 10, percentage);
 
-        Quaternion aux = Quaternion.AngleAxis(angle, leverAxis);
         // Replaces the whole local rotation every frame, so the lever keeps no initial
         // orientation.
-        leverTransform.localRotation = aux;
+        leverTransform.localRotation = Quaternion.AngleAxis(angle, leverAxis);
     }
     
     IEnumerator DelayPositionCamera()

@@ -35,8 +35,7 @@ public class TargetDestroyMission : MonoBehaviour
             return;
         }
         instance = this;
-        TGGameCamera _TGGameCamera = FindObjectOfType<TGGameCamera>();
-        gameCamera =_TGGameCamera.gameCamera;
+        gameCamera = FindObjectOfType<TGGameCamera>().gameCamera;
         screen = transform.parent.GetComponent<RectTransform>();
         MyRect = GetComponent<RectTransform>();
         MyImg = GetComponent<Image>();
