@@ -127,7 +127,7 @@ public class AirplanePathIA : MonoBehaviour {
 		ray = new Ray();
 		RaycastHit hit;
 
-		bool t = true;
+		bool hitTerrain = true;
 		int passos = 0;
 		do
 		{
@@ -144,9 +144,9 @@ public class AirplanePathIA : MonoBehaviour {
 			{
 				aircraftFwd.y += MinHeightByCity;
 				destination.y += MinHeightByCity;
-				t = true;
+				hitTerrain = true;
 			} else {
-				t = false;
+				hitTerrain = false;
 			}
 			
 			//Termina processo caso exceda 5 tentativas evitando lags
@@ -154,7 +154,7 @@ public class AirplanePathIA : MonoBehaviour {
 			{
 				break;
 			}
-		} while (t == true);
+		} while (hitTerrain == true);
 
 		myTransform.position = aircraftFwd;
 		targetTransform.position = destination;

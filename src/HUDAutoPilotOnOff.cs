@@ -111,10 +111,10 @@ public class HUDAutoPilotOnOff : TGAircraftDependency
                     if (!autoPilotConfig.verticalSpeed.isSet)
                     {
                         // An unset climb rate defaults to 50, clamped to the allowed range.
-                        int i = Mathf.FloorToInt(Mathf.Clamp(50, autoPilotConfig.verticalSpeed.minValue, autoPilotConfig.verticalSpeed.maxValue));
-                        TGAircraftFacade.setAutoVerticalSpeed(i);
-                        autoPilotConfig.verticalSpeed.autoPilotValue = i;
-                        autoPilotConfig.verticalSpeed.UpdateText(i);
+                        int value = Mathf.FloorToInt(Mathf.Clamp(50, autoPilotConfig.verticalSpeed.minValue, autoPilotConfig.verticalSpeed.maxValue));
+                        TGAircraftFacade.setAutoVerticalSpeed(value);
+                        autoPilotConfig.verticalSpeed.autoPilotValue = value;
+                        autoPilotConfig.verticalSpeed.UpdateText(value);
                     }
                 }
 

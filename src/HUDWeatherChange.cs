@@ -62,26 +62,26 @@ public class HUDWeatherChange : MonoBehaviour {
 
 	public void updateWeather() {
 
-		int day=PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather+"HOUR",13);
+		int hour=PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather+"HOUR",13);
 
 		int minute=PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather+"MINUTE",0);
 
 		int	month=PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather+"MONTH",0);
 
-		int	dayy=PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather+"DAY",4);
+		int	day=PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather+"DAY",4);
 
 		int	year=PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather+"YEAR",2017);
 		weather=999;
 
-		int pmAMS=PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather+"AMPM",1);
+		int amPm=PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather+"AMPM",1);
 		// Converts the saved 12-hour clock to 24-hour: with AMPM 1, 12 becomes 0 and other hours
 		// stay; otherwise 12 stays and others add 12. Example: 1 with AMPM 0 gives 13.
-		hourHasToBe = day + (pmAMS == 1 ? (day == 12 ? -12 : 0) : (day == 12 ? 0 : 12));
+		hourHasToBe = hour + (amPm == 1 ? (hour == 12 ? -12 : 0) : (hour == 12 ? 0 : 12));
 		// Minutes become a fraction of an hour; 30 minutes adds 0.5.
 		hourHasToBe = hourHasToBe + (minute / 60f);
 		// Saved month is zero-based; 0 gives 1, and anything past 12 wraps to 1.
 		monthHasToBe = month + 1 > 12 ? 1 : month + 1;
-		dayHasToBe = dayy;
+		dayHasToBe = day;
 		yearHasToBe=year;
 
 		weatherHasToBe=PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather+"WEATHER",1);

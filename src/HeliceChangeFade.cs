@@ -31,13 +31,13 @@ public class HeliceChangeFade : MonoBehaviour//直升机螺旋桨渐变
     {
         Color cor = matHelice.color;
         Color corSpin = matSpin[0].color;
-        float aux = 0.5f;
-        float aux2 = turbineManager.axisRotating.z >= aux ? 1.0f : 0;
+        float blurStart = 0.5f;
+        float blurOn = turbineManager.axisRotating.z >= blurStart ? 1.0f : 0;
         // Blur starts at rotation 0.5: at z = 0.75, level 0.5 gives a blade alpha of 0.55 and a
         // blur alpha of 0.45.
-        float nivel = (turbineManager.axisRotating.z - aux) / (1 - aux);
-        cor.a = 1 - (aux2 * nivel * 0.9f);
-        corSpin.a = (aux2 * nivel * 0.9f);
+        float nivel = (turbineManager.axisRotating.z - blurStart) / (1 - blurStart);
+        cor.a = 1 - (blurOn * nivel * 0.9f);
+        corSpin.a = (blurOn * nivel * 0.9f);
         matHelice.color = cor;
         for (int i = 0; i < renderSpin.Length; i++)
         {

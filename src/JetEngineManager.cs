@@ -35,22 +35,21 @@ public class JetEngineManager : TGAircraftDependency {
     {
         float throttle = TGAircraftFacade.getThrottle();
 		
-        float _ = TGStaticsAndTools.clamp (throttle , 0 , 1.0f);
+        float clampedThrottle = TGStaticsAndTools.clamp (throttle , 0 , 1.0f);
 
 		// Throttle maps linearly onto minSpeed..maxSpeed; throttle 0.5 gives 1 + 0.5 * 2 = 2.
-		speedHasToBe = minSpeed + _ * (maxSpeed - minSpeed);
+		speedHasToBe = minSpeed + clampedThrottle * (maxSpeed - minSpeed);
 
 		speed += (speed < speedHasToBe) ? 0.05f : -0.05f;
 
 		var main = emiter.main;
-		var size = main.startSize;
-		var speed2 = main.startSpeed;
+		var startSpeed = main.startSpeed;
 		
 		// Below 10% throttle the particle size is zero, hiding the exhaust without stopping the
 		// system.
-		emiter.SetStartSize(_ > 0.1F ? constantValue : 0.0F);
+		emiter.SetStartSize(clampedThrottle > 0.1F ? constantValue : 0.0F);
 		
-		speed2.constant = speed; 
-		main.startSpeed = speed2;
+		startSpeed.constant = speed; 
+		main.startSpeed = startSpeed;
     }
 }

@@ -51,8 +51,8 @@ public class MinimapLines : MonoBehaviour
         if (instance != null)
         {
             Vector3 from = TGAircraft.aircraftTransform.position;
-            Vector3 v0 = to - from;
-            Vector2 distance = new Vector2(v0.x,v0.z);
+            Vector3 offset = to - from;
+            Vector2 distance = new Vector2(offset.x,offset.z);
 
             instance.rcTransform.localPosition = instance.Center;
             // Length is world distance divided by MapScale; 250 units at 12.5 gives 20.

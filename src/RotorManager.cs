@@ -19,13 +19,13 @@ public class RotorManager : MonoBehaviour
         if (chopper == null)
             return;
 
-        rpm = 1.0f * chopper.PropellerRPM;
+        rpm = chopper.PropellerRPM;
 
         // Rotation per frame is rpm * 20 degrees per second; an rpm of 10 turns 200 degrees a
         // second.
-        float a = rpm * Time.deltaTime * 20.0f;
-        transform.Rotate(0, a, 0);
-        mainRotorCenter.transform.Rotate(0, 0, a);
+        float angle = rpm * Time.deltaTime * 20.0f;
+        transform.Rotate(0, angle, 0);
+        mainRotorCenter.transform.Rotate(0, 0, angle);
     }
 
     void updatePas()

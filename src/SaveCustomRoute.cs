@@ -172,31 +172,31 @@ public class SaveCustomRoute : MonoBehaviour
     {
         FlightMission item = new FlightMission();
 
-        // Despite the names, these hold maxima. With an empty list both stay at int.MinValue and
-        // become int.MinValue + 1 after the increment.
-        int minIndex = int.MinValue;
-        int minFlightNumber = int.MinValue;
+        // With an empty list both stay at int.MinValue and become int.MinValue + 1 after the
+        // increment.
+        int maxIndex = int.MinValue;
+        int maxFlightNumber = int.MinValue;
 
         for (int i = 0; i < manager.missions.Count; i++)
         {
-            if (manager.missions[i].MISSION_INDEX > minIndex)
+            if (manager.missions[i].MISSION_INDEX > maxIndex)
             {
-                minIndex = manager.missions[i].MISSION_INDEX;
+                maxIndex = manager.missions[i].MISSION_INDEX;
             }
             // Every mission's FLIGHT_NUMBER must parse as an int, or int.Parse throws and nothing
             // is saved.
             int currentFlightNumber = int.Parse(manager.missions[i].FLIGHT_NUMBER);
 
-            if (currentFlightNumber > minFlightNumber)
+            if (currentFlightNumber > maxFlightNumber)
             {
-                minFlightNumber = currentFlightNumber;
+                maxFlightNumber = currentFlightNumber;
             }
         }
 
-        minIndex += 1;
-        minFlightNumber += 1;
+        maxIndex += 1;
+        maxFlightNumber += 1;
 
-        item.MISSION_INDEX = minIndex;
+        item.MISSION_INDEX = maxIndex;
 
         if (missionsManager.helicopterSelected)
         {
@@ -207,7 +207,7 @@ public class SaveCustomRoute : MonoBehaviour
             item.BUNDLE = "customplayermission";
         }
 
-        item.FLIGHT_NUMBER = minFlightNumber.ToString();
+        item.FLIGHT_NUMBER = maxFlightNumber.ToString();
 
         scrollManager.useLastSelectedMissionToggle = true;
 
@@ -238,7 +238,7 @@ public class SaveCustomRoute : MonoBehaviour
         item.TO_RUNWAY_NUMBER = GetThresholdToLand(routeParts[routeParts.Count - 1].fixInfo.latitude, routeParts[routeParts.Count - 1].fixInfo.longitude, routeParts[routeParts.Count - 2].fixInfo.latitude, routeParts[routeParts.Count - 2].fixInfo.longitude, routeParts[routeParts.Count - 1].fixInfo.name.Trim());
         item.TO_RUNWAY_OBJECT = "Runway_" + routeParts[routeParts.Count - 1].fixInfo.name.Trim() + "_" + item.TO_RUNWAY_NUMBER + "_Threshold";
 
-        string s = string.Empty;
+        string routeString = string.Empty;
 
         float realDistance = 0;
         float calculatedDistance = 0;
@@ -324,15 +324,15 @@ public class SaveCustomRoute : MonoBehaviour
             // and middle parts use the fix's sibling index. Example: "A|-1#A|4#B|-2#".
             if (i == 0)
             {
-                s += routeParts[i].city + "|-1#";
+                routeString += routeParts[i].city + "|-1#";
             }
             else if (i == routeParts.Count - 1)
             {
-                s += routeParts[i].city + "|-2#";
+                routeString += routeParts[i].city + "|-2#";
             }
             else
             {
-                s += routeParts[i].city + "|" + routeParts[i].fixGameObject.GetComponent<RectTransform>().GetSiblingIndex() + "#";
+                routeString += routeParts[i].city + "|" + routeParts[i].fixGameObject.GetComponent<RectTransform>().GetSiblingIndex() + "#";
             }
         }
 
@@ -341,7 +341,7 @@ public class SaveCustomRoute : MonoBehaviour
 
         // Custom missions always get a fixed flight hour.
         item.FLIGHT_HOUR = "10:00";
-        item.routestring = s;
+        item.routestring = routeString;
         item.MISSION_TYPE = FlightMission.MissionTypes.Custom;
         return item;
     }
@@ -367,7 +367,7 @@ public class SaveCustomRoute : MonoBehaviour
         float magneticDeclination = 0;
 
         // passar a bisssetriz interna do nextPoint += magneticDeclination
-        float angle = Mathf.Atan2(nextPointLatitude - airportLatitude, nextPointLongitude - airportLongitude) * -57.295776f;
+        float angle = Mathf.Atan2(nextPointLatitude - airportLatitude, nextPointLongitude - airportLongitude) * -Mathf.Rad2Deg;
         float bisectorAngle = 90 + angle;
 
         if (bisectorAngle < 0)

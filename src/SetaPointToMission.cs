@@ -33,8 +33,8 @@ public class SetaPointToMission : TGAircraftDependency {
 	public override void aircraftOnScene() {
 		//Update method can now be executed
 		execute = true;
-		TGGameCamera _tg = FindObjectOfType<TGGameCamera>();
-		gameCamera = _tg.gameCamera;
+		TGGameCamera tgGameCamera = FindObjectOfType<TGGameCamera>();
+		gameCamera = tgGameCamera.gameCamera;
 
 		ObjectiveImage = rectArrow.GetComponent<Image>();
 
@@ -54,13 +54,13 @@ public class SetaPointToMission : TGAircraftDependency {
 		// Points behind the camera have negative z; multiplying by its sign mirrors them so the
 		// arrow points toward the right side.
 		rectArrow.position = pos * Mathf.Sign(pos.z);
-		bool x = false;
-		bool y = false;
+		bool offScreenX = false;
+		bool offScreenY = false;
 		pos = rectArrow.localPosition;
 		// Tests against a 20-unit inset from each screen edge, before clamping, to see if the
 		// target is off-screen.
-		x = pos.x < (-screen.rect.width / 2 + 20) || pos.x > (screen.rect.width/2-20);
-		y = pos.y < (-screen.rect.height / 2 + 20) || pos.y > (screen.rect.height / 2-20);
+		offScreenX = pos.x < (-screen.rect.width / 2 + 20) || pos.x > (screen.rect.width/2-20);
+		offScreenY = pos.y < (-screen.rect.height / 2 + 20) || pos.y > (screen.rect.height / 2-20);
 
 		pos.x = Mathf.Clamp(pos.x, -screen.rect.width / 2 + 20, screen.rect.width / 2-20);
 		pos.y = Mathf.Clamp(pos.y, -screen.rect.height / 2 + 20, screen.rect.height / 2-20);
@@ -70,7 +70,7 @@ public class SetaPointToMission : TGAircraftDependency {
 
 		float angle = Mathf.Atan2(pos.x, -pos.y) * Mathf.Rad2Deg;
 		// When the target is on-screen the arrow is not rotated.
-		if (!x && !y) {
+		if (!offScreenX && !offScreenY) {
 			angle = 0;
 		}
 		rectArrow.localEulerAngles = new Vector3 (0, 0, angle+0);

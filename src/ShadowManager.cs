@@ -12,7 +12,7 @@ public class ShadowManager : MonoBehaviour {
     bool Started = false;
     int ctd = 0;
 
-    Vector3[] firstShadowPivotScale;
+    Vector3[] firstRotorScale;
 
     public static Vector3 altitudeShadow = Vector3.zero;
     public static float maxAltitudeForRaycast = 500.0F;
@@ -92,10 +92,10 @@ public class ShadowManager : MonoBehaviour {
             {
                 // Original rotor scales are kept so they can be restored at frame 6; they are
                 // zeroed so the blades do not appear in the shadow.
-                firstShadowPivotScale = new Vector3[TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor.Length];
+                firstRotorScale = new Vector3[TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor.Length];
                 for (int i = 0; i < TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor.Length; i++)
                 {
-                    firstShadowPivotScale[i] = TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor[i].transform.localScale;
+                    firstRotorScale[i] = TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor[i].transform.localScale;
                     TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor[i].transform.localScale = Vector3.zero;
                 }
             }
@@ -122,7 +122,7 @@ public class ShadowManager : MonoBehaviour {
             {
                 for (int i = 0; i < TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor.Length; i++)
                 {
-                    TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor[i].transform.localScale = firstShadowPivotScale[i];
+                    TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor[i].transform.localScale = firstRotorScale[i];
                 }
             }
 

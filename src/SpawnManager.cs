@@ -208,18 +208,18 @@ public class SpawnManager : MonoBehaviour {
 			float qntBarcosDoQuadrantes = (listOfWayPointInfo[i].Count / total) * barquinhosForaDosQuadrantes.Count;
 			int n_qntBarcosDoQuadrantes = Mathf.FloorToInt(qntBarcosDoQuadrantes);
 			
-			bool canInst = false;
+			bool isOccupied = false;
 			for (int j = 0; j < quadrantesOcupados.Count; j++)
 			{
 				if (targetIJ[i] == quadrantesOcupados[j])
 				{
-					canInst = true;
+					isOccupied = true;
 					break;
 				}
 			}
 			// A target cell that already holds a ship is skipped, so cells are never refilled
 			// while a ship remains in them.
-			if (canInst == true)
+			if (isOccupied == true)
 			{
 				continue;
 			}

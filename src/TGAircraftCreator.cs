@@ -344,11 +344,11 @@ public class TGAircraftCreator : MonoBehaviour {
 		TGAircraftInfo aircraftInfo = GetComponent<TGAircraftInfo> ();
 		string aircraftFamily = aircraftInfo.family;
 		aircraftFamily = aircraftFamily.ToLower ();
-		string json = "airplane";
+		string aircraftTypeFolder = "airplane";
 		if (aircraftInfo.aircraftType == TGAircraftBuilder.AircraftPadrao.RemoteControl) {
-			json = "rc";
+			aircraftTypeFolder = "rc";
 		} else if (aircraftInfo.aircraftType == TGAircraftBuilder.AircraftPadrao.Helicopter) {
-			json = "helicopter";
+			aircraftTypeFolder = "helicopter";
 		}
 
 		Renderer airplaneRenderer = airplane.GetComponent<Renderer>();
@@ -371,7 +371,7 @@ public class TGAircraftCreator : MonoBehaviour {
 		opacityRenderer.material.SetFloat ("_Lights", 1f);
 
 		string abDifusePath = Path.Combine(Application.streamingAssetsPath, "aircraft_textures");
-		abDifusePath = Path.Combine (abDifusePath, json);
+		abDifusePath = Path.Combine (abDifusePath, aircraftTypeFolder);
 		abDifusePath = Path.Combine (abDifusePath, "livery");
 		string diffuseAssetBundleName = "dif_" + aircraftFamily + "_" + liveryName;
 
@@ -402,7 +402,7 @@ public class TGAircraftCreator : MonoBehaviour {
 			cockpitName = cabineRenderer.material.name.ToLower ().Replace ("(instance)", string.Empty).Replace ("cabine_", string.Empty).Trim ();
 
 			abDifusePath = Path.Combine(Application.streamingAssetsPath, "aircraft_textures");
-			abDifusePath = Path.Combine (abDifusePath, json);
+			abDifusePath = Path.Combine (abDifusePath, aircraftTypeFolder);
 			abDifusePath = Path.Combine (abDifusePath, "cockpit");
 			if (cockpitDifuseAssetBundle == null || !cockpitDifuseAssetBundle.Contains(cockpitName)) {
 
@@ -421,7 +421,7 @@ public class TGAircraftCreator : MonoBehaviour {
 		}
 
 		abDifusePath = Path.Combine(Application.streamingAssetsPath, "aircraft_textures");
-		abDifusePath = Path.Combine (abDifusePath, json);
+		abDifusePath = Path.Combine (abDifusePath, aircraftTypeFolder);
 		abDifusePath = Path.Combine (abDifusePath, "set");
 		// Set textures hold window mask and light maps, one per aircraft family and one per
 		// cockpit.
@@ -474,7 +474,7 @@ public class TGAircraftCreator : MonoBehaviour {
 			spaceShuttleRenderer.material = Resources.Load<Material> ("Aircraft/Materials/DIF_SPACESHUTTLE_DISCOVERY_airplane");
 
 			abDifusePath = Path.Combine(Application.streamingAssetsPath, "aircraft_textures");
-			abDifusePath = Path.Combine (abDifusePath, json);
+			abDifusePath = Path.Combine (abDifusePath, aircraftTypeFolder);
 			abDifusePath = Path.Combine (abDifusePath, "livery");
 			string spaceShuttleAssetBundleName = "dif_spaceshuttle_discovery";
 

@@ -18,7 +18,7 @@ public class TGCenterOfMass : MonoBehaviour {
     private float CenterOfMassOffsetY;
     private float f;
     private float difZ;
-    float posHTB;
+    float targetPosZ;
     private float spd = 0.1f;
 
     void Start() {
@@ -72,12 +72,12 @@ public class TGCenterOfMass : MonoBehaviour {
             desloc.y = fastSpeedCenter.y;
             desloc.y -= CenterOfMassOffsetY;
 
-            posHTB = slowSpeedCenter.z - (f * difZ);
+            targetPosZ = slowSpeedCenter.z - (f * difZ);
 
-            posZ = posZ < posHTB ? posZ + spd : posZ - spd;
+            posZ = posZ < targetPosZ ? posZ + spd : posZ - spd;
             // Snaps onto the target once within two steps, so posZ does not oscillate around it by
             // spd.
-            posZ = Mathf.Abs(posZ - posHTB) < spd * 2f ? posHTB : posZ;
+            posZ = Mathf.Abs(posZ - targetPosZ) < spd * 2f ? targetPosZ : posZ;
 
             desloc.z = posZ;
             desloc.z += CenterOfMassOffsetZ;

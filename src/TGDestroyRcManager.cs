@@ -121,8 +121,8 @@ public class TGDestroyRcManager : MonoBehaviour//火箭飞机炸开的位移计�
 
                     teste.acelerar = false;
 
-                    GameObject popInd2 = TGStaticsAndTools.InstantiateAtZero(prefabParticleDust, pieces[i]);
-                    popInd2.transform.parent = null;
+                    GameObject dustParticle = TGStaticsAndTools.InstantiateAtZero(prefabParticleDust, pieces[i]);
+                    dustParticle.transform.parent = null;
                     Vector3 vel = meuRigidBody.velocity;
 
                     // Random.Range(0, v) also works when v is negative, giving a value between v

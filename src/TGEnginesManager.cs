@@ -134,7 +134,7 @@ public class TGEnginesManager : MonoBehaviour {
                 }
                 // Example: 3 of 4 engines on gives 0.75. An empty engines array would divide by
                 // zero.
-                engineOnMultiplierHasToBe = (float)qtdeMotoresLigado / (float)qtdeMotoresTotal;
+                engineOnMultiplierHasToBe = (float)qtdeMotoresLigado / qtdeMotoresTotal;
                 TGAircraftFacade.qtdeEnginesTurnedOn = qtdeMotoresLigado;
             }
 
@@ -207,15 +207,15 @@ public class TGEnginesManager : MonoBehaviour {
 
         //avalia o angulo do som
 
-        float a2 = ListenerAngle + 90;
-        a2 = a2 >= 360 ? a2 - 360 : a2;
-        bool neg = a2 >= 180 && a2 <= 360;
-        // Example: ListenerAngle 0 gives a2 90, not neg, so 0.5, and volume1 loses 1.0.
-        a2 = neg ? (a2 - 180f) / 180f : a2 / 180f;
-        a2 = a2 >= 0.5f ? 1f - a2 : a2;
+        float soundAngle = ListenerAngle + 90;
+        soundAngle = soundAngle >= 360 ? soundAngle - 360 : soundAngle;
+        bool neg = soundAngle >= 180 && soundAngle <= 360;
+        // Example: ListenerAngle 0 gives soundAngle 90, not neg, so 0.5, and volume1 loses 1.0.
+        soundAngle = neg ? (soundAngle - 180f) / 180f : soundAngle / 180f;
+        soundAngle = soundAngle >= 0.5f ? 1f - soundAngle : soundAngle;
 
-        volume1 = neg ? volume1 : volume1 - a2 * 2;
-        volume2 = neg ? volume2 - a2 * 1 : volume2;
+        volume1 = neg ? volume1 : volume1 - soundAngle * 2;
+        volume2 = neg ? volume2 - soundAngle * 1 : volume2;
 
 
 
@@ -309,8 +309,7 @@ public class TGEnginesManager : MonoBehaviour {
 
         // Engine height over camera, as a fraction of the orbit distance, clamped to -1 to 1;
         // maxCameraDistance stays zero without a TGMouseOrbit.
-        float alturaDoMotor = Mathf.Clamp((engine0Transform.position.y - cameraPosition.position.y) / maxCameraDistance, -1f, 1f);
-        float proporcaoDeVisibilidade = alturaDoMotor;
+        float proporcaoDeVisibilidade = Mathf.Clamp((engine0Transform.position.y - cameraPosition.position.y) / maxCameraDistance, -1f, 1f);
         volume2 = volume2 / 3f;
         volume1 = cim ? volume1 - Mathf.Abs(proporcaoDeVisibilidade) * 0.3f : volume1;
         volume1 = volume1 <= 0.2f ? 0.2f : volume1;
@@ -393,14 +392,14 @@ public class TGEnginesManager : MonoBehaviour {
 
         //avalia o angulo do som
 
-        float a2 = ListenerAngle + 90;
-        a2 = a2 >= 360 ? a2 - 360 : a2;
-        bool neg = a2 >= 180 && a2 <= 360;
-        a2 = neg ? (a2 - 180f) / 180f : a2 / 180f;
-        a2 = a2 >= 0.5f ? 1f - a2 : a2;
+        float soundAngle = ListenerAngle + 90;
+        soundAngle = soundAngle >= 360 ? soundAngle - 360 : soundAngle;
+        bool neg = soundAngle >= 180 && soundAngle <= 360;
+        soundAngle = neg ? (soundAngle - 180f) / 180f : soundAngle / 180f;
+        soundAngle = soundAngle >= 0.5f ? 1f - soundAngle : soundAngle;
 
-        volume1 = neg ? volume1 : volume1 - a2 * 2;
-        volume2 = neg ? volume2 - a2 * 1 : volume2;
+        volume1 = neg ? volume1 : volume1 - soundAngle * 2;
+        volume2 = neg ? volume2 - soundAngle * 1 : volume2;
 
 
         if (volume1 <= 0.2f) {

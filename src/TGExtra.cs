@@ -43,9 +43,9 @@ public abstract class TGExtra : TGAircraftDependency
     /// </summary>
     public bool alreadyInited()
     {
-        bool aux = inited;
+        bool wasInited = inited;
         inited = true;
-        return aux;
+        return wasInited;
     }
 
     public void init()

@@ -134,14 +134,14 @@ public class TGLight : MonoBehaviour {
             // Altitude is clamped to the range 1 to 3, and the factor is 1 - altitude/3. For
             // example, 1.5 gives 0.5. Values under 0.1 count as 0.
             altitude = TGStaticsAndTools.clamp(altitude, 1, maxAltitudeForProjections);
-            float teste = 1 - altitude / maxAltitudeForProjections;
+            float scaleFactor = 1 - altitude / maxAltitudeForProjections;
 
-            teste = (teste < 0.1f ? 0 : teste);
+            scaleFactor = (scaleFactor < 0.1f ? 0 : scaleFactor);
 
 
 
             this.desloc = this.scale;
-            this.desloc = (teste == 0 ? Vector3.zero : this.desloc * teste);
+            this.desloc = (scaleFactor == 0 ? Vector3.zero : this.desloc * scaleFactor);
 
             scaleWithAltitude = this.desloc;
 
