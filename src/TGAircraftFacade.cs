@@ -86,7 +86,7 @@ public class TGAircraftFacade : MonoBehaviour
     /// <summary>
     /// A setter that changes the state of the gears
     /// </summary>
-    /// <see cref="TGGearManager"/>
+    /// <see cref="GearManager"/>
     public static void setGearDown()
     {
         TGAircraft.aircraft.gearManager.tryingToSetGear();
@@ -95,7 +95,7 @@ public class TGAircraftFacade : MonoBehaviour
     /// <summary>
     /// This method toggles the spoilers state, changing it for the opposite state
     /// </summary>
-    /// <see cref="TGAirplaneController"/> 
+    /// <see cref="AirplaneController"/> 
     public static void changeSpoiler()
     {
         TGAircraft.aircraft.airplaneController.setSpoilerOn(!TGAircraft.aircraft.airplaneController.spoilersON);
@@ -105,7 +105,7 @@ public class TGAircraftFacade : MonoBehaviour
     /// This method sets the spoilers state
     /// </summary>
     /// <param name="state">True, to deploy spoilers, false to return the spoilers to its previous state</param>
-    /// <see cref="TGAirplaneController"/> 
+    /// <see cref="AirplaneController"/> 
     public static void setSpoiler(bool state)
     {
         TGAircraft.aircraft.airplaneController.setSpoilerOn(state);
@@ -335,7 +335,7 @@ public class TGAircraftFacade : MonoBehaviour
     /// <summary>
     /// A setter in order to change the vertical speed limitation of the autopilot as the <see cref="TGAutoPilot"/>'s object
     /// </summary>
-    /// /// <param name="value"> This parameter is the vertical speed limitation in km/h </param>
+    /// <param name="value"> This parameter is the vertical speed limitation in km/h </param>
     public static void setAutoVerticalSpeed(float value)
     {
         TGAircraft.aircraft.autoPilot.updateAutoVerticalSpeed(value);
