@@ -18,7 +18,7 @@ public class TGBlimp : TGAircraftDependency
 
 	public override void aircraftOnScene()
     {
-        // Moves only slot 3 of the camera order. Its rotation keeps the prefab value.
-        TGAircraft.aircraft.cameraManager.order[3].transform.localPosition = new Vector3(0.9f, 22.8f, -61.6f);
+        // Moves only the rudder camera. Its rotation keeps the prefab value.
+        TGAircraft.aircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.rudder].transform.localPosition = new Vector3(0.9f, 22.8f, -61.6f);
     }
 }

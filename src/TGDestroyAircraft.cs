@@ -197,7 +197,7 @@ public class TGDestroyAircraft : MonoBehaviour {
                 main.startSpeed = 2;
             }
             TGAircraftFacade.setMissionFailed();
-            TGAircraft.aircraft.cameraManager.setMainCameraToCameraIndex(5, false);
+            TGAircraft.aircraft.cameraManager.setMainCameraToCameraIndex((int)TGAircraftFacade.Cameras.cinematics, false);
             // An explosion spawns every two seconds until ReviveAirplane cancels it.
             InvokeRepeating("createExplosions", 0.1f, 2f);
         }

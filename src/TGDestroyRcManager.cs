@@ -140,7 +140,7 @@ public class TGDestroyRcManager : MonoBehaviour//火箭飞机炸开的位移计�
     public void iniciarDestruicao()
     {
         //Ajustando uma camera atras do aviao para visualizar a destruicção
-        TGAircraft.aircraft.cameraManager.setMainCameraToCameraIndex(2, false);
+        TGAircraft.aircraft.cameraManager.setMainCameraToCameraIndex((int)TGAircraftFacade.Cameras.orbit, false);
 
         //Ativando as pecas no hierarquia (estavam desativadas)
         for (int i = 0; i < pieces.Length; i++)

@@ -15,8 +15,8 @@ public class TGF117 : TGAircraftDependency {
 
     public override void aircraftOnScene()
     {
-        TGAircraft.aircraft.cameraManager.order[6].transform.localPosition = new Vector3(0.22f, 2.54f, -12.54f);
-        TGAircraft.aircraft.cameraManager.order[6].transform.localRotation = Quaternion.identity;
+        TGAircraft.aircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.turbine].transform.localPosition = new Vector3(0.22f, 2.54f, -12.54f);
+        TGAircraft.aircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.turbine].transform.localRotation = Quaternion.identity;
     }
 
 }

@@ -160,8 +160,8 @@ public class TGUfo : MonoBehaviour {
     {
         yield return new WaitForSeconds(2);
 
-        TGAircraft.aircraft.cameraManager.order[7].transform.localEulerAngles = Vector3.zero;
-        TGAircraft.aircraft.cameraManager.order[7].transform.localPosition = new Vector3(-7.9f, 5.97f, -1.68f);
+        TGAircraft.aircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.wing].transform.localEulerAngles = Vector3.zero;
+        TGAircraft.aircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.wing].transform.localPosition = new Vector3(-7.9f, 5.97f, -1.68f);
     }
 
 

@@ -18,8 +18,8 @@ public class TGb2 : TGAircraftDependency
         }
 
         // Slot 6 of the camera order is placed at a fixed offset with no rotation.
-        TGAircraft.aircraft.cameraManager.order[6].transform.localPosition = new Vector3(0.4f, 3.9f, -17.4f);
-        TGAircraft.aircraft.cameraManager.order[6].transform.localRotation = Quaternion.identity;
+        TGAircraft.aircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.turbine].transform.localPosition = new Vector3(0.4f, 3.9f, -17.4f);
+        TGAircraft.aircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.turbine].transform.localRotation = Quaternion.identity;
 
     }
 }

@@ -13,11 +13,11 @@ public class TGch47 : TGAircraftDependency {
 
     public override void aircraftOnScene()
     {
-        // Places camera slots 3, 6 and 7 for this airframe. Their rotations keep the prefab
+        // Places the rudder, turbine and wing cameras for this airframe. Their rotations keep the prefab
         // values.
-        TGAircraft.aircraft.cameraManager.order[3].transform.localPosition = new Vector3(0, 10.18f, -25.26f);
-        TGAircraft.aircraft.cameraManager.order[6].transform.localPosition = new Vector3(4.19f, 8.59f, -1.51f);
-        TGAircraft.aircraft.cameraManager.order[7].transform.localPosition = new Vector3(-18.39f, 11.55f, -4.73f);
+        TGAircraft.aircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.rudder].transform.localPosition = new Vector3(0, 10.18f, -25.26f);
+        TGAircraft.aircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.turbine].transform.localPosition = new Vector3(4.19f, 8.59f, -1.51f);
+        TGAircraft.aircraft.cameraManager.order[(int)TGAircraftFacade.Cameras.wing].transform.localPosition = new Vector3(-18.39f, 11.55f, -4.73f);
 
     }
 }
