@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class HUDComSet : MonoBehaviour {
-	public static int idCameraSet;
+	public static int idComSet;
 	public int id;
 	public Image clicked;
 	public Image normal;
@@ -10,7 +10,7 @@ public class HUDComSet : MonoBehaviour {
 
 	void Start () {
 		// The static counter numbers buttons in Start order and is never reset.
-		id = idCameraSet++;
+		id = idComSet++;
 		
 		changeState();
 	}
